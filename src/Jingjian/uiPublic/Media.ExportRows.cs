@@ -1,0 +1,260 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+
+namespace Talranor.UI
+{
+
+    public partial class Media
+    {
+        //将表格中的字幕及背景图片输出到目标视频
+        private void ExportRowsToReport(string a, ref string b)
+        {
+            if (dataGrid.Rows.Count == 0)
+            {
+                SetControlsEnabled(true);
+                return;
+            }
+
+            
+            DateTime today = DateTime.Now;
+            foreach (DataRow item in dataTable.Rows)
+            {
+                //将时间统一到当天日期
+                try
+                {
+                    item["开始时间"] = new DateTime(today.Year, today.Month, today.Day, Convert.ToDateTime(item["开始时间"]).Hour, Convert.ToDateTime(item["开始时间"]).Minute, Convert.ToDateTime(item["开始时间"]).Second, Convert.ToDateTime(item["开始时间"]).Millisecond);
+                    item["结束时间"] = new DateTime(today.Year, today.Month, today.Day, Convert.ToDateTime(item["结束时间"]).Hour, Convert.ToDateTime(item["结束时间"]).Minute, Convert.ToDateTime(item["结束时间"]).Second, Convert.ToDateTime(item["结束时间"]).Millisecond);
+                }
+                catch { }
+            }
+            string args = "";
+            decimal scaleX=0;    //水平放大系数
+            decimal scaleY=0;      //垂直放大系数
+            scaleX = (decimal)offsetX / (decimal)videoWidth;
+            scaleY = (decimal)offsetY / (decimal)videoHeight;
+            string markup = captionText;
+            string text="";
+            string timeLine="";
+            string xText = "", yText = "";
+            int n1 = 0, n2 = 0;
+            markup += footerText;
+            int baseLength = markup.Length;
+            int styled = 0;
+            if (sourceComboBox.SelectedIndex == 1)
+            {
+                if (styled == 0)
+                {
+
+                    AppendRowStyle(dataGrid.Rows[0], ref markup);
+                    styled = 1;
+                    markup = markup.Replace(ResourceStrings.StringLookup.m7NilGmMVs(30652), ResourceStrings.StringLookup.m7NilGmMVs(30666) + ColorToBgrText(dataGrid.Rows[0].Cells["原文"].Style.BackColor) + ",");
+                }
+                int lineChars = MaxQuan(dataGrid.Rows[0].Cells["原文"].Style.Font);
+                if (lineChars < 1) { lineChars = 1; }
+                DataTable entries = dataTable.DefaultView.ToTable(true, "词条索引"); //去掉副本内容 
+                foreach (DataRow item in entries.Rows)
+                {
+                    string entryIndex = item[0].ToString();
+                    DataRow[] entryRows = dataTable.Select("词条索引=" + entryIndex, "开始时间 ASC");
+                    markup += ResourceStrings.StringLookup.m7NilGmMVs(30686) + Convert.ToDateTime(entryRows[0]["开始时间"]).ToString("HH:mm:ss.fff").Substring(1) + "," + Convert.ToDateTime(entryRows[entryRows.Length - 1]["结束时间"]).ToString("HH:mm:ss.fff").Substring(1) + "[-/t-]";
+                    n1 = (int)(scaleX * Convert.ToDecimal(entryRows[0]["字符x"]));
+                    n2 = (int)(scaleY * Convert.ToDecimal(entryRows[0]["字符y"]));
+                    xText = (n1 > 0 ? n1 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
+                    yText = (n2 > 0 ? n2 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
+
+                    markup += ResourceStrings.StringLookup.m7NilGmMVs(30782) + xText + "," + yText + "'>\r\n";
+                    int lineNo = 1, charCount = 0; int headerDone = 0;
+                    foreach (DataGridViewRow row in dataGrid.Rows)
+                    {
+                        if (row.Cells["词条索引"].Value.ToString() != entryIndex || row.Cells["原文"].Value.ToString() == "") { continue; }
+                        if (headerDone == 0)
+                        {
+                            string header;
+                            header = "[font size=" + row.Cells["原文"].Style.Font.Name + ResourceStrings.StringLookup.m7NilGmMVs(11020) + row.Cells["原文"].Style.Font.Size.ToString() + "]body" + ColorToBgrText(row.Cells["原文"].Style.ForeColor) + "[/body]";
+                            if (row.Cells["原文"].Style.Font.Bold) { header += "[bold]Bold[/bold]"; }
+                            if (row.Cells["原文"].Style.Font.Italic) { header += "[italic]Italic[/italic]"; }
+                            if (row.Cells["原文"].Style.Font.Underline) { header += "[underline]underline[/underline]"; }
+                            if (row.Cells["原文"].Style.Font.Strikeout) { header += "[line]linethough[/line]"; }
+                            if (Convert.ToInt32(row.Cells["边框"].Value) > 0) { header += "[outlinestyle color=" + row.Cells["边框"].Value.ToString() + "ex]outline[/outlinestyle]" + ColorToBgrText(row.Cells["边框"].Style.BackColor) + "[/body]"; }
+                            if (Convert.ToInt32(row.Cells["荧光"].Value) > 0) { header += "[shadow color=" + row.Cells["荧光"].Value.ToString() + "ex]shadow[/shadow]" + ColorToBgrText(row.Cells["荧光"].Style.BackColor) + "[/body]"; }
+                            header += "，";
+                            markup += header;
+                            headerDone = 1;
+                        }
+
+                        text = row.Cells["原文"].Value.ToString().Trim();
+                        markup += "[p w='" + ((Convert.ToDateTime(row.Cells["结束时间"].Value) - Convert.ToDateTime(row.Cells["开始时间"].Value)).TotalMilliseconds * 0.1).ToString("0.00") + "，" + text;
+
+                        charCount += text.Length;
+                        if (charCount > lineChars * lineNo)
+                        {
+                            if (text.IndexOf("。") >= 0 && text.IndexOf("，") >= 0 && text.IndexOf("，") > text.IndexOf("。")) { }
+                            else
+                            {
+                                markup += "[break]";  //强制换行
+                                lineNo++;
+                            }
+                        }
+                    }
+                    markup += ResourceStrings.StringLookup.m7NilGmMVs(258);
+                }
+   
+            }
+            else
+            {
+                foreach (DataGridViewRow row in dataGrid.Rows)
+                {
+                    if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(8636) || row.Cells["原文"].Value.ToString() == "") { continue; }
+
+                    if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() == "" || row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(13032)].Value.ToString() == "")
+                    {
+                        MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(30888), ResourceStrings.StringLookup.m7NilGmMVs(744));
+                        SetControlsEnabled(true);
+                        return;
+                    }
+
+                    n1 = (int)(scaleX * Convert.ToDecimal(row.Cells["字符x"].Value));
+                    n2 = (int)(scaleY * Convert.ToDecimal(row.Cells["字符y"].Value));
+                    xText = (n1 > 0 ? n1 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
+                    yText = (n2 > 0 ? n2 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
+                    double duration = (Convert.ToDateTime(row.Cells["结束时间"].Value) - Convert.ToDateTime(row.Cells["开始时间"].Value)).TotalMilliseconds;
+
+                    if (styled == 0)
+                    {
+                        AppendRowStyle(row, ref markup);
+                        styled = 1;
+                    }
+
+                    timeLine = ResourceStrings.StringLookup.m7NilGmMVs(30686) + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.fff").Substring(1) + "," + Convert.ToDateTime(row.Cells["结束时间"].Value).ToString("HH:mm:ss.fff").Substring(1) + ResourceStrings.StringLookup.m7NilGmMVs(30910);
+                    if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() != ResourceStrings.StringLookup.m7NilGmMVs(13626))
+                    {
+                        timeLine = timeLine + ResourceStrings.StringLookup.m7NilGmMVs(30782) + xText + "," + yText + ResourceStrings.StringLookup.m7NilGmMVs(30798);
+                    }
+                    AppendRowMarkup(row, xText, yText, (int)duration, timeLine, ref markup, 0);
+
+                    if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() == "背")
+                    {
+                        markup = markup.Replace("<sub", "<Backgrounds");
+                        markup = markup.Replace(ResourceStrings.StringLookup.m7NilGmMVs(30652), ResourceStrings.StringLookup.m7NilGmMVs(30666) + ColorToBgrText(row.Cells["原文"].Style.BackColor) + ",");
+                    }
+                }
+            }
+
+            //确定有字幕内容时才进行的操作
+            if (markup.Length > baseLength)
+            {
+                markup = markup.Replace(ResourceStrings.StringLookup.m7NilGmMVs(30652), ResourceStrings.StringLookup.m7NilGmMVs(31002));
+                string subFile = System.DateTime.Now.ToString("yyMMddHHmmssfff") + "_t.sub";
+                WriteTextFile(markup, subFile);
+                System.Threading.Thread.Sleep(500);
+
+                args = "\"" + a + ResourceStrings.StringLookup.m7NilGmMVs(31022) + subFile + ResourceStrings.StringLookup.m7NilGmMVs(16442) + b;
+                LaunchHiddenProcess(args);
+
+                System.Threading.Thread.Sleep(1000);
+                try
+                {
+                    System.IO.File.Delete(subFile);
+                }
+                catch { }
+            }
+
+            //书写用户自定义背景图片
+            int imageCount = 0;
+            foreach (DataGridViewRow row in dataGrid.Rows)
+            {
+                if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() != ResourceStrings.StringLookup.m7NilGmMVs(8636)) { continue; }
+                if (row.Cells["原文"].Value.ToString() == "") { continue; }
+
+                //处理用户自定义背景图片
+                string fullss = System.Windows.Forms.Application.StartupPath + "\\sub\\" + row.Index.ToString() + "_pcs.jpg";
+                row.Cells["背景图"].Value = fullss;
+
+
+                if (row.Cells["原文"].Value.ToString() != "")
+                {
+                    RenderCellToImage(row, fullss);
+                }
+
+                imageCount += 1;
+            }
+
+
+            if (imageCount > 0)
+            {
+                args = a; //设置为原始数据
+
+                if (System.IO.File.Exists(b))
+                {
+                    args = b.Replace(".srt", "1");
+                    System.IO.File.Move(b, args);
+
+                    if (!System.IO.File.Exists(args))
+                    {
+                        args = b;
+                        albumBox.Text = System.DateTime.Now.ToString("MMddssfff") + System.IO.Path.GetExtension(currentPath);
+                        b = titleBox.Text.Trim() + "\\Sub\\" + albumBox.Text.Trim();
+                    }
+                }
+                //构建字符串用于添加视频字幕和背景图
+                args = "\"" + args;
+
+
+                DataTable images = TableFilter.GgeuFimIoX(dataTable, "背景", ResourceStrings.StringLookup.m7NilGmMVs(31122)); //去掉副本内容 
+
+                foreach (DataRow item in images.Rows)
+                {
+                    args = args + " \"" + item["背景图"].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(2884);
+                }
+                args += ResourceStrings.StringLookup.m7NilGmMVs(16226);
+
+                int imageIndex = 0;
+                foreach (DataRow item in images.Rows)
+                {
+                    imageIndex = item.Table.Rows.IndexOf(item);
+                    args = args + ResourceStrings.StringLookup.m7NilGmMVs(5720) + (imageIndex + 1).ToString() + ResourceStrings.StringLookup.m7NilGmMVs(16266) + item[ResourceStrings.StringLookup.m7NilGmMVs(10768)].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(7312) + item[ResourceStrings.StringLookup.m7NilGmMVs(10762)].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(16318) + imageIndex.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(16328);
+                }
+
+                string previous = ResourceStrings.StringLookup.m7NilGmMVs(16336);
+                foreach (DataRow item in images.Rows)
+                {
+                    string startSeconds = TimeSpan.Parse(Convert.ToDateTime(item["开始时间"]).ToString("HH:mm:ss.fff")).TotalSeconds.ToString();
+                    string endSeconds = TimeSpan.Parse(Convert.ToDateTime(item["结束时间"]).ToString("HH:mm:ss.fff")).TotalSeconds.ToString();
+                    int left = (int)(Convert.ToDouble(item["字符x"]) - Convert.ToDouble(item[ResourceStrings.StringLookup.m7NilGmMVs(10768)]) / 2d);
+                    int top = (int)(Convert.ToDouble(item["字符y"]) - Convert.ToDouble(item[ResourceStrings.StringLookup.m7NilGmMVs(10762)]) / 2d);
+                    if (left < 0) { left = 0; }
+                    if (top < 0) { top = 0; }
+                    if (top > videoHeight - Convert.ToInt32(item[ResourceStrings.StringLookup.m7NilGmMVs(10762)]))
+                    {
+                        top = videoHeight - Convert.ToInt32(item[ResourceStrings.StringLookup.m7NilGmMVs(10762)]);
+                    }
+
+                    imageIndex = item.Table.Rows.IndexOf(item);
+                    args = args + previous + ResourceStrings.StringLookup.m7NilGmMVs(16318) + imageIndex.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(16350) + left.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(5726) + top.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(16372) + startSeconds + "," + endSeconds + ResourceStrings.StringLookup.m7NilGmMVs(16416);
+                    previous = ResourceStrings.StringLookup.m7NilGmMVs(16424) + imageIndex.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(5732);
+                    if (item.Table.Rows.IndexOf(item) < images.Rows.Count - 1)
+                    {
+                        args = args + previous + ResourceStrings.StringLookup.m7NilGmMVs(16436);
+                    }
+                    imageIndex++;
+                }
+
+                //添加视频字幕和背景图
+                args = args + ResourceStrings.StringLookup.m7NilGmMVs(16442) + b;
+                LaunchHiddenProcess(args);
+                System.Threading.Thread.Sleep(200);
+
+                foreach (DataRow item in images.Rows)
+                {
+                    try
+                    {
+                        System.IO.File.Delete(item["背景图"].ToString());
+                    }
+                    catch { }
+                }
+            }
+        }
+
+    }
+}

@@ -1,0 +1,233 @@
+using System;
+using System.Data;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+
+namespace Talranor.UI
+{
+	public partial class Media : Form
+	{
+		[AsyncStateMachine(typeof(Media.SplitWavStateMachine))]
+		public void MicroWav2Time(string wavfile)
+		{
+			Media.SplitWavStateMachine stateMachine = new Media.SplitWavStateMachine();
+			stateMachine.Builder  = AsyncVoidMethodBuilder.Create();
+			stateMachine.Owner    = this;
+			stateMachine.wavfile  = wavfile;
+			stateMachine.State    = -1;
+			stateMachine.Builder.Start<Media.SplitWavStateMachine>(ref stateMachine);
+		}
+
+		[AsyncStateMachine(typeof(Media.RecognitionStateMachine))]
+		public Task<bool> TencentWav2Time(string wavfile)
+		{
+			Media.RecognitionStateMachine stateMachine = new Media.RecognitionStateMachine();
+			stateMachine.Builder  = AsyncTaskMethodBuilder<bool>.Create();
+			stateMachine.Owner    = this;
+			stateMachine.wavfile  = wavfile;
+			stateMachine.State    = -1;
+			stateMachine.Builder.Start<Media.RecognitionStateMachine>(ref stateMachine);
+			return stateMachine.Builder.Task;
+		}
+
+		private void AdjustRowTimings(ref DataTable table, int segmentIndex, int segmentLength)
+		{
+			if (table.Rows.Count == 0)
+			{
+				return;
+			}
+			string fullText = table.Rows[table.Rows.Count - 1]["row_info"].ToString();
+			string dateText = Convert.ToDateTime(table.Rows[table.Rows.Count - 1]["sbegin"]).ToString("yyyy-MM-dd");
+			int year  = Convert.ToDateTime(table.Rows[table.Rows.Count - 1]["sbegin"]).Year;
+			int month = Convert.ToDateTime(table.Rows[table.Rows.Count - 1]["sbegin"]).Month;
+			int day   = Convert.ToDateTime(table.Rows[table.Rows.Count - 1]["sbegin"]).Day;
+			//主要进行时间轴匹配，获取语音文件的每句话开始时间和结束时间
+			foreach (DataRow dataRow in table.Rows)
+			{
+				//默认该句话没有被处理过
+				dataRow["is_check"] = 0;
+				//计算该句话开始时间，为该时间加上语音文件的开始时间
+				dataRow["sbegin"] = Convert.ToDateTime(dataRow["sbegin"]).AddMilliseconds((double)(segmentIndex * segmentLength * 1000));
+				//计算该句话结束时间，为该时间加上语音文件的开始时间
+				dataRow["send"]   = Convert.ToDateTime(dataRow["send"]).AddMilliseconds((double)(segmentIndex * segmentLength * 1000));
+				if (dataRow.Table.Rows.IndexOf(dataRow) > 0)
+				{
+					//判断该句话是否之前处理过
+					if (dataRow["text_result"].ToString().Trim() == table.Rows[dataRow.Table.Rows.IndexOf(dataRow) - 1]["text_result"].ToString().Trim())
+					{
+						//如果当前句子和上一句子一样，则不进行比对
+						table.Rows[dataRow.Table.Rows.IndexOf(dataRow) - 1]["is_check"] = 0;
+					}
+				}
+				if (dataRow.Table.Rows.IndexOf(dataRow) == dataRow.Table.Rows.Count - 1)
+				{
+					//最后一句话很特殊，因为实际文稿和合成的话不太一样，所以必须进行匹配
+					//最后一句话先不处理
+					dataRow["is_check"] = 1;
+					break;
+				}
+				string sentence = dataRow["text_result"].ToString().Trim();
+				for (int j = 0; j < this.formatNames.Length; j++)
+				{
+					if (sentence.LastIndexOf(this.formatNames[j]) == sentence.Length - 1)
+					{
+						//去掉最后一个标点符号
+						sentence = sentence.Substring(0, sentence.Length - 1);
+					}
+					//文稿中间出现两个相连的标点符号，可能导致无法比对，所以强行断开
+					if (fullText.IndexOf(sentence) >= 0)
+					{
+						dataRow["is_check"] = 1;
+						break;
+					}
+				}
+			}
+			//过滤掉一些匹配的话
+			table = this.dataStore.SelectRowsToTable(table, "is_check", "1");
+			//初始化所有的句子都为未匹配
+			foreach (DataRow checkedRow in table.Rows)
+			{
+				checkedRow["is_check"] = 0;
+			}
+			string remaining = fullText;
+			string marked = fullText;
+			for (int k = 0; k < this.formatNames.Length; k++)
+			{
+				//替换标点符号，用于进行分割句子
+				marked = marked.Replace(this.formatNames[k], "▲");
+			}
+			//分割句子
+			string[] parts = marked.Split(new char[]
+			{
+				'▲'
+			});
+			if (parts.Length < 2 || fullText.Length <= 24)
+			{
+				if (table.Rows.Count > 0)
+				{
+					DataRow lastRow = table.Rows[table.Rows.Count - 1];
+					DataTable singleRowTable = table.Clone();
+					singleRowTable.Rows.Add(lastRow.ItemArray);
+					table = singleRowTable;
+				}
+			}
+			else
+			{
+				for (int l = 0; l < parts.Length; l++)
+				{
+					if (!(parts[l] == ""))
+					{
+						foreach (DataRow matchRow in table.Rows)
+						{
+							if (matchRow.Table.Rows.IndexOf(matchRow) == table.Rows.Count - 1)
+							{
+								matchRow["is_check"] = 1;
+								break;
+							}
+							if (Convert.ToInt32(matchRow["is_check"]) != 1)
+							{
+								string plainText = matchRow["text_result"].ToString().Trim();
+								for (int m = 0; m < this.formatNames.Length; m++)
+								{
+									plainText = plainText.Replace(this.formatNames[m], "");
+								}
+								if (plainText == parts[l])
+								{
+									matchRow["is_check"] = 1;
+									remaining            = remaining.Replace(plainText, "");
+								}
+								else
+								{
+									matchRow["is_check"] = 0;
+								}
+							}
+						}
+					}
+				}
+				table = this.dataStore.SelectRowsToTable(table, "is_check", "0");
+				for (int n = 0; n < 5; n++)
+				{
+					for (int i = 0; i < this.formatNames.Length; i++)
+					{
+						if (remaining.Length <= 0) break;
+						if (remaining.Substring(0, 1) == this.formatNames[i])
+						{
+							remaining = remaining.Substring(1);
+						}
+					}
+				}
+				if (table.Rows.Count > 0)
+				{
+					table.Rows[table.Rows.Count - 1]["text_result"] = remaining;
+				}
+				foreach (DataRow timedRow in table.Rows)
+				{
+					if (timedRow.Table.Rows.IndexOf(timedRow) > 0)
+					{
+						timedRow["sbegin"] = table.Rows[timedRow.Table.Rows.IndexOf(timedRow) - 1]["send"];
+					}
+					if (timedRow.Table.Rows.IndexOf(timedRow) < table.Rows.Count - 1)
+					{
+						timedRow["text_result"] = timedRow["text_result"].ToString().Replace("[MSG]", "");
+						timedRow["text_result"] = timedRow["text_result"].ToString().Replace("[MSG]", "");
+					}
+				}
+				if (remaining.IndexOf("，") >= 0 && table.Rows.Count > 0)
+				{
+					string pieceText = remaining;
+					pieceText = pieceText.Replace("，", "△");
+					if (pieceText.LastIndexOf("△") == pieceText.Length - 1)
+					{
+						pieceText = pieceText.Substring(0, pieceText.Length - 1);
+					}
+					string[] pieces = pieceText.Split(new char[]
+					{
+						'，'
+					});
+					if (pieces.Length > 1)
+					{
+						double totalMilliseconds = (Convert.ToDateTime(table.Rows[table.Rows.Count - 1]["send"])   - Convert.ToDateTime(table.Rows[table.Rows.Count - 1]["sbegin"])).TotalMilliseconds;
+						int    totalLength       = 0;
+						for (int i = 0; i < pieces.Length; i++)
+						{
+							totalLength += pieces[i].Trim().Length;
+						}
+						double startMilliseconds = TimeSpan.Parse(Convert.ToDateTime(table.Rows[table.Rows.Count - 1]["sbegin"]).ToString("HH:mm:ss.fff")).TotalMilliseconds;
+						table.Rows[table.Rows.Count - 1].Delete();
+						for (int i = 0; i < pieces.Length; i++)
+						{
+							if (!(pieces[i] == ""))
+							{
+								double duration = (double)pieces[i].Length / (double)totalLength * totalMilliseconds;
+								DataRow newRow = table.NewRow();
+								newRow["sbegin"]      = new DateTime(year, month, day, 0, 0, 0, 0).AddMilliseconds(startMilliseconds);
+								newRow["send"]        = new DateTime(year, month, day, 0, 0, 0, 0).AddMilliseconds(startMilliseconds + duration);
+								newRow["text_result"] = pieces[i] + ((i == pieces.Length - 1) ? "△" : "，");
+								table.Rows.Add(newRow);
+								startMilliseconds += duration;
+							}
+						}
+					}
+				}
+			}
+			foreach (DataRow resultRow in table.Rows)
+			{
+				string text    = resultRow["text_result"].ToString().Trim();
+				for (int i = 0; i < this.formatNames.Length; i++)
+				{
+					if (text.Length <= 0) break;
+					if (text.Substring(0, 1) == this.formatNames[i])
+					{
+						resultRow["text_result"] = text.Substring(1);
+						break;
+					}
+				}
+			}
+		}
+
+		private Gradients.DataHelper dataStore;
+
+		private string[] formatNames;
+	}
+}
