@@ -43,9 +43,9 @@ namespace Talranor.UI
 				{
 					continue;
 				}
-				cacheManager.P86K8rxNrC(wavfile, StringLookup.m7NilGmMVs(-1255225231 ^ -1255268141), formatCombo.SelectedValue.ToString(), 0);
+				cacheManager.StartConversationTranscription(wavfile, StringLookup.m7NilGmMVs(-1255225231 ^ -1255268141), formatCombo.SelectedValue.ToString(), 0);
 				int waitCount = 0;
-				while (cacheManager.e266ZprvIB() == 0)
+				while (cacheManager.GetRecognitionState() == 0)
 				{
 					Thread.Sleep(1000);
 					if (waitCount > 300)
@@ -57,7 +57,7 @@ namespace Talranor.UI
 					}
 					waitCount++;
 				}
-				DataTable resultTable = cacheManager.zyJ6qN06fU().Copy();
+				DataTable resultTable = cacheManager.GetResultTable().Copy();
 				waitCount = 0;
 				while (resultTable.Rows.Count == 0)
 				{
@@ -75,7 +75,7 @@ namespace Talranor.UI
 					MessageBox.Show(StringLookup.m7NilGmMVs(-(1717301458) ^ -1717304392), StringLookup.m7NilGmMVs(-(-327853146) ^ 327853746));
 					return;
 				}
-				dataStore.SGdUuIqoiB(dataTable, resultTable);
+				dataStore.CopyMatchingRows(dataTable, resultTable);
 			}
 			if (chunkFiles.Length > 1)
 			{
@@ -101,13 +101,13 @@ namespace Talranor.UI
 			}
 			mediaPlayer.Ctlcontrols.stop();
 			mediaPlayer.URL = null;
-			apiClient.xD5j0qgL4g(decimal.Zero);
+			apiClient.SetMaxCost(decimal.Zero);
 			videoDuration = GetVideoSize(pathTextBox.Text)[2];
 			if (videoDuration > 1d)
 			{
 				if (balanceAmount == decimal.Zero)
 				{
-					string accountKey = (Convert.ToString(apiClient.Dsj63C7PWH()) ?? string.Empty).Replace("'", "''");
+					string accountKey = (Convert.ToString(apiClient.GetSpeechKey()) ?? string.Empty).Replace("'", "''");
 					DataTable priceTable = new SqlDataAccess().QueryDataTable(StringLookup.m7NilGmMVs(-116705510 >> 3 ^ -14578097) + accountKey + StringLookup.m7NilGmMVs(~1485116132 ^ -1485121805));
 					if (priceTable.Rows.Count > 0)
 					{
@@ -132,9 +132,9 @@ namespace Talranor.UI
 					videoDuration.ToString(),
 					StringLookup.m7NilGmMVs(369356511 >> 5 ^ 11539610)
 				});
-				paymentClient.TrdAmt = cost < feeAmount ? feeAmount : cost;
+				paymentClient.TotalAmount = cost < feeAmount ? feeAmount : cost;
 				paymentClient.ShowDialog();
-				if (apiClient.JEljsLuvHu() == decimal.Zero)
+				if (apiClient.GetMaxCost() == decimal.Zero)
 				{
 					return;
 				}
@@ -181,7 +181,7 @@ namespace Talranor.UI
 			await TencentWav2Time(outputPath);
 			if (deviceComboBox.SelectedIndex > 0 && formatCombo.Text != deviceComboBox.Text)
 			{
-				RunAsync();
+				TranstoEng();
 			}
 			if (DeleteCheckBox.Checked)
 			{
@@ -208,7 +208,7 @@ namespace Talranor.UI
 				{
 				}
 			}
-			apiClient.xD5j0qgL4g(decimal.Zero);
+			apiClient.SetMaxCost(decimal.Zero);
 		}
 	}
 }

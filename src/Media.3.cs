@@ -20,8 +20,8 @@ namespace Talranor.UI
 				this.previousButton.Text = "显示素材库";
 				return;
 			}
-			this.transportGroup.Location = this.GUTH4k8VD6.Location;
-			this.transportGroup.Size = this.GUTH4k8VD6.Size;
+			this.transportGroup.Location = this.gridPanel.Location;
+			this.transportGroup.Size = this.gridPanel.Size;
 			this.previousButton.Text = "隐藏素材库";
 		}
 
@@ -92,17 +92,9 @@ namespace Talranor.UI
 			}
 		}
 
-		[DebuggerStepThrough]
-		[AsyncStateMachine(typeof(Media.TranslateRowsStateMachine))]
 		private void TranslateRows(object a, EventArgs b)
 		{
-			Media.TranslateRowsStateMachine stateMachine = new Media.TranslateRowsStateMachine();
-			stateMachine.MethodBuilder = AsyncVoidMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.sender = a;
-			stateMachine.args = b;
-			stateMachine.State = -1;
-			stateMachine.MethodBuilder.Start<Media.TranslateRowsStateMachine>(ref stateMachine);
+			this.TransAlltoEng_ClickAsync(a, b);
 		}
 
 		private void ResetView()
@@ -239,7 +231,7 @@ namespace Talranor.UI
 		{
 			if (b.Button == MouseButtons.Right)
 			{
-				new WxPay().ShowDialog();
+				new WxPayment().ShowDialog();
 			}
 		}
 

@@ -115,7 +115,7 @@ namespace Talranor.UI
         /// </summary>
         private double CalculateDuration(string filePath)
         {
-            VideoCapture captdre = new VideoCapture(currentPath, VideoCaptureAPIs.ANY);
+            OpenCvSharp.VideoCapture captdre = new OpenCvSharp.VideoCapture(currentPath, VideoCaptureAPIs.ANY);
             //重点注意,opencv读取的帧数通过CV_CAP_PROP_FRAME_COUNT返回的一般不太准确.
 
             double duration = captdre.Get(VideoCaptureProperties.FrameCount) / captdre.Get(VideoCaptureProperties.Fps);

@@ -103,7 +103,7 @@ namespace VideoCapture
                                                    var numberText = rest.Substring(index + 1);
                                                    var number = int.Parse(numberText);
                                                    var resolution = new Resolution();
-                                                   resolution.L2c1RocfBZ(number);
+                                                   resolution.Fps = number;
                                                    resolution.Label = label;
                                                    resolution.DimensionText = dimensionText;
                                                    return resolution;

@@ -62,7 +62,7 @@ namespace Talranor.UI
             int s, t;
             if (a.Cells["文本类型"].Value.ToString() == "平滑移动")
             {
-                n = TextUtil.KM9uJglCS8(n, "<br>", "<br>");
+                n = dataStore.RemoveBetweenMarkers(n, "<br>", "<br>");
                 int qo = 0;
                 int qp = 0;
                 WordSize(a.Cells["字体"].Style.Font, n, ref qo, ref qp);
@@ -93,7 +93,7 @@ namespace Talranor.UI
             }
             else if (a.Cells["文本类型"].Value.ToString() == "闪烁")
             {
-                n = TextUtil.KM9uJglCS8(n, "<br>", "{13}");
+                n = dataStore.RemoveBetweenMarkers(n, "<br>", "{13}");
                 h = h.Replace("<In about=\"DVB-I-1.3:2023\" typeof=\"tr" + lastCellValue + "\"/>", "");
                 int rc = 0;
                 int rd = 0;
@@ -140,7 +140,7 @@ namespace Talranor.UI
                 { s = 1; }
                 if (a.Cells["文本类型"].Value.ToString() == "滚动")
                 {
-                    n = TextUtil.KM9uJglCS8(n, "<br>", "¡");
+                    n = dataStore.RemoveBetweenMarkers(n, "<br>", "¡");
                     int rt = n.Length / s;
                     if (n.IndexOf("♭") < 0)
                     {
@@ -273,7 +273,7 @@ namespace Talranor.UI
                         int td = 0;
                         int te = 0;
                         MeasureWrappedTextSize(n, a.Cells["标签样式"].Style.Font, ref td, ref te);
-                        te += te * TextUtil.QPbukOkena(n, "θ");
+                        te += te * dataStore.CountSubstring(n, "θ");
                         int tf = Convert.ToInt32(b) - td / 2 - t;
                         int tg = Convert.ToInt32(c) - te / 2 - t;
                         td += 2 * t;
@@ -290,8 +290,8 @@ namespace Talranor.UI
                     }
                     if (a.Cells["文本类型"].Value.ToString() == "分行移动")
                     {
-                        n = TextUtil.KM9uJglCS8(n, "<br>", "0");
-                        int tl = TextUtil.QPbukOkena(n, ";");
+                        n = dataStore.RemoveBetweenMarkers(n, "<br>", "0");
+                        int tl = dataStore.CountSubstring(n, ";");
                         int tm = 0;
                         int tn = 0;
                         if (tl > 0)
@@ -403,12 +403,12 @@ namespace Talranor.UI
                             {
                                 int uu = 0;
                                 int uv = 0;
-                                string uw = TextUtil.KM9uJglCS8(n, "<br>", "").Replace("{13}", "");
+                                string uw = dataStore.RemoveBetweenMarkers(n, "<br>", "").Replace("{13}", "");
                                 WordSize(a.Cells["边框大小"].Style.Font, uw, ref uu, ref uv);
-                                int ux = TextUtil.QPbukOkena(n, "<br>");
+                                int ux = dataStore.CountSubstring(n, "<br>");
                                 if (ux > 0)
                                 {
-                                    uw = TextUtil.KM9uJglCS8(n, "</b><br>", "<br>");
+                                    uw = dataStore.RemoveBetweenMarkers(n, "</b><br>", "<br>");
                                     uw = n.Replace("<br>", "");
                                     string[] vb = uw.Split('♭');
                                     WordSize(a.Cells["标签样式"].Style.Font, vb[0], ref uu, ref uv);
@@ -462,7 +462,7 @@ namespace Talranor.UI
                             }
                             else if (a.Cells["文本类型"].Value.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(49855292 << 6 ^ -1104221296))
                             {
-                                n = TextUtil.KM9uJglCS8(n, "<br>", ResourceStrings.StringLookup.m7NilGmMVs(-897071285 << 2 ^ 706688956));
+                                n = dataStore.RemoveBetweenMarkers(n, "<br>", ResourceStrings.StringLookup.m7NilGmMVs(-897071285 << 2 ^ 706688956));
                                 string vk = n;
                                 vk = vk.Replace(ResourceStrings.StringLookup.m7NilGmMVs(547721137 ^ 547747601), flatSymbol.ToString());
                                 Color[] vl = GetColors(a.Cells["字体"].Style.ForeColor, a.Cells["字体"].Style.BackColor, vk.Length);

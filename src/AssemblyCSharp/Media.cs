@@ -1,5 +1,4 @@
 using BackgroundMatting;
-using TalranorMediaPlayer;
 using Microsoft.Win32;
 using NAudio.Wave;
 using Newtonsoft.Json.Linq;
@@ -28,7 +27,7 @@ namespace Talranor.UI
             string text2 = System.Windows.Forms.Application.StartupPath + "\\desk\\videoedit\\" + System.DateTime.Now.ToString(ResourceStrings.StringLookup.GetString(9432)) + ".mp4";
             string text3 = System.Windows.Forms.Application.StartupPath + ResourceStrings.StringLookup.GetString(30434) + System.DateTime.Now.ToString(ResourceStrings.StringLookup.GetString(9432)) + ".mp4";
 
-            VideoCapture videoCapture = new VideoCapture(src);
+            OpenCvSharp.VideoCapture videoCapture = new OpenCvSharp.VideoCapture(src);
             int num = (int)((double)begin * videoCapture.Fps);
             int num2 = (int)((double)end * videoCapture.Fps);
 
@@ -226,7 +225,7 @@ namespace Talranor.UI
         private void ProcessBackgroundMatting(DataRow row, string outputFile)
         {
             double num = 20.0;
-            VideoCapture videoCapture = new VideoCapture(row["srcfile"].ToString());
+            OpenCvSharp.VideoCapture videoCapture = new OpenCvSharp.VideoCapture(row["srcfile"].ToString());
             num = (int)videoCapture.Get(VideoCaptureProperties.Fps);
             videoCapture.Dispose();
             string text = DateTime.Now.ToString("yyyyMMddHHmmss");

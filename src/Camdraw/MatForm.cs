@@ -103,7 +103,7 @@ namespace Talranor.UI
             pictureBoxImg.GetType().GetProperty("DoubleBuffered", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(pictureBoxImg, true, null);
 
             settings.SetSpeechKey("SPEECH_KEY_PLACEHOLDER");
-            new StartupChecker().Check();
+            new StartupChecker().LoadParameterFile();
             new SqliteDatabase().CreateDatabaseIfMissing();
             settings.SetIsEnabled(false);
             settings.SetEndTime(dataHelper.GetNetworkTime());
@@ -1345,7 +1345,7 @@ namespace Talranor.UI
             if (settings.GetIsEnabled() == false && settings.GetMaxCost() == decimal.Zero)
             {
                 //支付窗口
-                WxPay w = new WxPay();
+                WxPayment w = new WxPayment();
                 w.ShowDialog();
             }
             if (settings.GetIsEnabled() == false && settings.GetMaxCost() > decimal.Zero)

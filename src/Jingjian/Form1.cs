@@ -1,5 +1,4 @@
 using Talranor;
-using Talranor.Common;
 using System;
 using System.Data;
 using System.Drawing;

@@ -169,7 +169,7 @@ namespace ScreenRecorder
 
         public async void BrowseFfmpegAsync()
         {
-            var dlg = new OpenFileDialog
+            var dlg = new System.Windows.Forms.OpenFileDialog
             {
                 Filter = "ffmpeg.exe|ffmpeg.exe"
             };

@@ -8,27 +8,14 @@ namespace Talranor.UI
 {
 	public partial class Media : Form
 	{
-		[AsyncStateMachine(typeof(Media.SplitWavStateMachine))]
 		public void MicroWav2Time(string wavfile)
 		{
-			Media.SplitWavStateMachine stateMachine = new Media.SplitWavStateMachine();
-			stateMachine.Builder  = AsyncVoidMethodBuilder.Create();
-			stateMachine.Owner    = this;
-			stateMachine.wavfile  = wavfile;
-			stateMachine.State    = -1;
-			stateMachine.Builder.Start<Media.SplitWavStateMachine>(ref stateMachine);
+			this.RecognizeWavInChunks(wavfile);
 		}
 
-		[AsyncStateMachine(typeof(Media.RecognitionStateMachine))]
 		public Task<bool> TencentWav2Time(string wavfile)
 		{
-			Media.RecognitionStateMachine stateMachine = new Media.RecognitionStateMachine();
-			stateMachine.Builder  = AsyncTaskMethodBuilder<bool>.Create();
-			stateMachine.Owner    = this;
-			stateMachine.wavfile  = wavfile;
-			stateMachine.State    = -1;
-			stateMachine.Builder.Start<Media.RecognitionStateMachine>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return this.AutoDiscering(wavfile);
 		}
 
 		private void AdjustRowTimings(ref DataTable table, int segmentIndex, int segmentLength)
@@ -225,9 +212,5 @@ namespace Talranor.UI
 				}
 			}
 		}
-
-		private Gradients.DataHelper dataStore;
-
-		private string[] formatNames;
 	}
 }

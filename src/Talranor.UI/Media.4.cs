@@ -3,7 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using static ResourceStrings;
+using StringLookup = ResourceStrings.StringLookup;
 
 namespace Talranor.UI
 {

@@ -121,7 +121,7 @@ namespace Talranor.UI
                             if (info.LastText.Length > 11 && formatCombo.SelectedIndex <= 1 && deviceComboBox.SelectedIndex <= 2)
                             {
                                 AdjustRowTimings(ref info.PendingTable, context.Index, info.ChunkSeconds);
-                                dataStore.BindTable(dataTable, info.PendingTable);
+                                dataStore.CopyMatchingRows(dataTable, info.PendingTable);
                             }
                             else
                             {
@@ -163,7 +163,7 @@ namespace Talranor.UI
                 {
                     //恢复时间法
                     SpreadTimestamps(ref writer.Transcript, (int)modval);
-                    dataStore.BindTable(dataTable, writer.Transcript);
+                    dataStore.CopyMatchingRows(dataTable, writer.Transcript);
                 }
                 _builder = null;
                 afr = null;
@@ -218,9 +218,9 @@ namespace Talranor.UI
                 }
                 //打开购买点数页面
                 paymentClient.Text = "全文共 " + TranslateNum.ToString();
-                paymentClient.TrdAmt = AllCostNum;
+                paymentClient.TotalAmount = AllCostNum;
                 paymentClient.ShowDialog();
-                if (apiClient.deduction() == 0)
+                if (apiClient.GetMaxCost() == 0)
                     return;
                 SetControlsEnabled(false);
                 string RespText = "";
@@ -247,7 +247,7 @@ namespace Talranor.UI
                     Thread.Sleep(100);
                 }
                 SetControlsEnabled(true);
-                apiClient.deduction(0);
+                apiClient.SetMaxCost(0);
             }
         }
 

@@ -1,6 +1,5 @@
-using Talranor.BLL;
+﻿using Talranor.BLL;
 using ThoughtWorks.QRCode.Codec;
-using Talranor.Common;
 using Gradients;
 using SpeechTranslationConfig;
 using VoiceTranscription;
@@ -182,6 +181,12 @@ namespace Talranor.UI
         private TabControl mainTabs;
         private TabPage playerTab;
         private TabPage recorderTab;
+        private ToolStripMenuItem windowMenuItem;
+        private ToolStripMenuItem messageMenuItem;
+        private Panel gridPanel;
+        private Button fillTimesButton;
+        private NumericUpDown rateUpDown;
+        private Label videoSizeLabel;
         private DataTable playlistTable = new DataTable();
         private DataTable ImageTable = new DataTable();
         private DataTable fileTable = new DataTable();
@@ -287,6 +292,8 @@ namespace Talranor.UI
         private int savedPlayerWidth = 0;
         private int savedPlayerHeight = 0;
         private double playbackRate = 1d;
+        private string tempImage = Application.StartupPath + @"\Temp\preview.jpg";
+        private string MediaTrackDownPat = " -i ";
         private System.ComponentModel.IContainer components = null;
 
         public Media()

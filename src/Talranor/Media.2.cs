@@ -270,7 +270,7 @@ namespace Talranor.UI
 			this.toolsMenuItem.Size = new Size(148, 22);
 			this.toolsMenuItem.Text = ResourceStrings.StringLookup.Get(2013967417 ^ 2013967033);
 			this.toolsMenuItem.Visible = false;
-			this.toolsMenuItem.Click += this.OnToolsClick;
+			this.toolsMenuItem.Click += this.RegisterMenuItem_Click;
 			this.messageMenuItem.Name = ResourceStrings.StringLookup.Get(1659815195 ^ 1659783931);
 			this.messageMenuItem.Size = new Size(148, 22);
 			this.messageMenuItem.Text = ResourceStrings.StringLookup.Get(-894095651 >> 3 ^ -111793629);
@@ -454,7 +454,7 @@ namespace Talranor.UI
 			this.ProcessButton.TabIndex = 19;
 			this.ProcessButton.Text = ResourceStrings.StringLookup.Get(unchecked(537208697 + 1051527463) ^ 1588727216);
 			this.ProcessButton.UseVisualStyleBackColor = true;
-			this.ProcessButton.Click += this.OnProcessClick;
+			this.ProcessButton.Click += this.toolBarButtonDeleteSub_Click;
 			this.fileLabel.AutoSize = true;
 			this.fileLabel.Font = new Font(ResourceStrings.StringLookup.Get(~650945206 ^ -650945101), 9, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.fileLabel.Location = new Point(448, 37);
@@ -546,8 +546,8 @@ namespace Talranor.UI
 			this.ImageGrid.RowTemplate.DefaultCellStyle.Font = new Font(ResourceStrings.StringLookup.Get(-1292912344 >> 3 ^ -161613857), 9F);
 			this.ImageGrid.Size = new Size(801, 253);
 			this.ImageGrid.TabIndex = 10;
-			this.ImageGrid.CellDoubleClick += this.OnImageGridCellDoubleClick;
-			this.ImageGrid.CellValueChanged += this.OnPlaylistCellClick;
+			this.ImageGrid.CellDoubleClick += this.ImageGridCellClick;
+			this.ImageGrid.CellValueChanged += this.DataGrid_CellValueChanged;
 			this.ImageGrid.CurrentCellDirtyStateChanged += this.OnCommitEditRequested;
 			this.ImageGrid.DataError += this.OnGridDataError;
 			this.ImageGrid.RowsAdded += this.OnRowsAdded;
@@ -737,7 +737,7 @@ namespace Talranor.UI
 			this.previousButton.TabIndex = 1245;
 			this.previousButton.Text = ResourceStrings.StringLookup.Get(-26233970 ^ -26237710);
 			this.previousButton.UseVisualStyleBackColor = true;
-			this.previousButton.Click += this.OnPreviousClick;
+			this.previousButton.Click += this.ToggleLibraryButton_Click;
 			this.dataGrid.AllowUserToAddRows = false;
 			this.dataGrid.AllowUserToDeleteRows = false;
 			this.dataGrid.AllowUserToResizeRows = false;
@@ -789,7 +789,7 @@ namespace Talranor.UI
 			this.dataGrid.CurrentCellDirtyStateChanged += this.OnGridCommitEdit;
 			this.dataGrid.DataError += this.OnGridDataError;
 			this.dataGrid.EditingControlShowing += this.ConfigureEditingControl;
-			this.dataGrid.RowsAdded += this.OnDataGridRowsAdded;
+			this.dataGrid.RowsAdded += this.DataGrid_RowsAdded;
 			this.dataGrid.KeyDown += this.OnKeyDownPaste;
 			this.dataGrid.Resize += this.OnGridBound;
 			this.copyLogButton.Font = new Font(ResourceStrings.StringLookup.Get(1005827558 ^ 1005827356), 9, FontStyle.Regular, GraphicsUnit.Point, 134);
@@ -954,7 +954,7 @@ namespace Talranor.UI
 			this.fileGrid2.Size = new Size(67, 238);
 			this.fileGrid2.TabIndex = 13;
 			this.fileGrid2.CellDoubleClick += this.OnFileGridCellClick;
-			this.fileGrid2.CellValueChanged += this.OnSecondaryCellClick;
+			this.fileGrid2.CellValueChanged += this.DataGrid_CellValueChanged;
 			this.fileGrid2.CurrentCellDirtyStateChanged += this.OnCommitEditRequested;
 			this.fileGrid2.DataError += this.OnGridDataError;
 			this.fileGrid2.RowsAdded += this.OnSecondaryRowsAdded;
@@ -1012,7 +1012,7 @@ namespace Talranor.UI
 			this.sourceComboBox.Name = ResourceStrings.StringLookup.Get(~-591761676 ^ 591727057);
 			this.sourceComboBox.Size = new Size(82, 20);
 			this.sourceComboBox.TabIndex = 1252;
-			this.sourceComboBox.SelectedIndexChanged += this.OnSourceChanged;
+			this.sourceComboBox.SelectedIndexChanged += this.SourceComboBox_SelectedIndexChanged;
 			this.browseButton.Location = new Point(110, 32);
 			this.browseButton.Margin = new Padding(2, 2, 2, 2);
 			this.browseButton.Name = ResourceStrings.StringLookup.Get(-1687297609 ^ -1687324323);
@@ -1020,7 +1020,7 @@ namespace Talranor.UI
 			this.browseButton.TabIndex = 1241;
 			this.browseButton.Text = ResourceStrings.StringLookup.Get(842144418 ^ 842141956);
 			this.browseButton.UseVisualStyleBackColor = true;
-			this.browseButton.Click += this.OnDeviceBrowseClick;
+			this.browseButton.Click += this.TransAlltoEng_ClickAsync;
 			this.deviceComboBox.Font = new Font(ResourceStrings.StringLookup.Get(436705053 << 1 ^ 873410240), 9, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.deviceComboBox.FormattingEnabled = true;
 			this.deviceComboBox.Location = new Point(44, 34);
@@ -1036,7 +1036,7 @@ namespace Talranor.UI
 			this.startRecordButton.TabIndex = 1217;
 			this.startRecordButton.Text = ResourceStrings.StringLookup.Get(1493286819 ^ 1493281939);
 			this.startRecordButton.UseVisualStyleBackColor = true;
-			this.startRecordButton.Click += this.HandleAsyncEvent;
+			this.startRecordButton.Click += this.Mfile_Click;
 			this.formatCombo.Font = new Font(ResourceStrings.StringLookup.Get(-415644140 ^ -415643922), 9, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.formatCombo.FormattingEnabled = true;
 			this.formatCombo.Items.AddRange(new object[] {ResourceStrings.StringLookup.Get(-415644140 ^ -415643258), ResourceStrings.StringLookup.Get(-659009556 ^ -659011444), ResourceStrings.StringLookup.Get(-1292912344 >> 3 ^ -161613639), ResourceStrings.StringLookup.Get(1184638376 ^ 1184639500)});
@@ -1086,7 +1086,7 @@ namespace Talranor.UI
 			this.toolbarButton.TabIndex = 1248;
 			this.toolbarButton.Text = ResourceStrings.StringLookup.Get(-461661875 ^ -461663509);
 			this.toolbarButton.UseVisualStyleBackColor = true;
-			this.toolbarButton.Click += this.OnToolbarClick;
+			this.toolbarButton.Click += this.ToolbarColorButton_Click;
 			this.toolbarComboBox.Font = new Font(ResourceStrings.StringLookup.Get(-1941031427 << 2 ^ 825808654), 9, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.toolbarComboBox.ForeColor = Color.Lime;
 			this.toolbarComboBox.FormattingEnabled = true;
@@ -1251,7 +1251,7 @@ namespace Talranor.UI
 			this.PlaybackButton.TabIndex = 39;
 			this.PlaybackButton.UseVisualStyleBackColor = true;
 			this.PlaybackButton.Visible = false;
-			this.PlaybackButton.Click += this.OnPlaybackClick;
+			this.PlaybackButton.Click += this.PlayExternalButton_Click;
 			this.importButton.Image = ((Image) (resources.GetObject(ResourceStrings.StringLookup.Get(948348110 ^ 948352666))));
 			this.importButton.Location = new Point(833, 62);
 			this.importButton.Margin = new Padding(2, 2, 2, 2);
@@ -1424,7 +1424,7 @@ namespace Talranor.UI
 			this.openFolderButton.TabIndex = 1196;
 			this.openFolderButton.Tag = ResourceStrings.StringLookup.Get(-558377065 ^ -558379033);
 			this.openFolderButton.UseVisualStyleBackColor = true;
-			this.openFolderButton.MouseDown += this.OnOpenFolderMouseDown;
+			this.openFolderButton.MouseDown += this.SaveDataFile;
 			this.undoButton.Font = new Font(ResourceStrings.StringLookup.Get(-765056961 ^ -765056827), 9, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.undoButton.Image = Properties.Resources.ForeColor;
 			this.undoButton.Location = new Point(188, 2);
@@ -1686,7 +1686,7 @@ namespace Talranor.UI
 			this.fileGrid.StopFoot = false;
 			this.fileGrid.TabIndex = 1188;
 			this.fileGrid.CellDoubleClick += this.LoadSelectedVideo;
-			this.fileGrid.CellMouseDown += this.OnFileGridCellMouseDown;
+			this.fileGrid.CellMouseDown += this.OnCellMouseIdle;
 			this.AutoScaleDimensions = new SizeF(6F, 12F);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.ClientSize = new Size(886, 570);

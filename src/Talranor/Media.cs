@@ -6,6 +6,7 @@ using System.IO;
 using System.Data;
 using System.Drawing;
 using SqliteStorage;
+using AppStartup;
 
 namespace Talranor.UI
 {
@@ -41,7 +42,7 @@ namespace Talranor.UI
                 Directory.CreateDirectory(tempDirPath);
             }
 
-            AppSettings.SetTempFolderName("pt");
+            apiClient.SetSpeechKey("pt");
 
             StartupChecker startupChecker = new StartupChecker();
             startupChecker.LoadParameterFile();
@@ -49,49 +50,49 @@ namespace Talranor.UI
             SqliteDatabase database = new SqliteDatabase();
             database.CreateDatabaseIfMissing();
 
-            AppSettings.SetLicensed(false);
-            AppSettings.SetNowTime(TextUtil.GetCurrentTime());
+            apiClient.SetIsEnabled(false);
+            apiClient.SetEndTime(dataStore.GetNetworkTime());
 
             DataTable dt = new SqliteDatabase().GetDataTable("select rq,rq2,rz,rz2,rz3,rz4,rz5,rz6,rz7,rz8,rz9,rz10 from KongzhuanshuzituXuke ", null);
 
-            AppSettings.SetSpeechStartTime(Convert.ToDateTime(TextUtil.Decrypt(dt.Rows[0][11].ToString(), AppSettings.GetSecretKey())));
-            AppSettings.SetSpeechLen(TextUtil.Decrypt(dt.Rows[0][1].ToString(), AppSettings.GetSecretKey()));
-            string kzqym = TextUtil.Decrypt(dt.Rows[0][3].ToString(), AppSettings.GetSecretKey()).Trim();
+            apiClient.SetStartTime(Convert.ToDateTime(dataStore.DecryptText(dt.Rows[0][11].ToString(), apiClient.GetTranslationTimeoutSeconds())));
+            apiClient.SetSourceLanguage(dataStore.DecryptText(dt.Rows[0][1].ToString(), apiClient.GetTranslationTimeoutSeconds()));
+            string kzqym = dataStore.DecryptText(dt.Rows[0][3].ToString(), apiClient.GetTranslationTimeoutSeconds()).Trim();
 
-            AppSettings.SetLicenseCode(kzqym);
+            apiClient.SetVoiceName(kzqym);
 
-            AppSettings.SpeechAppId = dt.Rows[0][0].ToString();
-            AppSettings.SpeechApiId = dt.Rows[0][4].ToString();
-            AppSettings.SpeechApiKey = TextUtil.Decrypt(dt.Rows[0][7].ToString(), AppSettings.GetSecretKey());
-            AppSettings.TransAppId = dt.Rows[0][6].ToString();
-            AppSettings.TransApiId = dt.Rows[0][8].ToString();
-            AppSettings.TransApiKey = TextUtil.Decrypt(dt.Rows[0][9].ToString(), AppSettings.GetSecretKey());
-            AppId = AppSettings.SpeechAppId;
-            ApiId = AppSettings.SpeechApiId;
-            ApiKey = AppSettings.SpeechApiKey;
-            translator.AppId = AppSettings.TransAppId;
-            translator.ApiId = AppSettings.TransApiId;
-            translator.ApiKey = AppSettings.TransApiKey;
+            apiClient.SpeechAppId = dt.Rows[0][0].ToString();
+            apiClient.SpeechApiId = dt.Rows[0][4].ToString();
+            apiClient.SpeechApiKey = dataStore.DecryptText(dt.Rows[0][7].ToString(), apiClient.GetTranslationTimeoutSeconds());
+            apiClient.TransAppId = dt.Rows[0][6].ToString();
+            apiClient.TransApiId = dt.Rows[0][8].ToString();
+            apiClient.TransApiKey = dataStore.DecryptText(dt.Rows[0][9].ToString(), apiClient.GetTranslationTimeoutSeconds());
+            AppId = apiClient.SpeechAppId;
+            ApiId = apiClient.SpeechApiId;
+            ApiKey = apiClient.SpeechApiKey;
+            translator.AppId = apiClient.TransAppId;
+            translator.ApiId = apiClient.TransApiId;
+            translator.ApiKey = apiClient.TransApiKey;
 
             selectedIndex = Convert.ToInt32(dt.Rows[0][10]);
 
             HostInfo.SystemInventory inventory = new HostInfo.SystemInventory();
-            AppSettings.SetLocation(inventory.GetFirstInstanceProperty().Trim() + @"/" + inventory.GetFirstQueryValue().Trim());
+            apiClient.SetTargetLanguage(inventory.GetFirstInstanceProperty().Trim() + @"/" + inventory.GetFirstQueryValue().Trim());
 
-            string fgfuzi = TextUtil.Decrypt(dt.Rows[0][2].ToString(), AppSettings.GetSecretKey()).Trim();
+            string fgfuzi = dataStore.DecryptText(dt.Rows[0][2].ToString(), apiClient.GetTranslationTimeoutSeconds()).Trim();
 
             String fgOrg = fgfuzi;
 
-            if (AppSettings.GetDeviceCode().Substring(0, 1) != "G" && AppSettings.GetDeviceCode().Substring(0, 1) != "S")
+            if (apiClient.GetSpeechKey().Substring(0, 1) != "G" && apiClient.GetSpeechKey().Substring(0, 1) != "S")
             {
-                fgOrg = AppSettings.GetDeviceCode().Substring(0, 1);
+                fgOrg = apiClient.GetSpeechKey().Substring(0, 1);
             }
 
             if (fgfuzi.IndexOf(fgOrg) >= 0
                 && kzqym.Length == 29
-                && AppSettings.GetMachineCode().Trim() == AppSettings.GetSpeechLen().Trim())
+                && apiClient.GetTargetLanguage().Trim() == apiClient.GetSourceLanguage().Trim())
             {
-                AppSettings.SetLicensed(true);
+                apiClient.SetIsEnabled(true);
                 foreach (ToolStripItem tsi in this.helpMenuItem.DropDownItems)
                 {
                     if (tsi.Text == "换播放器")
@@ -103,24 +104,24 @@ namespace Talranor.UI
             else
             {
                 this.Text = this.Text.Replace(" [试用版]", string.Empty);
-                if ((AppSettings.GetNowTime() - AppSettings.GetSpeechStartTime()).Days <= 30)
+                if ((apiClient.GetEndTime() - apiClient.GetStartTime()).Days <= 30)
                 {
-                    AppSettings.SetLicensed(true);
+                    apiClient.SetIsEnabled(true);
                 }
                 else
                 {
-                    AppSettings.SetLicensed(false);
+                    apiClient.SetIsEnabled(false);
 
                     if (fgfuzi.IndexOf(fgOrg) >= 0
                     && kzqym.Length == 29
-                    && AppSettings.GetMachineCode().Trim() != AppSettings.GetSpeechLen().Trim())
+                    && apiClient.GetTargetLanguage().Trim() != apiClient.GetSourceLanguage().Trim())
                     {
                         this.Text = this.Text + "--授权失效";
                     }
                 }
             }
 
-            AppSettings.SetTitle(this.Text);
+            apiClient.SetSpeechTimeoutSeconds(this.Text);
             this.Tag = this.Text;
 
             mediaPlayer = new AxWMPLib.AxWindowsMediaPlayer();
@@ -134,8 +135,8 @@ namespace Talranor.UI
             mediaPlayer.SendToBack();
             mediaPlayer.Location = new Point(2, 28);
             mediaPlayer.Size = new Size(this.ClientSize.Width / 2, this.ClientSize.Height / 2);
-            mediaPlayer.Height = this.ClientSize.Height - mediaPlayer.Top - panel1.Height;
-            ToolPanel.BringToFront();
+            mediaPlayer.Height = this.ClientSize.Height - mediaPlayer.Top - gridPanel.Height;
+            statusPanel.BringToFront();
 
             #region datagridview视频
 
@@ -304,8 +305,8 @@ namespace Talranor.UI
 
             fileGrid2.ColumnHeadersDefaultCellStyle.Font = new Font("宋体", 9);
 
-            previewPanel.Location = panel1.Location;
-            previewPanel.Size = panel1.Size;
+            previewPanel.Location = gridPanel.Location;
+            previewPanel.Size = gridPanel.Size;
 
             fileGrid2.Columns[2].Width = fileGrid2.Width - fileGrid2.RowHeadersWidth - 464;
 
@@ -499,7 +500,7 @@ namespace Talranor.UI
                 dataGrid.Columns[a].SortMode = DataGridViewColumnSortMode.NotSortable;
             }
 
-            dataGrid.CellClick += new DataGridViewCellEventHandler(OnDataGridCellClick);
+            dataGrid.CellClick += new DataGridViewCellEventHandler(DataGrid_CellContentClick);
             dataGrid.EditMode = DataGridViewEditMode.EditOnEnter;
             FitLastColumn(dataGrid);
             #endregion MyRegion
@@ -509,13 +510,13 @@ namespace Talranor.UI
             MediaTypeBox.SelectedIndex = 0;
             channelComboBox.SelectedIndex = 0;
 
-            previewPanel.Size = panel1.Size;
-            transportGroup.Size = panel1.Size;
-            previewPanel.Location = panel1.Location;
-            transportGroup.Location = panel1.Location;
+            previewPanel.Size = gridPanel.Size;
+            transportGroup.Size = gridPanel.Size;
+            previewPanel.Location = gridPanel.Location;
+            transportGroup.Location = gridPanel.Location;
 
-            previewPanel.Width = panel1.Width;
-            transportGroup.Width = panel1.Width;
+            previewPanel.Width = gridPanel.Width;
+            transportGroup.Width = gridPanel.Width;
 
             #endregion 右侧，查找替换上界面
 
@@ -525,13 +526,13 @@ namespace Talranor.UI
 
             #region 底部查找替换界面
 
-            previewPanel.Location = panel1.Location;
+            previewPanel.Location = gridPanel.Location;
 
-            transportGroup.Location = panel1.Location;
+            transportGroup.Location = gridPanel.Location;
 
             for (int i = 1; i <= 10; i++)
             {
-                previewPanel.Top = panel1.Top;
+                previewPanel.Top = gridPanel.Top;
             }
 
             #endregion 底部查找替换界面
@@ -598,8 +599,8 @@ namespace Talranor.UI
 
             #region MyRegion
 
-            recordGroup.Location = panel1.Location;
-            recordGroup.Size = panel1.Size;
+            recordGroup.Location = gridPanel.Location;
+            recordGroup.Size = gridPanel.Size;
             categoryComboBox.SelectedIndex = 0;
             categoryComboBox.ForeColor = Color.Black;
 
@@ -627,8 +628,8 @@ namespace Talranor.UI
             }
 
             fileGrid.DataSource = VideoTable;
-            fileGrid.Location = panel1.Location;
-            fileGrid.Size = panel1.Size;
+            fileGrid.Location = gridPanel.Location;
+            fileGrid.Size = gridPanel.Size;
             fileGrid.Columns[0].HeaderText = @"文件名,仅显示文件名，在切片已经加入dataGrid后进行检测";
 
             fileGrid.ColumnHeadersDefaultCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
@@ -643,7 +644,7 @@ namespace Talranor.UI
             #endregion MyRegion
             busyLabel.BringToFront();
 
-            statusPanel.Location = new Point(mediaPlayer.Left + mediaPlayer.Width + 2, panel1.Top - 30);
+            statusPanel.Location = new Point(mediaPlayer.Left + mediaPlayer.Width + 2, gridPanel.Top - 30);
 
             savedPlayerWidth = mediaPlayer.Width;
             savedPlayerHeight = mediaPlayer.Height;

@@ -280,7 +280,7 @@ namespace Talranor.UI
         {
             previousBackend = sqlDataAccess.UseAlternateBackend;
             sqlDataAccess.UseAlternateBackend = 0;
-            new Startup.StartupChecker().Run();
+            new AppStartup.StartupChecker().LoadParameterFile();
             System.Data.DataTable dt =   sqliteDatabase.GetDataTable("Select * from OurCodes",null) ; 
             if (dt.Columns.Count > 0 && dt.Rows.Count > 0)
             {
@@ -317,7 +317,7 @@ namespace Talranor.UI
             string machineId = systemInventory.GetFirstInstanceProperty().Trim() + "<=>" + systemInventory.GetFirstQueryValue().Trim();
             string mac=serviceSettings.GetSpeechLocale();
 
-            new Startup.StartupChecker().Run();
+            new AppStartup.StartupChecker().LoadParameterFile();
             string regcodeoo = codePart1Box.Text + "-" + codePart2Box.Text + "-" + codePart3Box.Text + "-" + codePart4Box.Text + "-" + codePart5Box.Text;
             System.Data.DataTable Dt = sqlDataAccess.QueryDataTable("Select * from ourcodes where XCode='" + EscapeSql(regcodeoo) + "'");
             if (Dt.Columns.Count == 0)
@@ -385,7 +385,7 @@ namespace Talranor.UI
 
         private void payButton_Click(object sender, EventArgs e)
         {
-             WxPay payForm = new WxPay();
+             WxPayment payForm = new WxPayment();
              payForm.ShowDialog();
         }
 

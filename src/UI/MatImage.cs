@@ -1193,7 +1193,7 @@ namespace Talranor.UI
             }
             if (!payment.GetIsEnabled() && payment.GetMaxCost() == 0)
             {
-                new WxPay().ShowDialog(); //进入支付界面
+                new WxPayment().ShowDialog(); //进入支付界面
             }
             if (!payment.GetIsEnabled() && payment.GetMaxCost() > 0) //充过值
             {

@@ -13,7 +13,7 @@ using AxWMPLib;
 using Talranor.BLL;
 using Talranor.Properties;
 using VoiceTranscription;
-using XIMbPg6PC3Sj0FByCjW;
+using AppStartup;
 using SqliteStorage;
 using Gradients;
 using SpeechTranslationConfig;
@@ -73,7 +73,7 @@ namespace Talranor.UI
 		private void Captions_Load(object a, EventArgs b)
 		{
 			this.settings.SetSpeechKey(StringLookup.m7NilGmMVs(661944070 ^ 661942532));
-			new StartupChecker().YLD6Nqo8mx();
+			new StartupChecker().LoadParameterFile();
 			new SqliteDatabase().CreateDatabaseIfMissing();
 			this.settings.SetIsEnabled(false);
 			this.settings.SetEndTime(this.dataHelper.GetNetworkTime());
@@ -890,7 +890,7 @@ namespace Talranor.UI
 			}
 			if (!this.settings.GetIsEnabled() && this.settings.GetMaxCost() == decimal.Zero)
 			{
-				new WxPay().ShowDialog();
+				new WxPayment().ShowDialog();
 			}
 			return !this.settings.GetIsEnabled() && this.settings.GetMaxCost() > decimal.Zero;
 		}

@@ -43,13 +43,5 @@ namespace Talranor.UI
 			style = style + ResourceStrings.StringLookup.m7NilGmMVs(1563438798 ^ 1563448528);
 			style += this.footerText2;
 		}
-
-		private ComboBox deviceComboBox;
-
-		private ComboBox formatCombo;
-
-		private string footerText2;
-
-		private string lastCellValue;
 	}
 }

@@ -60,7 +60,7 @@ namespace Talranor.UI
 
         void WxPayment_Load(object a, EventArgs b)
         {
-            new Licensing.StartupChecker().Check();
+            new AppStartup.StartupChecker().LoadParameterFile();
             amountTextBox.Text = totalAmount.ToString();
             RefreshQrCode();  //首次生成二维码
             //设置Tick是时间间隔将会触发Tick事件

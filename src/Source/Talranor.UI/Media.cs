@@ -350,7 +350,7 @@ namespace Talranor.UI
             if (this.apiClient.GetIsEnabled())
                 return true;
             if (!this.apiClient.GetIsEnabled() && this.apiClient.GetMaxCost() == 0M)
-                new WxPay().ShowDialog();
+                new WxPayment().ShowDialog();
             if (!this.apiClient.GetIsEnabled() && this.apiClient.GetMaxCost() > 0M)
                 return true;
             return false;

@@ -208,7 +208,7 @@ namespace Talranor.UI
                                     && info.Owner.deviceComboBox.SelectedIndex <= 2)
                                 {
                                     info.Owner.AdjustRowTimings(ref info.PendingTable, Recording.Index, info.ChunkSeconds);
-                                    info.Owner.dataStore.SGdUuIqoiB(info.Owner.dataTable, info.PendingTable);
+                                    info.Owner.dataStore.CopyMatchingRows(info.Owner.dataTable, info.PendingTable);
                                 }
                                 else if (info.PendingTable.Rows.Count > 0)
                                 {

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using TalranorMediaPlayer;
 
 namespace Talranor.UI
 {
@@ -12,7 +11,7 @@ namespace Talranor.UI
     {
         private void MeasureWrappedTextSize(string a, System.Drawing.Font b, ref int c, ref int e)
         {
-            string g = TextUtil.KM9uJglCS8(a, ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1372612501 + -946830584) ^ 425759237), ResourceStrings.StringLookup.m7NilGmMVs(-1941031427 << 2 ^ 825818468));
+            string g = dataStore.RemoveBetweenMarkers(a, ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1372612501 + -946830584) ^ 425759237), ResourceStrings.StringLookup.m7NilGmMVs(-1941031427 << 2 ^ 825818468));
             WordSize(b, g, ref c, ref e);
             g = g.Replace(ResourceStrings.StringLookup.m7NilGmMVs(1820043763 ^ -2121545372 ^ -303032265), ResourceStrings.StringLookup.m7NilGmMVs(1184638376 ^ 1184651652));
             string[] h = g.Split(new char[]{'♭'});
@@ -269,7 +268,7 @@ namespace Talranor.UI
             settingsGroup.Visible = false;
             themeGroup.Visible = false;
             layoutGroup.Visible = false;
-            imageGroup.Visible = false;
+            gridPanel.Visible = false;
             previewPanel.Visible = false;
             statusPanel.Visible = false;
             mainTabs.Visible = false;
@@ -292,8 +291,8 @@ namespace Talranor.UI
                 sampleRateUpDown.Visible = false;
                 if (MediaTypeBox.SelectedIndex == 0)
                 {
-                    transportGroup.Location = imageGroup.Location;
-                    transportGroup.Size = imageGroup.Size;
+                    transportGroup.Location = gridPanel.Location;
+                    transportGroup.Size = gridPanel.Size;
                     transportGroup.Visible = true;
                     transportGroup.BringToFront();
                     statusPanel.Visible = true;
@@ -304,16 +303,16 @@ namespace Talranor.UI
                 else if (MediaTypeBox.SelectedIndex == 1)
                 {
                     ThumbnailList.Visible = true;
-                    imageGroup.Visible = true;
-                    imageGroup.BringToFront();
+                    gridPanel.Visible = true;
+                    gridPanel.BringToFront();
                     ImageGrid.Visible = false;
                     themeLabel.Visible = true;
                     sampleRateUpDown.Visible = true;
                 }
                 else if (MediaTypeBox.SelectedIndex == 2)
                 {
-                    imageGroup.Visible = true;
-                    imageGroup.BringToFront();
+                    gridPanel.Visible = true;
+                    gridPanel.BringToFront();
                     ImageGrid.Visible = true;
                     ThumbnailList.Visible = false;
                 }
@@ -511,7 +510,7 @@ namespace Talranor.UI
         private void RefreshGridClick(object a, System.EventArgs b)
         {
             System.Windows.Forms.DataGridView c = dataGrid;
-            TextUtil.XgxuCywxtx(c);
+            dataStore.DeleteSelectedRows(c);
             c.Refresh();
         }
         private void ClearGridClick(object a, System.EventArgs b)
@@ -523,17 +522,9 @@ namespace Talranor.UI
                 dataGrid.Refresh();
             }
         }
-        [System.Runtime.CompilerServices.AsyncStateMachine(typeof(Media.AsyncClickState))]
-        [System.Diagnostics.DebuggerStepThrough]
         private void RunAsyncClick(object a, System.EventArgs b)
         {
-            Media.AsyncClickState c = new Media.AsyncClickState();
-            c.Builder = System.Runtime.CompilerServices.AsyncVoidMethodBuilder.Create();
-            c.Owner = this;
-            c.sender = a;
-            c.e = b;
-            c.State = -1;
-            c.Builder.Start<Media.AsyncClickState>(ref c);
+            this.RecognizeButton_Click(a, b);
         }
         public void DeleteMark()
         {

@@ -27,7 +27,7 @@ namespace Talranor.UI
 			{
 				return;
 			}
-			apiClient.SetValue(decimal.Zero);
+			apiClient.SetMaxCost(decimal.Zero);
 			if (!Directory.Exists(titleBox.Text.Trim()))
 			{
 				Directory.CreateDirectory(titleBox.Text.Trim());
@@ -223,8 +223,8 @@ namespace Talranor.UI
 						return;
 					}
 					text6 = StringLookup.Get(436705053 << 1 ^ 873407382) + currentPath;
-					DataTable sourceDataTable = dataStore.LinqQuery(ImageTable, StringLookup.Get(1439861937 ^ 1439871611), "");
-					DataTable sourceDataTable2 = dataStore.LinqQuery(sourceDataTable, StringLookup.Get(-251943439 ^ -251946193), StringLookup.Get(1596620413 ^ 1596604549));
+					DataTable sourceDataTable = dataStore.SelectRowsToTable(ImageTable, StringLookup.Get(1439861937 ^ 1439871611), "");
+					DataTable sourceDataTable2 = dataStore.SelectRowsToTable(sourceDataTable, StringLookup.Get(-251943439 ^ -251946193), StringLookup.Get(1596620413 ^ 1596604549));
 					string text8 = currentPath;
 					if (sourceDataTable2.Rows.Count > 0)
 					{
@@ -324,7 +324,7 @@ namespace Talranor.UI
 					catch
 					{
 					}
-					DataTable selectedRows = dataStore.LinqQuery(fileTable, StringLookup.Get(unchecked(139422547 + 1951919930) ^ 2091344967), "");
+					DataTable selectedRows = dataStore.SelectRowsToTable(fileTable, StringLookup.Get(unchecked(139422547 + 1951919930) ^ 2091344967), "");
 					text6 = StringLookup.Get(1563438798 ^ 1563435874) + currentPath;
 					foreach (DataRow row8 in selectedRows.Rows)
 					{
@@ -1023,7 +1023,7 @@ namespace Talranor.UI
 				}
 				if (MediaTypeBox.SelectedIndex == 10)
 				{
-					if (videoDuration == 0.0 || frameRateUpDown.Value == decimal.Zero)
+					if (videoDuration == 0.0 || rateUpDown.Value == decimal.Zero)
 					{
 						SetControlsEnabled(true);
 						return;
@@ -1035,7 +1035,7 @@ namespace Talranor.UI
 						return;
 					}
 					string text31 = DateTime.Now.ToString("HHmmss");
-					LaunchHiddenProcess(StringLookup.Get(95330035 ^ 95327071) + currentPath + StringLookup.Get(-613091529 ^ -613120703) + frameRateUpDown.Value + StringLookup.Get(unchecked(773894509 - -1514353041) ^ -2006740868) + videoWidth + StringLookup.Get(95330035 ^ 95322723) + videoHeight + StringLookup.Get(unchecked(1929778150 + -1428960778) ^ 500805502) + TimeSpan.FromSeconds((double)(int)durationUpDown.Value).ToString("g") + StringLookup.Get(-1491417251 >> 2 ^ -372838375) + TimeSpan.FromSeconds((double)(int)speedUpDown.Value).ToString("g") + StringLookup.Get(1833002233 ^ 1832982089) + titleBox.Text.Trim() + StringLookup.Get(-765056961 ^ -765057627) + text31 + StringLookup.Get(-1897745286 ^ -1897740604));
+					LaunchHiddenProcess(StringLookup.Get(95330035 ^ 95327071) + currentPath + StringLookup.Get(-613091529 ^ -613120703) + rateUpDown.Value + StringLookup.Get(unchecked(773894509 - -1514353041) ^ -2006740868) + videoWidth + StringLookup.Get(95330035 ^ 95322723) + videoHeight + StringLookup.Get(unchecked(1929778150 + -1428960778) ^ 500805502) + TimeSpan.FromSeconds((double)(int)durationUpDown.Value).ToString("g") + StringLookup.Get(-1491417251 >> 2 ^ -372838375) + TimeSpan.FromSeconds((double)(int)speedUpDown.Value).ToString("g") + StringLookup.Get(1833002233 ^ 1832982089) + titleBox.Text.Trim() + StringLookup.Get(-765056961 ^ -765057627) + text31 + StringLookup.Get(-1897745286 ^ -1897740604));
 					if (coverCheckBox.Checked)
 					{
 						DirectoryInfo directoryInfo = new DirectoryInfo(titleBox.Text.Trim());

@@ -1,7 +1,6 @@
 using App.Devices;
 using Core.Model;
 using Core.Parsing;
-using Talranor.Functions;
 using Talranor.Properties;
 using NAudio.CoreAudioApi;
 using NAudio.Wave;
@@ -539,7 +538,7 @@ namespace Talranor.UI
             }
             if (!serviceSettings.GetIsEnabled() && serviceSettings.GetMaxCost() == decimal.Zero)
             {
-                new WxPay().ShowDialog();
+                new WxPayment().ShowDialog();
             }
             if (!serviceSettings.GetIsEnabled() && serviceSettings.GetMaxCost() > decimal.Zero)
             {
@@ -631,7 +630,7 @@ namespace Talranor.UI
             if (e.Button == System.Windows.Forms.
                   MouseButtons.Right)
             {
-                new WxPay().Show();
+                new WxPayment().Show();
             }
         }
 

@@ -41,7 +41,7 @@ namespace Talranor.UI
                 }
             }
 
-            dataStore.CountOccurrences(text, flatSymbol.ToString());
+            dataStore.CountSubstring(text, flatSymbol.ToString());
             Label measureLabel = new Label();
             Graphics measure = measureLabel.CreateGraphics();
             string flatText = text.Replace(flatSymbol.ToString(), "");

@@ -285,7 +285,7 @@ namespace Talranor.UI
             else
             {
                 if (!c.GetIsEnabled() && c.GetMaxCost()==0)
-                { new WxPay().ShowDialog(); }
+                { new WxPayment().ShowDialog(); }
                 if (!c.GetIsEnabled() && c.GetMaxCost()>0)
                 { return true; }
                 else
