@@ -1,6 +1,6 @@
 // Stand-in for PaddleSegSharp (PaddleSeg background matting with a native Windows library and a
 // model), which no registry serves here and no package replaces: no matting is done. Seg decodes
-// the image and writes it as a PNG to outputImagePath. As "background" it takes the pixels within a
+// the image and writes it as a PNG to outputImagePath, its second argument. As "background" it takes the pixels within a
 // small tolerance of the colour of the image's top-left corner pixel: with bgtransparent they become
 // transparent; if bgImagePath names an existing image, they show that image (stretched to size).
 using System;
@@ -27,7 +27,7 @@ namespace PaddleSegSharp
             this.parameter = parameter ?? new MattingParameter();
         }
 
-        public void Seg(byte[] image, string bgImagePath, string outputImagePath)
+        public void Seg(byte[] image, string outputImagePath, string bgImagePath)
         {
             Bitmap result;
             using (var stream = new MemoryStream(image))
