@@ -64,7 +64,7 @@ namespace Talranor.UI
             this.promptLabel.Name = "promptLabel";
             this.promptLabel.Size = new System.Drawing.Size(125, 12);
             this.promptLabel.TabIndex = 29;
-            this.promptLabel.Text = "Enter registration code:";
+            this.promptLabel.Text = "请输入注册码：";
             // 
             // exitButton
             // 
@@ -74,7 +74,7 @@ namespace Talranor.UI
             this.exitButton.Name = "exitButton";
             this.exitButton.Size = new System.Drawing.Size(69, 32);
             this.exitButton.TabIndex = 2;
-            this.exitButton.Text = "Exit";
+            this.exitButton.Text = "退出";
             this.exitButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.exitButton.UseCompatibleTextRendering = true;
             this.exitButton.UseVisualStyleBackColor = true;
@@ -89,7 +89,7 @@ namespace Talranor.UI
             this.okButton.Size = new System.Drawing.Size(69, 32);
             this.okButton.TabIndex = 1;
             this.okButton.Tag = "";
-            this.okButton.Text = "OK";
+            this.okButton.Text = "确定";
             this.okButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.okButton.UseCompatibleTextRendering = true;
             this.okButton.UseVisualStyleBackColor = true;
@@ -169,8 +169,8 @@ namespace Talranor.UI
             this.hintLabel.Name = "hintLabel";
             this.hintLabel.Size = new System.Drawing.Size(262, 38);
             this.hintLabel.TabIndex = 38;
-            this.hintLabel.Text = "If you did not get a registration code, you can transfer to WeChat example_account " +
-    "and get the registration code immediately";
+            this.hintLabel.Text = "如果您还没有注册码，可以微信转账至 example_account" +
+    "，立即获得注册码";
             // 
             // deleteButton
             // 
@@ -180,7 +180,7 @@ namespace Talranor.UI
             this.deleteButton.Name = "deleteButton";
             this.deleteButton.Size = new System.Drawing.Size(72, 30);
             this.deleteButton.TabIndex = 359;
-            this.deleteButton.Text = "Delete";
+            this.deleteButton.Text = "删除";
             this.deleteButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.deleteButton.UseCompatibleTextRendering = true;
             this.deleteButton.UseVisualStyleBackColor = true;
@@ -212,7 +212,7 @@ namespace Talranor.UI
             this.MinimizeBox = false;
             this.Name = "RegCode";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "Register";
+            this.Text = "注册";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.RegCode_FormClosed);
             this.Load += new System.EventHandler(this.RegCode_Load);
             this.ResumeLayout(false);
@@ -281,12 +281,12 @@ namespace Talranor.UI
             previousBackend = sqlDataAccess.UseAlternateBackend;
             sqlDataAccess.UseAlternateBackend = 0;
             new AppStartup.StartupChecker().LoadParameterFile();
-            System.Data.DataTable dt =   sqliteDatabase.GetDataTable("Select * from OurCodes",null) ; 
+            System.Data.DataTable dt =   sqliteDatabase.GetDataTable("select * from Xuke",null) ; 
             if (dt.Columns.Count > 0 && dt.Rows.Count > 0)
             {
-                if (dt.Rows[0]["XCode"].ToString().Trim()!="")
+                if (dt.Rows[0]["RegCode"].ToString().Trim()!="")
                 {
-                   savedCode = dataHelper.DecryptText(dt.Rows[0]["XCode"].ToString().Trim(), serviceSettings.GetTranslationTimeoutSeconds());
+                   savedCode = dataHelper.DecryptText(dt.Rows[0]["RegCode"].ToString().Trim(), serviceSettings.GetTranslationTimeoutSeconds());
                    string[] br = savedCode.Split(new char[] { '-' });
                    if (br.Length == 5)
                    {
@@ -314,7 +314,7 @@ namespace Talranor.UI
 
         private void okButton_Click(object sender, EventArgs e)
         {
-            string machineId = systemInventory.GetFirstInstanceProperty().Trim() + "<=>" + systemInventory.GetFirstQueryValue().Trim();
+            string machineId = systemInventory.GetFirstInstanceProperty().Trim() + "/" + systemInventory.GetFirstQueryValue().Trim();
             string mac=serviceSettings.GetSpeechLocale();
 
             new AppStartup.StartupChecker().LoadParameterFile();
@@ -322,30 +322,30 @@ namespace Talranor.UI
             System.Data.DataTable Dt = sqlDataAccess.QueryDataTable("Select * from ourcodes where XCode='" + EscapeSql(regcodeoo) + "'");
             if (Dt.Columns.Count == 0)
             {
-                MessageBox.Show("Invalid registration code", "Prompt");
+                MessageBox.Show("注册码无效", "提示");
                 return;
             }
 
             if (Dt.Rows.Count == 0)
             {
-                MessageBox.Show("This registration code is unavailable!", "Prompt");
+                MessageBox.Show("此注册码不可用！", "提示");
                 return;
             }
-            if (Dt.Rows[0]["Mac"].ToString() != "" && Dt.Rows[0]["Mac"].ToString().Trim() != machineId)
+            if (Dt.Rows[0]["Mac2"].ToString() != "" && Dt.Rows[0]["Mac2"].ToString().Trim() != machineId)
             {
-                MessageBox.Show("This registration code has been used!", "Prompt");
+                MessageBox.Show("此注册码已被使用！", "提示");
                 return;
             }
 
             string macs = serviceSettings.GetSpeechKey();
             sqlDataAccess.ExecuteCommand("Update ourcodes set mac='" + EscapeSql(macs) + "',Mac2='" + EscapeSql(machineId) + "' where XCode='" + EscapeSql(regcodeoo) + "'");
-            sqliteDatabase.ExecuteCommand("Update OurCodes set XCode=@XCode,XCode2=@XCode2,XCode3=@XCode3,XCode7=1", new System.Data.SQLite.SQLiteParameter[]
+            sqliteDatabase.ExecuteCommand("Update Xuke set RegCode=@XCode,Banben=@XCode2,SysMac=@XCode3,State=1", new System.Data.SQLite.SQLiteParameter[]
             {
                 new System.Data.SQLite.SQLiteParameter("@XCode", dataHelper.EncryptText(regcodeoo, serviceSettings.GetTranslationTimeoutSeconds())),
                 new System.Data.SQLite.SQLiteParameter("@XCode2", dataHelper.EncryptText(macs, serviceSettings.GetTranslationTimeoutSeconds())),
                 new System.Data.SQLite.SQLiteParameter("@XCode3", dataHelper.EncryptText(machineId, serviceSettings.GetTranslationTimeoutSeconds()))
             });
-            MessageBox.Show("Registration success", "Prompt");
+            MessageBox.Show("注册成功", "提示");
             serviceSettings.SetIsEnabled(true);
             serviceSettings.SetSpeechLocale(mac);
         }
@@ -396,10 +396,10 @@ namespace Talranor.UI
 
         private void deleteButton_Click(object sender, EventArgs e)
         {
-            if (MessageBox.Show("Are you sure you want to delete this authorization code?", "Prompt", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+            if (MessageBox.Show("确定要删除此授权码吗？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
                 sqlDataAccess.ExecuteCommand("Update ourcodes set Code1=0  where XCode='" + EscapeSql(savedCode) + "'");
-                sqliteDatabase.ExecuteCommand("delete from OurCodes", null);
+                sqliteDatabase.ExecuteCommand("update Xuke set RegCode='',Banben='',SysMac='',State=0", null);
                 codePart1Box.Text = "";
                 codePart2Box.Text = "";
                 codePart3Box.Text = "";
