@@ -27,7 +27,7 @@ namespace Talranor.BLL
         /// </summary>
         /// <param name="phone"></param>
         /// <param name="mess"></param>
-        public void SendMessage(string phone, string mess)
+        public string SendMessage(string phone, string mess)
         {
             try
             {
@@ -56,11 +56,13 @@ namespace Talranor.BLL
                 var resp = client.SendSmsSync(req);
                 // 输出json格式的字符串回包
                 MessageBox.Show(AbstractModel.ToJsonString(resp));
+                return AbstractModel.ToJsonString(resp);
             }
             catch (Exception ex)
             {
                 // 处理异常
                 MessageBox.Show(ex.ToString());
+                return ex.ToString();
             }
         }
 
