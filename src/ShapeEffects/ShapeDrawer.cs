@@ -43,7 +43,7 @@ namespace ShapeEffects
             graphicsPath.Dispose();
             brush.Dispose();
         }
-        public void FillStarPolygon(ref Graphics g, int centerX, int centerY, int points, int outerRadius, Color color1, int tran1)
+        public void FillStarPolygon(ref Graphics g, int points, int centerX, int centerY, int outerRadius, Color color1, int tran1)
         {
             g.SmoothingMode = SmoothingMode.AntiAlias;
             g.CompositingQuality = CompositingQuality.HighQuality;
