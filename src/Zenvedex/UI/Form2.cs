@@ -210,9 +210,9 @@ namespace Talranor.UI
                     if (value <= 0.0f)
                     {
                         //绘制心形线
-                        formGraphics.FillEllipse(Brushes.White, centerX + x * (heartWidth / 2), centerY + y * (heartHeight / 2), 1, 1);
+                        formGraphics.FillEllipse(Brushes.White, centerX + x * (heartWidth / 2), centerY - y * (heartHeight / 2), 1, 1);
                         formGraphics.FillEllipse(Brushes.Gold, centerY + y * (heartHeight / 2), 0 + x * (heartWidth / 2), 1, 1);
-                        formGraphics.FillEllipse(Brushes.Green, centerX + x * (heartWidth / 2), 400 + y * (heartHeight / 2), heartWidth / 3, heartHeight / 3);
+                        formGraphics.FillEllipse(Brushes.Green, centerX + x * (heartWidth / 2), 400 - y * (heartHeight / 2), heartWidth / 3, heartHeight / 3);
 
 
                         pointsTable.Rows.Add(new object[] { centerX + x * (heartWidth / 2), centerY + y * (heartHeight / 2) });
@@ -313,7 +313,7 @@ namespace Talranor.UI
 
             for (int i = 0; i < pieCount; i++)
             {
-                canvasGraphics.FillPie((System.Drawing.Brush)new System.Drawing.SolidBrush(primaryTriadicColorWheelList[i % (primaryTriadicColorWheelList.Length - 1)]),
+                canvasGraphics.FillPie((System.Drawing.Brush)new System.Drawing.SolidBrush(primaryTriadicColorWheelList[i % primaryTriadicColorWheelList.Length]),
          0, 0, width, height, (int)(i * 360.0 / pieCount), (int)(360.0 / pieCount));
             }
 
