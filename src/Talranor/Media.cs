@@ -53,7 +53,7 @@ namespace Talranor.UI
             apiClient.SetIsEnabled(false);
             apiClient.SetEndTime(dataStore.GetNetworkTime());
 
-            DataTable dt = new SqliteDatabase().GetDataTable("select rq,rq2,rz,rz2,rz3,rz4,rz5,rz6,rz7,rz8,rz9,rz10 from KongzhuanshuzituXuke ", null);
+            DataTable dt = new SqliteDatabase().GetDataTable("select AppId,SysMac,Banben,RegCode,ApiId,State,TAppId,ApiKey,TApiId,TApiKey,SelIdx,Day from Xuke", null);
 
             apiClient.SetStartTime(Convert.ToDateTime(dataStore.DecryptText(dt.Rows[0][11].ToString(), apiClient.GetTranslationTimeoutSeconds())));
             apiClient.SetSourceLanguage(dataStore.DecryptText(dt.Rows[0][1].ToString(), apiClient.GetTranslationTimeoutSeconds()));
@@ -103,7 +103,7 @@ namespace Talranor.UI
             }
             else
             {
-                this.Text = this.Text.Replace(" [试用版]", string.Empty);
+                this.Text = this.Text + " [试用版]";
                 if ((apiClient.GetEndTime() - apiClient.GetStartTime()).Days <= 30)
                 {
                     apiClient.SetIsEnabled(true);
