@@ -108,23 +108,23 @@ namespace Talranor.UI
 				return;
 			}
 			this.activeGrid = (DataGridView)a;
-			if (this.activeGrid.Columns[b.ColumnIndex].Name.ToLower() == "start")
+			if (this.activeGrid.Columns[b.ColumnIndex].Name.ToLower() == "开始时间")
 			{
 				if (this.videoWidth == 0)
 				{
 					MessageBox.Show("请先打开视频文件", "提示");
 					return;
 				}
-				if (this.dataGrid.Rows[b.RowIndex].Cells["start"].Value.ToString() == "")
+				if (this.dataGrid.Rows[b.RowIndex].Cells["开始时间"].Value.ToString() == "")
 				{
 					return;
 				}
-				if (TimeSpan.Parse(Convert.ToDateTime(this.dataGrid.Rows[b.RowIndex].Cells["start"].Value).ToString("HH:mm:ss")).TotalSeconds >= (double)this.videoWidth)
+				if (TimeSpan.Parse(Convert.ToDateTime(this.dataGrid.Rows[b.RowIndex].Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds >= (double)this.videoWidth)
 				{
 					MessageBox.Show("时间超过视频长度", "提示");
 					return;
 				}
-				if (this.dataGrid.Rows[b.RowIndex].Cells["end"].Value.ToString() == "")
+				if (this.dataGrid.Rows[b.RowIndex].Cells["结束时间"].Value.ToString() == "")
 				{
 					MessageBox.Show("请添加该字幕终止时间", "提示");
 					return;
@@ -144,25 +144,25 @@ namespace Talranor.UI
 				fontDialog.Font = this.dataGrid.Rows[b.RowIndex].Cells["font"].Style.Font;
 				if (fontDialog.ShowDialog() == DialogResult.OK)
 				{
-					this.activeGrid.Rows[b.RowIndex].Cells["content"].Style.Font = fontDialog.Font;
+					this.activeGrid.Rows[b.RowIndex].Cells["原文"].Style.Font = fontDialog.Font;
 				}
 			}
-			if (b.ColumnIndex == this.activeGrid.Columns["ForeColor"].Index)
+			if (b.ColumnIndex == this.activeGrid.Columns["前景色"].Index)
 			{
 				ColorDialog colorDialog = new ColorDialog();
 				if (colorDialog.ShowDialog() == DialogResult.OK)
 				{
-					this.activeGrid.Rows[b.RowIndex].Cells["content"].Style.ForeColor = colorDialog.Color;
-					this.activeGrid.Rows[b.RowIndex].Cells["content"].Style.SelectionForeColor = colorDialog.Color;
+					this.activeGrid.Rows[b.RowIndex].Cells["原文"].Style.ForeColor = colorDialog.Color;
+					this.activeGrid.Rows[b.RowIndex].Cells["原文"].Style.SelectionForeColor = colorDialog.Color;
 				}
 			}
-			if (b.ColumnIndex == this.activeGrid.Columns["BackColor"].Index)
+			if (b.ColumnIndex == this.activeGrid.Columns["背景色"].Index)
 			{
 				ColorDialog colorDialog2 = new ColorDialog();
 				if (colorDialog2.ShowDialog() == DialogResult.OK)
 				{
-					this.activeGrid.Rows[b.RowIndex].Cells["content"].Style.BackColor = colorDialog2.Color;
-					this.activeGrid.Rows[b.RowIndex].Cells["content"].Style.SelectionBackColor = colorDialog2.Color;
+					this.activeGrid.Rows[b.RowIndex].Cells["原文"].Style.BackColor = colorDialog2.Color;
+					this.activeGrid.Rows[b.RowIndex].Cells["原文"].Style.SelectionBackColor = colorDialog2.Color;
 				}
 			}
 		}
@@ -188,33 +188,33 @@ namespace Talranor.UI
 				this.dataGrid.Rows[b.RowIndex].Cells["ms"].Value = "字幕";
 				if (this.videoDuration > 0.0)
 				{
-					this.dataGrid.Rows[b.RowIndex].Cells["end"].Value = TimeSpan.FromSeconds(this.videoDuration).ToString("hh\\:mm\\:ss");
+					this.dataGrid.Rows[b.RowIndex].Cells["结束时间"].Value = TimeSpan.FromSeconds(this.videoDuration).ToString("hh\\:mm\\:ss");
 				}
 				else
 				{
-					this.dataGrid.Rows[b.RowIndex].Cells["end"].Value = "00:05:00";
+					this.dataGrid.Rows[b.RowIndex].Cells["结束时间"].Value = "00:05:00";
 				}
-				this.dataGrid.Rows[b.RowIndex].Cells["content"].Style.Font = new Font("微软雅黑", 14f);
-				this.dataGrid.Rows[b.RowIndex].Cells["content"].Style.ForeColor = Color.White;
-				this.dataGrid.Rows[b.RowIndex].Cells["content"].Style.SelectionForeColor = Color.White;
-				this.dataGrid.Rows[b.RowIndex].Cells["content"].Style.BackColor = Color.Black;
-				this.dataGrid.Rows[b.RowIndex].Cells["content"].Style.SelectionBackColor = Color.Black;
-				this.dataGrid.Rows[b.RowIndex].Cells["posize"].Style.SelectionBackColor = Color.White;
-				this.dataGrid.Rows[b.RowIndex].Cells["posx"].Style.ForeColor = Color.Black;
-				this.dataGrid.Rows[b.RowIndex].Cells["posy"].Style.ForeColor = Color.Black;
+				this.dataGrid.Rows[b.RowIndex].Cells["原文"].Style.Font = new Font("微软雅黑", 14f);
+				this.dataGrid.Rows[b.RowIndex].Cells["原文"].Style.ForeColor = Color.White;
+				this.dataGrid.Rows[b.RowIndex].Cells["原文"].Style.SelectionForeColor = Color.White;
+				this.dataGrid.Rows[b.RowIndex].Cells["原文"].Style.BackColor = Color.Black;
+				this.dataGrid.Rows[b.RowIndex].Cells["原文"].Style.SelectionBackColor = Color.Black;
+				this.dataGrid.Rows[b.RowIndex].Cells["pos"].Style.SelectionBackColor = Color.White;
+				this.dataGrid.Rows[b.RowIndex].Cells["x"].Style.ForeColor = Color.Black;
+				this.dataGrid.Rows[b.RowIndex].Cells["y"].Style.ForeColor = Color.Black;
 				this.dataGrid.Rows[b.RowIndex].Cells["ms"].Style.ForeColor = Color.Black;
-				this.dataGrid.Rows[b.RowIndex].Cells["posx"].Style.BackColor = Color.White;
-				this.dataGrid.Rows[b.RowIndex].Cells["posy"].Style.BackColor = Color.White;
-				this.dataGrid.Rows[b.RowIndex].Cells["posize"].Style.BackColor = Color.White;
+				this.dataGrid.Rows[b.RowIndex].Cells["x"].Style.BackColor = Color.White;
+				this.dataGrid.Rows[b.RowIndex].Cells["y"].Style.BackColor = Color.White;
+				this.dataGrid.Rows[b.RowIndex].Cells["pos"].Style.BackColor = Color.White;
 				this.dataGrid.Rows[b.RowIndex].Cells["speed"].Style.BackColor = Color.White;
 				this.dataGrid.Rows[b.RowIndex].Cells["speed"].Value = "1";
 			}
-			this.dataGrid.Rows[b.RowIndex].Cells["posx"].Value = "0";
-			this.dataGrid.Rows[b.RowIndex].Cells["posy"].Value = "0";
-			this.dataGrid.Rows[b.RowIndex].Cells["posize"].Value = "0";
+			this.dataGrid.Rows[b.RowIndex].Cells["x"].Value = "0";
+			this.dataGrid.Rows[b.RowIndex].Cells["y"].Value = "0";
+			this.dataGrid.Rows[b.RowIndex].Cells["pos"].Value = "0";
 			this.dataGrid.Rows[b.RowIndex].Cells["external"].Value = "";
-			this.dataStore.SetComboBoxCell(this.dataGrid, "start", b.RowIndex, "start", "start", this.deviceTable);
-			this.dataStore.SetComboBoxCell(this.dataGrid, "end", b.RowIndex, "end", "end", this.presetTable);
+			this.dataStore.SetComboBoxCell(this.dataGrid, "开始时间", b.RowIndex, "开始时间", "开始时间", this.deviceTable);
+			this.dataStore.SetComboBoxCell(this.dataGrid, "结束时间", b.RowIndex, "结束时间", "结束时间", this.presetTable);
 		}
 
 		private void SourceComboBox_SelectedIndexChanged(object a, EventArgs b)

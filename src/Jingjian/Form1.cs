@@ -33,7 +33,7 @@ namespace Talranor.UI
                 if (!string.IsNullOrEmpty(s[i]))
                 {
                     dataTable.Rows.Add("0:0:0", "0:0:0", s[i]);
-                    dataGrid.Rows[dataTable.Rows.Count - 1].Cells["吴名字"].Style.Font = new Font("宋体", 14, FontStyle.Regular);
+                    dataGrid.Rows[dataTable.Rows.Count - 1].Cells["原文"].Style.Font = new Font("宋体", 14, FontStyle.Regular);
                 }
             }
         }
@@ -296,7 +296,7 @@ namespace Talranor.UI
                     visibleWidth += column.Width;
                 }
             }
-            grid.Columns["吴名字"].Width = grid.Width - (visibleWidth - grid.Columns["吴名字"].Width) - grid.RowHeadersWidth - 24;
+            grid.Columns["原文"].Width = grid.Width - (visibleWidth - grid.Columns["原文"].Width) - grid.RowHeadersWidth - 24;
         }
         #endregion
 

@@ -14,11 +14,11 @@ namespace Talranor.UI
 			string file1 = Application.StartupPath + "\\a.wav";
 			double sec1 = videoDuration;
 			DateTime time; 
-			if (sec1 - TimeSpan.Parse(Convert.ToDateTime(row.Cells["StartTime"].Value).ToString("HH:mm:ss")).TotalSeconds >= 5) {
-				LaunchHiddenProcess("-ss " + Convert.ToDateTime(row.Cells["StartTime"].Value).ToString("HH:mm:ss.fff") + " -to " + Convert.ToDateTime(row.Cells["StartTime"].Value).AddSeconds(5).ToString("HH:mm:ss.fff") + " -i \"" + currentPath + "\" " + file1);
+			if (sec1 - TimeSpan.Parse(Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds >= 5) {
+				LaunchHiddenProcess("-ss " + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.fff") + " -to " + Convert.ToDateTime(row.Cells["开始时间"].Value).AddSeconds(5).ToString("HH:mm:ss.fff") + " -i \"" + currentPath + "\" " + file1);
 			}
 			else {
-				LaunchHiddenProcess("-ss " + Convert.ToDateTime(row.Cells["StartTime"].Value).ToString("HH:mm:ss.fff") + " -to " + TimeSpan.FromSeconds(videoDuration).ToString(@"hh\:mm\:ss\.fff") + " -i \"" + currentPath + "\" " + file1);
+				LaunchHiddenProcess("-ss " + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.fff") + " -to " + TimeSpan.FromSeconds(videoDuration).ToString(@"hh\:mm\:ss\.fff") + " -i \"" + currentPath + "\" " + file1);
 			}
 			decimal rx = (decimal)offsetX / (decimal)videoWidth;
 			decimal ry = (decimal)offsetY / (decimal)videoHeight;
@@ -34,13 +34,13 @@ namespace Talranor.UI
 			y = (he > 0 ? he : 0).ToString("#");
 			AppendRowStyle(row, ref file);
 			int time1 = 5000;
-			if (Convert.ToInt32(videoWidth) - TimeSpan.Parse(Convert.ToDateTime(row.Cells["StartTime"].Value).ToString("HH:mm:ss")).TotalSeconds < 5) {
-				time1 = (int)(Convert.ToInt32(videoWidth) - TimeSpan.Parse(Convert.ToDateTime(row.Cells["StartTime"].Value).ToString("HH:mm:ss")).TotalSeconds) * 1000;
+			if (Convert.ToInt32(videoWidth) - TimeSpan.Parse(Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds < 5) {
+				time1 = (int)(Convert.ToInt32(videoWidth) - TimeSpan.Parse(Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds) * 1000;
 			}
 			string image = "duration " + TimeSpan.FromSeconds((double)(time1 / 1000)).ToString("c") + "\r\n";
 			if (row.Cells["bgbm"].Value.ToString() == "box") {
 				file = file.Replace("{border}", "3");
-				file = file.Replace("-safe 0 -i concat.txt -i", "&H00" + ColorToBgrText(row.Cells["BoxColor"].Style.BackColor) + ",");
+				file = file.Replace("-safe 0 -i concat.txt -i", "&H00" + ColorToBgrText(row.Cells["底色"].Style.BackColor) + ",");
 			}
 			file = file.Replace("-safe 0 -i concat.txt -i", "-i");
 			if (row.Cells["bgbm"].Value.ToString() != "none") {
@@ -53,8 +53,8 @@ namespace Talranor.UI
 				time = DateTime.Now;
 				string id = time.ToString("yyyyMMddHHmmss") + ".png";
 				RenderCellToImage(row, id);
-				int ww = Convert.ToInt32(row.Cells["width"].Value);
-				int hh = Convert.ToInt32(row.Cells["height"].Value);
+				int ww = Convert.ToInt32(row.Cells["w"].Value);
+				int hh = Convert.ToInt32(row.Cells["h"].Value);
 				int ss = (int)(Convert.ToDouble(row.Cells["x"].Value) - ww / 2d);
 				int cc = (int)(Convert.ToDouble(row.Cells["y"].Value) - hh / 2d);
 				if (ss < 0) {
@@ -105,21 +105,21 @@ namespace Talranor.UI
 			if (e.RowIndex < 0) {
 				return;
 			}
-            if (dataGrid.Columns[e.ColumnIndex].Name == "StartTime" || dataGrid.Columns[e.ColumnIndex].Name == "EndTime") {
+            if (dataGrid.Columns[e.ColumnIndex].Name == "开始时间" || dataGrid.Columns[e.ColumnIndex].Name == "结束时间") {
                 string time = mediaPlayer.Ctlcontrols.currentPositionString;
 				time = time.Length == 5 ? "00:" + time + ".000" : time + ".000";
 				dataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = time;
 			}
-			else if (dataGrid.Columns[e.ColumnIndex].Name == "LineText") {
+			else if (dataGrid.Columns[e.ColumnIndex].Name == "原文") {
 				ColorEditEnabled = 0;
 				AssEditor t = new AssEditor();
 				t.GridRow = dataGrid.Rows[e.RowIndex];
                 t.ShowDialog();
-				dataGrid.Rows[e.RowIndex].Cells["State"].Selected = true;
+				dataGrid.Rows[e.RowIndex].Cells["ms"].Selected = true;
 				dataGrid.Refresh();
 				ColorEditEnabled = 1;
 			}
-			else if (dataGrid.Columns[e.ColumnIndex].Name == "BgColor" || dataGrid.Columns[e.ColumnIndex].Name == "TextColor" || dataGrid.Columns[e.ColumnIndex].Name == "ShadowColor") {
+			else if (dataGrid.Columns[e.ColumnIndex].Name == "底色" || dataGrid.Columns[e.ColumnIndex].Name == "边框" || dataGrid.Columns[e.ColumnIndex].Name == "荧光") {
                 ColorDialog c = new ColorDialog();
 				if (c.ShowDialog() == DialogResult.OK) {
 					dataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.BackColor = c.Color;

@@ -128,9 +128,9 @@ namespace Talranor.UI
                                 if (info.PendingTable.Rows.Count > 0)
                                 {
                                     _dr1 = dataTable.NewRow();
-                                    _dr1["BeginTime"] = Convert.ToDateTime(info.PendingTable.Rows[info.PendingTable.Rows.Count - 1]["BeginTime"]).AddMilliseconds(context.Index * info.ChunkSeconds * 1000);
-                                    _dr1["EndTime"] = Convert.ToDateTime(info.PendingTable.Rows[info.PendingTable.Rows.Count - 1]["EndTime"]).AddMilliseconds(context.Index * info.ChunkSeconds * 1000);
-                                    _dr1["Dialog"] = info.PendingTable.Rows[info.PendingTable.Rows.Count - 1]["Dialog"].ToString();
+                                    _dr1["开始时间"] = Convert.ToDateTime(info.PendingTable.Rows[info.PendingTable.Rows.Count - 1]["开始时间"]).AddMilliseconds(context.Index * info.ChunkSeconds * 1000);
+                                    _dr1["结束时间"] = Convert.ToDateTime(info.PendingTable.Rows[info.PendingTable.Rows.Count - 1]["结束时间"]).AddMilliseconds(context.Index * info.ChunkSeconds * 1000);
+                                    _dr1["原文"] = info.PendingTable.Rows[info.PendingTable.Rows.Count - 1]["原文"].ToString();
                                     dataTable.Rows.Add(_dr1);
                                     _dr1 = null;
                                 }
@@ -146,16 +146,16 @@ namespace Talranor.UI
                     //按1秒算，将结束时间倒推，总时间
                     if (dataTable.Rows.Count - (lastRow + 1) > 0)
                     {
-                        avgseconds = (TimeSpan.Parse(Convert.ToDateTime(dataTable.Rows[dataTable.Rows.Count - 1]["EndTime"]).ToString("HH:mm:ss")).TotalSeconds - context.Index * info.ChunkSeconds - modval) / (dataTable.Rows.Count - (lastRow + 1));
+                        avgseconds = (TimeSpan.Parse(Convert.ToDateTime(dataTable.Rows[dataTable.Rows.Count - 1]["结束时间"]).ToString("HH:mm:ss")).TotalSeconds - context.Index * info.ChunkSeconds - modval) / (dataTable.Rows.Count - (lastRow + 1));
                     }
                     for (int j = lastRow + 1; j < dataTable.Rows.Count; j++)
                     {
                         if (j > lastRow + 1)
                         {
                             //开始时间替换
-                            dataTable.Rows[j]["BeginTime"] = dataTable.Rows[j - 1]["EndTime"];
+                            dataTable.Rows[j]["开始时间"] = dataTable.Rows[j - 1]["结束时间"];
                         }
-                        dataTable.Rows[j]["EndTime"] = Convert.ToDateTime(dataTable.Rows[j]["EndTime"]).AddSeconds(-(_aa * avgseconds));
+                        dataTable.Rows[j]["结束时间"] = Convert.ToDateTime(dataTable.Rows[j]["结束时间"]).AddSeconds(-(_aa * avgseconds));
                         _aa++;
                     }
                 }
@@ -209,7 +209,7 @@ namespace Talranor.UI
                 int TranslateNum = 0;
                 foreach (DataRow row in dataTable.Rows)
                 {
-                    TranslateNum += row["Dialog"].ToString().Trim().Length;//记录翻译字数
+                    TranslateNum += row["原文"].ToString().Trim().Length;//记录翻译字数
                 }
                 decimal AllCostNum = Math.Round(TranslateNum * 0.0001M, 2);
                 if (AllCostNum < 0.10M)
@@ -226,21 +226,21 @@ namespace Talranor.UI
                 string RespText = "";
                 foreach (DataRow row in dataTable.Rows)
                 {
-                    if (row["Dialog"].ToString() != "")
+                    if (row["原文"].ToString() != "")
                     {
-                        row["ReDialog"] = row["Dialog"];
-                        RespText = await translator.TencentTranslation(row["Dialog"].ToString(), themeTable.Rows[formatCombo.SelectedIndex][2].ToString(), layoutTable.Rows[deviceComboBox.SelectedIndex][1].ToString());
+                        row["en"] = row["原文"];
+                        RespText = await translator.TencentTranslation(row["原文"].ToString(), themeTable.Rows[formatCombo.SelectedIndex][2].ToString(), layoutTable.Rows[deviceComboBox.SelectedIndex][1].ToString());
                         Thread.Sleep(100);
                         if (RespText != "")
                         {
                             if (columnVisibilityCheckBox.Checked)
                             {
-                                row["ReDialog"] = RespText;
+                                row["en"] = RespText;
                             }
                             else
                             {
-                                row["ReDialog"] = row["Dialog"];
-                                row["Dialog"] = RespText;
+                                row["en"] = row["原文"];
+                                row["原文"] = RespText;
                             }
                         }
                     }
@@ -263,16 +263,16 @@ namespace Talranor.UI
             string RespText = "";
             foreach (DataRow row in dataTable.Rows)
             {
-                if (row["Dialog"].ToString() != "")
+                if (row["原文"].ToString() != "")
                 {
-                    row["ReDialog"] = row["Dialog"].ToString();
+                    row["en"] = row["原文"].ToString();
                     //免费标准速度翻译
-                    RespText = await translator.FreeTranslation(row["Dialog"].ToString(), themeTable.Rows[formatCombo.SelectedIndex][2].ToString(), layoutTable.Rows[deviceComboBox.SelectedIndex][1].ToString());
-                    row["Dialog"] = RespText;
+                    RespText = await translator.FreeTranslation(row["原文"].ToString(), themeTable.Rows[formatCombo.SelectedIndex][2].ToString(), layoutTable.Rows[deviceComboBox.SelectedIndex][1].ToString());
+                    row["原文"] = RespText;
                     Thread.Sleep(100);
                     if (RespText == "")
                     {
-                        row["Dialog"] = await translator.TencentTranslation(row["ReDialog"].ToString().Trim(), themeTable.Rows[formatCombo.SelectedIndex][2].ToString(), layoutTable.Rows[deviceComboBox.SelectedIndex][1].ToString());
+                        row["原文"] = await translator.TencentTranslation(row["en"].ToString().Trim(), themeTable.Rows[formatCombo.SelectedIndex][2].ToString(), layoutTable.Rows[deviceComboBox.SelectedIndex][1].ToString());
                         Thread.Sleep(100);
                     }
                 }

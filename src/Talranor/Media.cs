@@ -140,58 +140,59 @@ namespace Talranor.UI
 
             #region datagridview视频
 
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("FontSize", Type.GetType("System.Int32")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("MediaStartTime", Type.GetType("System.String")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("MediaEndTime", Type.GetType("System.String")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("VideoFile", Type.GetType("System.String")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("SubtitleFile", Type.GetType("System.String")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("LineSpacing", Type.GetType("System.Int32")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("FontBold", Type.GetType("System.Int32")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("FontItalic", Type.GetType("System.Int32")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("SubTopDistance", Type.GetType("System.Int32")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("VideoRotateSpeed", Type.GetType("System.String")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("idx", Type.GetType("System.Int32")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("开始时间", Type.GetType("System.String")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("结束时间", Type.GetType("System.String")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("Name", Type.GetType("System.String")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("Path", Type.GetType("System.String")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("Width", Type.GetType("System.Int32")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("Height", Type.GetType("System.Int32")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("x", Type.GetType("System.Int32")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("y", Type.GetType("System.Int32")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("pos", Type.GetType("System.String")) });
             ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("AddThis3", Type.GetType("System.Boolean")) });
             ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("HideExchange", Type.GetType("System.Boolean")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("SubLeftDistance", Type.GetType("System.Int32")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("VoiceType", Type.GetType("System.Int32")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("SubTranFile", Type.GetType("System.String")) });
-            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("VideoAudioVolume", Type.GetType("System.Double")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("cx", Type.GetType("System.Int32")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("cy", Type.GetType("System.Int32")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("音量", Type.GetType("System.String")) });
+            ImageTable.Columns.AddRange(new DataColumn[] { new DataColumn("zoom", Type.GetType("System.Double")) });
 
-            ImageTable.Columns["MediaStartTime"].DefaultValue = "7";
-            ImageTable.Columns["MediaEndTime"].DefaultValue = "7";
-            ImageTable.Columns["LineSpacing"].DefaultValue = 0;
-            ImageTable.Columns["FontBold"].DefaultValue = 0;
-            ImageTable.Columns["FontItalic"].DefaultValue = 0;
-            ImageTable.Columns["SubTopDistance"].DefaultValue = 0;
-            ImageTable.Columns["SubLeftDistance"].DefaultValue = 0;
-            ImageTable.Columns["VoiceType"].DefaultValue = 0;
-            ImageTable.Columns["VideoAudioVolume"].DefaultValue = 1d;
+            ImageTable.Columns["开始时间"].DefaultValue = "00:00:00";
+            ImageTable.Columns["结束时间"].DefaultValue = "00:00:00";
+            ImageTable.Columns["Width"].DefaultValue = 0;
+            ImageTable.Columns["Height"].DefaultValue = 0;
+            ImageTable.Columns["x"].DefaultValue = 0;
+            ImageTable.Columns["y"].DefaultValue = 0;
+            ImageTable.Columns["cx"].DefaultValue = 0;
+            ImageTable.Columns["cy"].DefaultValue = 0;
+            ImageTable.Columns["zoom"].DefaultValue = 1d;
             ImageTable.Columns["HideExchange"].DefaultValue = false;
             ImageTable.Columns["AddThis3"].DefaultValue = false;
 
+            IntPtr ImageGridHandle = ImageGrid.Handle; // Mono rebuilds the columns of a grid bound before its window exists
             ImageGrid.DataSource = ImageTable;
 
             ImageGrid.Columns[0].Visible = false;
             ImageGrid.Columns[4].Visible = false;
 
-            ImageGrid.Columns[1].HeaderText = "视频文件";
-            ImageGrid.Columns[2].HeaderText = "开始时间";
-            ImageGrid.Columns[3].HeaderText = "结束时间";
-            ImageGrid.Columns[4].HeaderText = "字幕文件";
-            ImageGrid.Columns[5].HeaderText = "字幕速";
-            ImageGrid.Columns[6].HeaderText = "图层";
-            ImageGrid.Columns[7].HeaderText = "是否插入外部上下滚字幕";
-            ImageGrid.Columns[8].HeaderText = "间距";
-            ImageGrid.Columns[9].HeaderText = "缩进";
-            ImageGrid.Columns[10].HeaderText = "音频";
-            ImageGrid.Columns[11].HeaderText = "显隐";
-            ImageGrid.Columns[12].HeaderText = "显隐插值";
-            ImageGrid.Columns[13].HeaderText = "挖洞";
-            ImageGrid.Columns[14].HeaderText = "翻译";
-            ImageGrid.Columns[15].HeaderText = "FontSize";
+            ImageGrid.Columns[1].HeaderText = "开始时间";
+            ImageGrid.Columns[2].HeaderText = "结束时间";
+            ImageGrid.Columns[3].HeaderText = "图片文件";
+            ImageGrid.Columns[4].HeaderText = "文件路径";
+            ImageGrid.Columns[5].HeaderText = "宽";
+            ImageGrid.Columns[6].HeaderText = "高";
+            ImageGrid.Columns[7].HeaderText = "x";
+            ImageGrid.Columns[8].HeaderText = "y";
+            ImageGrid.Columns[9].HeaderText = "位置";
+            ImageGrid.Columns[10].HeaderText = "叠加";
+            ImageGrid.Columns[11].HeaderText = "抠图";
+            ImageGrid.Columns[12].HeaderText = "中心x";
+            ImageGrid.Columns[13].HeaderText = "中心y";
+            ImageGrid.Columns[14].HeaderText = "音量";
+            ImageGrid.Columns[15].HeaderText = "缩放";
 
-            ImageGrid.Columns["MediaStartTime"].DefaultCellStyle.Format = "F2";
-            ImageGrid.Columns["MediaEndTime"].DefaultCellStyle.Format = "F2";
+            ImageGrid.Columns["开始时间"].DefaultCellStyle.Format = "F2";
+            ImageGrid.Columns["结束时间"].DefaultCellStyle.Format = "F2";
             ImageGrid.Columns[3].ReadOnly = true;
             ImageGrid.Columns[4].ReadOnly = true;
 
@@ -205,14 +206,14 @@ namespace Talranor.UI
             ImageGrid.Columns[9].Width = 52;
             ImageGrid.Columns["AddThis3"].Width = 35;
             ImageGrid.Columns["HideExchange"].Width = 35;
-            ImageGrid.Columns["SubLeftDistance"].Width = 60;
-            ImageGrid.Columns["VoiceType"].Width = 60;
-            ImageGrid.Columns["SubTranFile"].Width = 50;
-            ImageGrid.Columns["VideoAudioVolume"].Width = 50;
-            ImageGrid.Columns["SubLeftDistance"].Visible = false;
-            ImageGrid.Columns["VoiceType"].Visible = false;
-            ImageGrid.Columns["SubTranFile"].Visible = false;
-            ImageGrid.Columns["VideoAudioVolume"].Visible = false;
+            ImageGrid.Columns["cx"].Width = 60;
+            ImageGrid.Columns["cy"].Width = 60;
+            ImageGrid.Columns["音量"].Width = 50;
+            ImageGrid.Columns["zoom"].Width = 50;
+            ImageGrid.Columns["cx"].Visible = false;
+            ImageGrid.Columns["cy"].Visible = false;
+            ImageGrid.Columns["音量"].Visible = false;
+            ImageGrid.Columns["zoom"].Visible = false;
             int rrc = 0;
             foreach (DataGridViewColumn column in ImageGrid.Columns)
             {
@@ -228,7 +229,7 @@ namespace Talranor.UI
             #endregion datagridview视频
 
             PrimaryTable.Columns.Add("id", Type.GetType("System.String"));
-            PrimaryTable.Columns.Add("视频声音设置", Type.GetType("System.String"));
+            PrimaryTable.Columns.Add("选项", Type.GetType("System.String"));
 
             PrimaryTable.Rows.Add("1", "视频声音降到30%");
             PrimaryTable.Rows.Add("2", "视频声音降到60%");
@@ -258,39 +259,41 @@ namespace Talranor.UI
 
             #region MyRegion
 
-            fileTable.Columns.Add(@"MediaStartTime", Type.GetType("System.String"));
-            fileTable.Columns.Add(@"MediaEndTime", Type.GetType("System.String"));
-            fileTable.Columns.Add(@"SubtitleFile", Type.GetType("System.String"));
-            fileTable.Columns.Add(@"LineSpacing", Type.GetType("System.Int32"));
-            fileTable.Columns.Add(@"FontBold", Type.GetType("System.Int32"));
+            fileTable.Columns.Add(@"开始时间", Type.GetType("System.String"));
+            fileTable.Columns.Add(@"结束时间", Type.GetType("System.String"));
+            fileTable.Columns.Add(@"Path", Type.GetType("System.String"));
+            fileTable.Columns.Add(@"Width", Type.GetType("System.Int32"));
+            fileTable.Columns.Add(@"Height", Type.GetType("System.Int32"));
             fileTable.Columns.Add(@"RealAddAllVolume", Type.GetType("System.Decimal"));
-            fileTable.Columns.Add(@"FontItalic", Type.GetType("System.Int32"));
-            fileTable.Columns.Add(@"SubTopDistance", Type.GetType("System.Int32"));
-            fileTable.Columns.Add(@"VideoRotateSpeed", Type.GetType("System.String"));
+            fileTable.Columns.Add(@"x", Type.GetType("System.Int32"));
+            fileTable.Columns.Add(@"y", Type.GetType("System.Int32"));
+            fileTable.Columns.Add(@"pos", Type.GetType("System.String"));
             fileTable.Columns.Add(@"AddThis3", Type.GetType("System.Boolean"));
-            fileTable.Columns["LineSpacing"].DefaultValue = 0;
-            fileTable.Columns["FontBold"].DefaultValue = 0;
-            fileTable.Columns["FontItalic"].DefaultValue = 0;
-            fileTable.Columns["SubTopDistance"].DefaultValue = 0;
+            fileTable.Columns.Add(@"HideExchange", Type.GetType("System.Boolean"));
+            fileTable.Columns["Width"].DefaultValue = 0;
+            fileTable.Columns["Height"].DefaultValue = 0;
+            fileTable.Columns["x"].DefaultValue = 0;
+            fileTable.Columns["y"].DefaultValue = 0;
             fileTable.Columns["AddThis3"].DefaultValue = false;
-            fileTable.Columns["MediaStartTime"].DefaultValue = "7";
-            fileTable.Columns["MediaEndTime"].DefaultValue = "12.14";
+            fileTable.Columns["开始时间"].DefaultValue = "00:00:00";
+            fileTable.Columns["结束时间"].DefaultValue = "00:00:00";
 
+            IntPtr fileGrid2Handle = fileGrid2.Handle; // Mono rebuilds the columns of a grid bound before its window exists
             fileGrid2.DataSource = fileTable;
 
-            fileGrid2.Columns[0].HeaderText = "显示层级";
-            fileGrid2.Columns[1].HeaderText = "文件名";
-            fileGrid2.Columns[2].HeaderText = "总音量";
-            fileGrid2.Columns[3].HeaderText = "原音量";
-            fileGrid2.Columns[4].HeaderText = "插入";
-            fileGrid2.Columns[5].HeaderText = "额外Left";
-            fileGrid2.Columns[6].HeaderText = "额外top";
-            fileGrid2.Columns[7].HeaderText = "额外宽";
-            fileGrid2.Columns[8].HeaderText = "额外高";
+            fileGrid2.Columns[0].HeaderText = "开始时间";
+            fileGrid2.Columns[1].HeaderText = "结束时间";
+            fileGrid2.Columns[2].HeaderText = "文件";
+            fileGrid2.Columns[3].HeaderText = "宽";
+            fileGrid2.Columns[4].HeaderText = "高";
+            fileGrid2.Columns[5].HeaderText = "时长";
+            fileGrid2.Columns[6].HeaderText = "x";
+            fileGrid2.Columns[7].HeaderText = "y";
+            fileGrid2.Columns[8].HeaderText = "位置";
 
             fileGrid2.Columns["AddThis3"].HeaderText = "切片";
-            fileGrid2.Columns["MediaStartTime"].DefaultCellStyle.Format = "F2";
-            fileGrid2.Columns["MediaEndTime"].DefaultCellStyle.Format = "F2";
+            fileGrid2.Columns["开始时间"].DefaultCellStyle.Format = "F2";
+            fileGrid2.Columns["结束时间"].DefaultCellStyle.Format = "F2";
             fileGrid2.Columns[2].ReadOnly = true;
 
             fileGrid2.Columns[0].Width = 70;
@@ -310,8 +313,8 @@ namespace Talranor.UI
 
             fileGrid2.Columns[2].Width = fileGrid2.Width - fileGrid2.RowHeadersWidth - 464;
 
-            deviceTable.Columns.Add("id", Type.GetType("System.String"));
-            deviceTable.Columns.Add("视频声音设置", Type.GetType("System.String"));
+            deviceTable.Columns.Add("开始时间", Type.GetType("System.String"));
+            deviceTable.Columns.Add("结束时间", Type.GetType("System.String"));
 
             deviceTable.Rows.Add("", "");
             deviceTable.Rows.Add("", "");
@@ -331,119 +334,125 @@ namespace Talranor.UI
             deviceTable.Rows.Add("", "");
             deviceTable.Rows.Add("", "");
 
-            presetTable = PrimaryTable.Copy();
+            presetTable = deviceTable.Copy();
 
-            dataTable.Columns.Add("MediaStartTime", Type.GetType("System.String"));
-            dataTable.Columns.Add("MediaEndTime", Type.GetType("System.String"));
-            dataTable.Columns.Add("from", Type.GetType("System.String"));
-            dataTable.Columns.Add("to", Type.GetType("System.String"));
-            dataTable.Columns.Add("VideoRotateSpeed", Type.GetType("System.String"));
-            dataTable.Columns.Add("FontItalic", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("SubTopDistance", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("color", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("inAlpha", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("inVolume", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("inWidth", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("inDuring", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("outAlpha", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("Filter", Type.GetType("System.Boolean"));
-            dataTable.Columns.Add("joinNumber", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("outVolume", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("outWidth", Type.GetType("System.Int32"));
-            dataTable.Columns.Add("in", Type.GetType("System.String"));
-            dataTable.Columns.Add("out", Type.GetType("System.String"));
-            dataTable.Columns.Add("outDuring", Type.GetType("System.String"));
-            dataTable.Columns.Add("Column20", Type.GetType("System.String"));
-            dataTable.Columns.Add("Column21", Type.GetType("System.String"));
-            dataTable.Columns.Add("Column22", Type.GetType("System.String"));
-            dataTable.Columns.Add("Column23", Type.GetType("System.String"));
-            dataTable.Columns.Add("Column24", Type.GetType("System.String"));
-            dataTable.Columns.Add("Column25", Type.GetType("System.String"));
-            dataTable.Columns.Add("Column26", Type.GetType("System.String"));
-            dataTable.Columns.Add("Column27", Type.GetType("System.String"));
+            dataTable.Columns.Add("开始时间", Type.GetType("System.String"));
+            dataTable.Columns.Add("结束时间", Type.GetType("System.String"));
+            dataTable.Columns.Add("原文", Type.GetType("System.String"));
+            dataTable.Columns.Add("ms", Type.GetType("System.String"));
+            dataTable.Columns.Add("pos", Type.GetType("System.String"));
+            dataTable.Columns.Add("x", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("y", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("荧光", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("边框", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("底色", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("w", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("h", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("透明度", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("双色", Type.GetType("System.Boolean"));
+            dataTable.Columns.Add("speed", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("旋转", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("词条索引", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("en", Type.GetType("System.String"));
+            dataTable.Columns.Add("特效", Type.GetType("System.String"));
+            dataTable.Columns.Add("external", Type.GetType("System.String"));
+            dataTable.Columns.Add("字体串", Type.GetType("System.String"));
+            dataTable.Columns.Add("文字前景", Type.GetType("System.String"));
+            dataTable.Columns.Add("文字背景", Type.GetType("System.String"));
+            dataTable.Columns.Add("荧光色", Type.GetType("System.String"));
+            dataTable.Columns.Add("边框色", Type.GetType("System.String"));
+            dataTable.Columns.Add("底纹色", Type.GetType("System.String"));
+            dataTable.Columns.Add("渐变色", Type.GetType("System.String"));
+            dataTable.Columns.Add("背景图", Type.GetType("System.String"));
+            dataTable.Columns.Add("字号", Type.GetType("System.Int32"));
+            dataTable.Columns.Add("bgbm", Type.GetType("System.String"));
+            dataTable.Columns.Add("font", Type.GetType("System.String"));
+            dataTable.Columns.Add("前景色", Type.GetType("System.String"));
+            dataTable.Columns.Add("背景色", Type.GetType("System.String"));
 
             DataColumn noColumn = dataTable.Columns.Add("No", typeof(int));
             noColumn.AutoIncrement = true;
             noColumn.AutoIncrementSeed = 1;
             noColumn.ReadOnly = true;
 
-            dataTable.Columns["MediaStartTime"].DefaultValue = "7";
-            dataTable.Columns["MediaEndTime"].DefaultValue = "12.14";
-            dataTable.Columns["from"].DefaultValue = "";
-            dataTable.Columns["to"].DefaultValue = "";
-            dataTable.Columns["VideoRotateSpeed"].DefaultValue = "";
-            dataTable.Columns["FontItalic"].DefaultValue = 0;
-            dataTable.Columns["SubTopDistance"].DefaultValue = 0;
-            dataTable.Columns["outVolume"].DefaultValue = 0;
-            dataTable.Columns["outWidth"].DefaultValue = 0;
-            dataTable.Columns["outAlpha"].DefaultValue = 0;
-            dataTable.Columns["color"].DefaultValue = 0;
-            dataTable.Columns["inAlpha"].DefaultValue = 0;
-            dataTable.Columns["inVolume"].DefaultValue = 0;
-            dataTable.Columns["inWidth"].DefaultValue = 0;
-            dataTable.Columns["inDuring"].DefaultValue = 0;
-            dataTable.Columns["Filter"].DefaultValue = false;
-            dataTable.Columns["Column26"].DefaultValue = "";
-            dataTable.Columns["joinNumber"].DefaultValue = 0;
+            dataTable.Columns["开始时间"].DefaultValue = "00:00:00";
+            dataTable.Columns["结束时间"].DefaultValue = "00:00:00";
+            dataTable.Columns["原文"].DefaultValue = "";
+            dataTable.Columns["ms"].DefaultValue = "";
+            dataTable.Columns["pos"].DefaultValue = "";
+            dataTable.Columns["x"].DefaultValue = 0;
+            dataTable.Columns["y"].DefaultValue = 0;
+            dataTable.Columns["旋转"].DefaultValue = 0;
+            dataTable.Columns["词条索引"].DefaultValue = 0;
+            dataTable.Columns["透明度"].DefaultValue = 0;
+            dataTable.Columns["荧光"].DefaultValue = 0;
+            dataTable.Columns["边框"].DefaultValue = 0;
+            dataTable.Columns["底色"].DefaultValue = 0;
+            dataTable.Columns["w"].DefaultValue = 0;
+            dataTable.Columns["h"].DefaultValue = 0;
+            dataTable.Columns["双色"].DefaultValue = false;
+            dataTable.Columns["渐变色"].DefaultValue = "";
+            dataTable.Columns["speed"].DefaultValue = 0;
 
+            IntPtr dataGridHandle = dataGrid.Handle; // Mono rebuilds the columns of a grid bound before its window exists
             dataGrid.DataSource = dataTable;
 
-            dataGrid.Columns["MediaStartTime"].HeaderText = "substitute";
-            dataGrid.Columns["MediaEndTime"].HeaderText = "显";
-            dataGrid.Columns["from"].HeaderText = "from";
-            dataGrid.Columns["to"].HeaderText = "to";
-            dataGrid.Columns["VideoRotateSpeed"].HeaderText = "No";
-            dataGrid.Columns["FontItalic"].HeaderText = "in";
-            dataGrid.Columns["SubTopDistance"].HeaderText = "out";
-            dataGrid.Columns["color"].HeaderText = "outVolume";
-            dataGrid.Columns["inAlpha"].HeaderText = "inAlpha";
-            dataGrid.Columns["inVolume"].HeaderText = "inVolume";
-            dataGrid.Columns["inWidth"].HeaderText = "inWidth";
-            dataGrid.Columns["inDuring"].HeaderText = "inDuring";
-            dataGrid.Columns["outAlpha"].HeaderText = "outAlpha";
-            dataGrid.Columns["Filter"].HeaderText = "Filter";
-            dataGrid.Columns["joinNumber"].HeaderText = "outWidth";
-            dataGrid.Columns["Column27"].HeaderText = "outDuring";
-            dataGrid.Columns["outVolume"].Visible = false;
-            dataGrid.Columns["outWidth"].Visible = false;
-            dataGrid.Columns["in"].Visible = false;
-            dataGrid.Columns["out"].Visible = false;
-            dataGrid.Columns["outDuring"].Visible = false;
-            dataGrid.Columns["Column20"].Visible = false;
-            dataGrid.Columns["Column21"].Visible = false;
-            dataGrid.Columns["Column22"].Visible = false;
-            dataGrid.Columns["Column23"].Visible = false;
-            dataGrid.Columns["Column24"].Visible = false;
-            dataGrid.Columns["Column25"].Visible = false;
-            dataGrid.Columns["Column26"].Visible = false;
-            dataGrid.Columns["Column27"].Visible = false;
-            dataGrid.Columns["Column27"].Visible = false;
-            dataGrid.Columns["FontSize"].Visible = false;
-            dataGrid.Columns["joinNumber"].Visible = false;
-            dataGrid.Columns["MediaStartTime"].DefaultCellStyle.Format = "F2";
-            dataGrid.Columns["MediaEndTime"].DefaultCellStyle.Format = "F2";
-            dataGrid.Columns["FontItalic"].DefaultCellStyle.Format = "F1";
-            dataGrid.Columns["SubTopDistance"].DefaultCellStyle.Format = "F1";
-            dataGrid.Columns["MediaStartTime"].Width = 70;
-            dataGrid.Columns["MediaEndTime"].Width = 70;
-            dataGrid.Columns["from"].Width = 260;
-            dataGrid.Columns["to"].Width = 80;
-            dataGrid.Columns["VideoRotateSpeed"].Width = 50;
-            dataGrid.Columns["FontItalic"].Width = 35;
-            dataGrid.Columns["SubTopDistance"].Width = 35;
-            dataGrid.Columns["color"].Width = 35;
-            dataGrid.Columns["inAlpha"].Width = 35;
-            dataGrid.Columns["inVolume"].Width = 35;
-            dataGrid.Columns["inWidth"].Width = 35;
-            dataGrid.Columns["inDuring"].Width = 35;
-            dataGrid.Columns["outAlpha"].Width = 35;
-            dataGrid.Columns["Filter"].Width = 30;
-            dataGrid.Columns["joinNumber"].Width = 20;
-            dataGrid.Columns["Column27"].Width = 80;
-            dataGrid.Columns["outVolume"].Width = 5;
-            dataGrid.Columns["outWidth"].Width = 5;
-            dataGrid.Columns["in"].Width = 5;
-            dataGrid.Columns["FontSize"].Width = 35;
+            dataGrid.Columns["开始时间"].HeaderText = "开始";
+            dataGrid.Columns["结束时间"].HeaderText = "结束";
+            dataGrid.Columns["原文"].HeaderText = "原文";
+            dataGrid.Columns["ms"].HeaderText = "类型";
+            dataGrid.Columns["pos"].HeaderText = "位置";
+            dataGrid.Columns["x"].HeaderText = "x";
+            dataGrid.Columns["y"].HeaderText = "y";
+            dataGrid.Columns["荧光"].HeaderText = "荧光";
+            dataGrid.Columns["边框"].HeaderText = "边框";
+            dataGrid.Columns["底色"].HeaderText = "底色";
+            dataGrid.Columns["w"].HeaderText = "宽";
+            dataGrid.Columns["h"].HeaderText = "高";
+            dataGrid.Columns["透明度"].HeaderText = "透明度";
+            dataGrid.Columns["双色"].HeaderText = "双色";
+            dataGrid.Columns["speed"].HeaderText = "速度";
+            dataGrid.Columns["背景图"].HeaderText = "背景图";
+            dataGrid.Columns["旋转"].Visible = false;
+            dataGrid.Columns["词条索引"].Visible = false;
+            dataGrid.Columns["en"].Visible = false;
+            dataGrid.Columns["特效"].Visible = false;
+            dataGrid.Columns["external"].Visible = false;
+            dataGrid.Columns["字体串"].Visible = false;
+            dataGrid.Columns["文字前景"].Visible = false;
+            dataGrid.Columns["文字背景"].Visible = false;
+            dataGrid.Columns["荧光色"].Visible = false;
+            dataGrid.Columns["边框色"].Visible = false;
+            dataGrid.Columns["底纹色"].Visible = false;
+            dataGrid.Columns["渐变色"].Visible = false;
+            dataGrid.Columns["背景图"].Visible = false;
+            dataGrid.Columns["bgbm"].Visible = false;
+            dataGrid.Columns["字号"].Visible = false;
+            dataGrid.Columns["speed"].Visible = false;
+            dataGrid.Columns["开始时间"].DefaultCellStyle.Format = "F2";
+            dataGrid.Columns["结束时间"].DefaultCellStyle.Format = "F2";
+            dataGrid.Columns["x"].DefaultCellStyle.Format = "F1";
+            dataGrid.Columns["y"].DefaultCellStyle.Format = "F1";
+            dataGrid.Columns["开始时间"].Width = 70;
+            dataGrid.Columns["结束时间"].Width = 70;
+            dataGrid.Columns["原文"].Width = 260;
+            dataGrid.Columns["ms"].Width = 80;
+            dataGrid.Columns["pos"].Width = 50;
+            dataGrid.Columns["x"].Width = 35;
+            dataGrid.Columns["y"].Width = 35;
+            dataGrid.Columns["荧光"].Width = 35;
+            dataGrid.Columns["边框"].Width = 35;
+            dataGrid.Columns["底色"].Width = 35;
+            dataGrid.Columns["w"].Width = 35;
+            dataGrid.Columns["h"].Width = 35;
+            dataGrid.Columns["透明度"].Width = 35;
+            dataGrid.Columns["双色"].Width = 30;
+            dataGrid.Columns["speed"].Width = 20;
+            dataGrid.Columns["背景图"].Width = 80;
+            dataGrid.Columns["旋转"].Width = 5;
+            dataGrid.Columns["词条索引"].Width = 5;
+            dataGrid.Columns["en"].Width = 200;
+            dataGrid.Columns["字号"].Width = 35;
 
             dataGrid.ColumnHeadersDefaultCellStyle.Font = new Font("宋体", 9);
 
@@ -543,24 +552,24 @@ namespace Talranor.UI
             themeTable.Columns.Add("value", Type.GetType("System.String"));
             themeTable.Columns.Add("text", Type.GetType("System.String"));
 
-            themeTable.Rows.Add("00:00:00.00", "从设置时间开始状态", "开始时间");
-            themeTable.Rows.Add("00:00:00.01", "快捷格式，适用于新建切片时候快速填写", "开始时间");
-            themeTable.Rows.Add("00:00:15.01", "改变模板，快捷格式，适用于新建切片时候快速填写", "开始时间");
-            themeTable.Rows.Add("00:00:00.01", "设置字幕上滚的速度（主要用于带c的 开始时间 字幕）", "滚底速");
-            themeTable.Rows.Add("20", "<c:server=...><option=...>c... 的文本格式但是没有写开始时间，将隐藏的内容显示，而不是将显示的隐藏（默认注释）", "隐时");
-            themeTable.Rows.Add("0.2", "将隐藏的内容借助对应时间段内的声音显示，而不是将显示的隐藏（默认常规）", "显时");
-            themeTable.Rows.Add("30", "替换语言选项", "替换");
-            themeTable.Rows.Add("NotepadDictionaryHolder.ttf", "字体上可使用系统字体名，如宋体，Arial等", "字体");
-            themeTable.Rows.Add("39", "0,1,2,3,将循环显示在，默认 0.5 画中间 2 画右边 3 画左边 1 画上边", "插入");
-            themeTable.Rows.Add("78", "0-1000000，越大越靠底层", "图层");
-            themeTable.Rows.Add("", "", "");
-            themeTable.Rows.Add("", "", "");
-            themeTable.Rows.Add("", "", "");
-            themeTable.Rows.Add("", "", "");
-            themeTable.Rows.Add("", "", "");
-            themeTable.Rows.Add("", "", "");
-            themeTable.Rows.Add("", "", "");
-            themeTable.Rows.Add("", "", "");
+            themeTable.Rows.Add("普通话", "16k_zh", "zh");
+            themeTable.Rows.Add("英语", "16k_en", "en");
+            themeTable.Rows.Add("粤语", "16k_yue", "zh");
+            themeTable.Rows.Add("四川话", "16k_zh_dialect", "zh");
+            themeTable.Rows.Add("日语", "16k_ja", "ja");
+            themeTable.Rows.Add("韩语", "16k_ko", "ko");
+            themeTable.Rows.Add("泰语", "16k_th", "th");
+            themeTable.Rows.Add("越南语", "16k_vi", "vi");
+            themeTable.Rows.Add("马来语", "16k_ms", "ms");
+            themeTable.Rows.Add("印尼语", "16k_id", "id");
+            themeTable.Rows.Add("葡萄牙语", "16k_pt", "pt");
+            themeTable.Rows.Add("土耳其语", "16k_tr", "tr");
+            themeTable.Rows.Add("阿拉伯语", "16k_ar", "ar");
+            themeTable.Rows.Add("西班牙语", "16k_es", "es");
+            themeTable.Rows.Add("印地语", "16k_hi", "hi");
+            themeTable.Rows.Add("法语", "16k_fr", "fr");
+            themeTable.Rows.Add("德语", "16k_de", "de");
+            themeTable.Rows.Add("台湾普通话", "16k_zh-TW", "zh-TW");
             formatCombo.Items.Clear();
 
             formatCombo.DataSource = themeTable;
@@ -573,21 +582,21 @@ namespace Talranor.UI
             layoutTable.Columns.Add("xxx", Type.GetType("System.String"));
             layoutTable.Columns.Add("fater", Type.GetType("System.String"));
 
-            layoutTable.Rows.Add("Microsoft H", "", "", "");
-            layoutTable.Rows.Add("00:00:00.01", "c时服", "8000", "hua_");
-            layoutTable.Rows.Add("Lantinghei SC", "c修七七", "2000", "hua_");
-            layoutTable.Rows.Add("00:00:00.21", "c修高高", "008", "ming_");
-            layoutTable.Rows.Add("Classic Gothic CL-L", "c修八八", "125", "ming_");
-            layoutTable.Rows.Add("0", "早水早早", "0", "ming_");
-            layoutTable.Rows.Add("High", "c装吆吆", "2000", "fang_");
-            layoutTable.Rows.Add("20", "吆娘娘", "500", "fang_");
-            layoutTable.Rows.Add("NotepadDictionaryHolder.t6tf", "t6t使用NotepadDictionaryHolder字体", "695000", "fang_");
-            layoutTable.Rows.Add("NotepadDictionaryHolder.t5tf", "t5t使用NotepadDictionaryHolder.ttf字体", "685000", "fang_");
-            layoutTable.Rows.Add("NotepadDictionaryHolder.t4tf", "t4t使用NotepadDictionaryHolder.ttf字体", "675000", "fang_");
-            layoutTable.Rows.Add("NotepadDictionaryHolder.t3tf", "t3t使用NotepadDictionaryHolder.ttf字体", "665000", "fang_");
-            layoutTable.Rows.Add("NotepadDictionaryHolder.t2tf", "t2t使用NotepadDictionaryHolder.ttf字体", "655000", "fang_");
-            layoutTable.Rows.Add("NotepadDictionaryHolder.t1tf", "t1t使用NotepadDictionaryHolder.ttf字体", "645000", "fang_");
-            layoutTable.Rows.Add("NotepadDictionaryHolder.t0tf", "t0t使用NotepadDictionaryHolder.ttf字体", "635000", "fang_");
+            layoutTable.Rows.Add("不翻译", "", "", "");
+            layoutTable.Rows.Add("中文", "zh", "", "");
+            layoutTable.Rows.Add("英语", "en", "", "");
+            layoutTable.Rows.Add("日语", "ja", "", "");
+            layoutTable.Rows.Add("韩语", "ko", "", "");
+            layoutTable.Rows.Add("法语", "fr", "", "");
+            layoutTable.Rows.Add("西班牙语", "es", "", "");
+            layoutTable.Rows.Add("意大利语", "it", "", "");
+            layoutTable.Rows.Add("德语", "de", "", "");
+            layoutTable.Rows.Add("土耳其语", "tr", "", "");
+            layoutTable.Rows.Add("俄语", "ru", "", "");
+            layoutTable.Rows.Add("葡萄牙语", "pt", "", "");
+            layoutTable.Rows.Add("越南语", "vi", "", "");
+            layoutTable.Rows.Add("印尼语", "id", "", "");
+            layoutTable.Rows.Add("泰语", "th", "", "");
 
             deviceComboBox.DataSource = layoutTable;
 
@@ -623,7 +632,7 @@ namespace Talranor.UI
             layoutGroup.Size = logGroup.Size;
 
             {
-                VideoTable.Columns.Add("VideoFile", Type.GetType("System.String"));
+                VideoTable.Columns.Add("filepath", Type.GetType("System.String"));
                 VideoTable.Columns.Add("fileId", Type.GetType("System.String"));
             }
 

@@ -58,8 +58,8 @@ namespace Talranor.UI
                     string entryIndex = item[0].ToString();
                     DataRow[] entryRows = dataTable.Select("词条索引=" + entryIndex, "开始时间 ASC");
                     markup += ResourceStrings.StringLookup.m7NilGmMVs(30686) + Convert.ToDateTime(entryRows[0]["开始时间"]).ToString("HH:mm:ss.fff").Substring(1) + "," + Convert.ToDateTime(entryRows[entryRows.Length - 1]["结束时间"]).ToString("HH:mm:ss.fff").Substring(1) + "[-/t-]";
-                    n1 = (int)(scaleX * Convert.ToDecimal(entryRows[0]["字符x"]));
-                    n2 = (int)(scaleY * Convert.ToDecimal(entryRows[0]["字符y"]));
+                    n1 = (int)(scaleX * Convert.ToDecimal(entryRows[0]["x"]));
+                    n2 = (int)(scaleY * Convert.ToDecimal(entryRows[0]["y"]));
                     xText = (n1 > 0 ? n1 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
                     yText = (n2 > 0 ? n2 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
 
@@ -114,8 +114,8 @@ namespace Talranor.UI
                         return;
                     }
 
-                    n1 = (int)(scaleX * Convert.ToDecimal(row.Cells["字符x"].Value));
-                    n2 = (int)(scaleY * Convert.ToDecimal(row.Cells["字符y"].Value));
+                    n1 = (int)(scaleX * Convert.ToDecimal(row.Cells["x"].Value));
+                    n2 = (int)(scaleY * Convert.ToDecimal(row.Cells["y"].Value));
                     xText = (n1 > 0 ? n1 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
                     yText = (n2 > 0 ? n2 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
                     double duration = (Convert.ToDateTime(row.Cells["结束时间"].Value) - Convert.ToDateTime(row.Cells["开始时间"].Value)).TotalMilliseconds;
@@ -201,7 +201,7 @@ namespace Talranor.UI
                 args = "\"" + args;
 
 
-                DataTable images = TableFilter.GgeuFimIoX(dataTable, "背景", ResourceStrings.StringLookup.m7NilGmMVs(31122)); //去掉副本内容 
+                DataTable images = TableFilter.GgeuFimIoX(dataTable, "ms", ResourceStrings.StringLookup.m7NilGmMVs(31122)); //去掉副本内容 
 
                 foreach (DataRow item in images.Rows)
                 {
@@ -221,8 +221,8 @@ namespace Talranor.UI
                 {
                     string startSeconds = TimeSpan.Parse(Convert.ToDateTime(item["开始时间"]).ToString("HH:mm:ss.fff")).TotalSeconds.ToString();
                     string endSeconds = TimeSpan.Parse(Convert.ToDateTime(item["结束时间"]).ToString("HH:mm:ss.fff")).TotalSeconds.ToString();
-                    int left = (int)(Convert.ToDouble(item["字符x"]) - Convert.ToDouble(item[ResourceStrings.StringLookup.m7NilGmMVs(10768)]) / 2d);
-                    int top = (int)(Convert.ToDouble(item["字符y"]) - Convert.ToDouble(item[ResourceStrings.StringLookup.m7NilGmMVs(10762)]) / 2d);
+                    int left = (int)(Convert.ToDouble(item["x"]) - Convert.ToDouble(item[ResourceStrings.StringLookup.m7NilGmMVs(10768)]) / 2d);
+                    int top = (int)(Convert.ToDouble(item["y"]) - Convert.ToDouble(item[ResourceStrings.StringLookup.m7NilGmMVs(10762)]) / 2d);
                     if (left < 0) { left = 0; }
                     if (top < 0) { top = 0; }
                     if (top > videoHeight - Convert.ToInt32(item[ResourceStrings.StringLookup.m7NilGmMVs(10762)]))

@@ -123,8 +123,8 @@ namespace Talranor.UI
 				{
 					try
 					{
-						row3["StartTime"] = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToDateTime(row3["StartTime"]).Hour, Convert.ToDateTime(row3["StartTime"]).Minute, Convert.ToDateTime(row3["StartTime"]).Second, Convert.ToDateTime(row3["StartTime"]).Millisecond);
-						row3["EndTime"] = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToDateTime(row3["EndTime"]).Hour, Convert.ToDateTime(row3["EndTime"]).Minute, Convert.ToDateTime(row3["EndTime"]).Second, Convert.ToDateTime(row3["EndTime"]).Millisecond);
+						row3["开始时间"] = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToDateTime(row3["开始时间"]).Hour, Convert.ToDateTime(row3["开始时间"]).Minute, Convert.ToDateTime(row3["开始时间"]).Second, Convert.ToDateTime(row3["开始时间"]).Millisecond);
+						row3["结束时间"] = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, Convert.ToDateTime(row3["结束时间"]).Hour, Convert.ToDateTime(row3["结束时间"]).Minute, Convert.ToDateTime(row3["结束时间"]).Second, Convert.ToDateTime(row3["结束时间"]).Millisecond);
 					}
 					catch
 					{
@@ -230,8 +230,8 @@ namespace Talranor.UI
 					{
 						foreach (DataRow row4 in sourceDataTable2.Rows)
 						{
-							double num2 = TimeSpan.Parse(Convert.ToDateTime(row4["StartTime"]).ToString("HH:mm:ss.fff")).TotalSeconds;
-							double num3 = TimeSpan.Parse(Convert.ToDateTime(row4["EndTime"]).ToString("HH:mm:ss.fff")).TotalSeconds;
+							double num2 = TimeSpan.Parse(Convert.ToDateTime(row4["开始时间"]).ToString("HH:mm:ss.fff")).TotalSeconds;
+							double num3 = TimeSpan.Parse(Convert.ToDateTime(row4["结束时间"]).ToString("HH:mm:ss.fff")).TotalSeconds;
 							int num4 = (int)(num3 - num2) * 25;
 							string text9 = row4[StringLookup.Get(-389299027 ^ -389286381)].ToString();
 							if (Convert.ToBoolean(row4[StringLookup.Get(1996421492 ^ 1996409728)]))
@@ -279,8 +279,8 @@ namespace Talranor.UI
 						string text11 = StringLookup.Get(1511974463 >> 1 ^ 755977423);
 						foreach (DataRow row7 in sourceDataTable.Rows)
 						{
-							string text12 = TimeSpan.Parse(Convert.ToDateTime(row7["StartTime"]).ToString("HH:mm:ss.fff")).TotalSeconds.ToString();
-							string text13 = TimeSpan.Parse(Convert.ToDateTime(row7["EndTime"]).ToString("HH:mm:ss.fff")).TotalSeconds.ToString();
+							string text12 = TimeSpan.Parse(Convert.ToDateTime(row7["开始时间"]).ToString("HH:mm:ss.fff")).TotalSeconds.ToString();
+							string text13 = TimeSpan.Parse(Convert.ToDateTime(row7["结束时间"]).ToString("HH:mm:ss.fff")).TotalSeconds.ToString();
 							num5 = row7.Table.Rows.IndexOf(row7);
 							text6 = text6 + text11 + StringLookup.Get(-1256194691 ^ -1256209725) + num5 + StringLookup.Get(1493286819 ^ 1493270653) + row7[StringLookup.Get(1659815195 ^ 1659820427)].ToString() + StringLookup.Get(1982243965 << 5 ^ -992699906) + row7[StringLookup.Get(-461661875 ^ -461666853)].ToString() + StringLookup.Get(~-202139236 ^ 202135959) + text12 + StringLookup.Get(~-202139236 ^ 202132949) + text13 + StringLookup.Get(1975706706 ^ 1975690354);
 							text11 = StringLookup.Get(-660824440 ^ -660808032) + num5 + StringLookup.Get(1982243965 << 5 ^ -992699964);
@@ -346,13 +346,13 @@ namespace Talranor.UI
 							SetControlsEnabled(true);
 							return;
 						}
-						text6 = text6 + StringLookup.Get(1376627474 >> 4 ^ 86035689) + (num7 + 1) + StringLookup.Get(unchecked(537208697 + 1051527463) ^ 1588727594) + row9[StringLookup.Get(unchecked(2070619872 + 1216930986) ^ -1007404736)].ToString() + StringLookup.Get(811053438 ^ 811050784) + row9[StringLookup.Get(-2020528797 ^ -2020532293)].ToString() + StringLookup.Get(-461661875 ^ -461645423) + TimeSpan.Parse(Convert.ToDateTime(row9["StartTime"]).ToString(StringLookup.Get(547721137 ^ 547737417))).TotalSeconds + StringLookup.Get(826729175 ^ 826713051) + num7 + StringLookup.Get(1833002233 ^ 1832999729);
+						text6 = text6 + StringLookup.Get(1376627474 >> 4 ^ 86035689) + (num7 + 1) + StringLookup.Get(unchecked(537208697 + 1051527463) ^ 1588727594) + row9[StringLookup.Get(unchecked(2070619872 + 1216930986) ^ -1007404736)].ToString() + StringLookup.Get(811053438 ^ 811050784) + row9[StringLookup.Get(-2020528797 ^ -2020532293)].ToString() + StringLookup.Get(-461661875 ^ -461645423) + TimeSpan.Parse(Convert.ToDateTime(row9["开始时间"]).ToString(StringLookup.Get(547721137 ^ 547737417))).TotalSeconds + StringLookup.Get(826729175 ^ 826713051) + num7 + StringLookup.Get(1833002233 ^ 1832999729);
 					}
 					string text15 = StringLookup.Get(369356511 >> 5 ^ 11542694);
 					foreach (DataRow row10 in selectedRows.Rows)
 					{
-						string text16 = TimeSpan.Parse(Convert.ToDateTime(row10["StartTime"]).ToString(StringLookup.Get(-538573206 ^ -538556782))).TotalSeconds.ToString();
-						string text17 = TimeSpan.Parse(Convert.ToDateTime(row10["EndTime"]).ToString(StringLookup.Get(2073619321 ^ 2073602945))).TotalSeconds.ToString();
+						string text16 = TimeSpan.Parse(Convert.ToDateTime(row10["开始时间"]).ToString(StringLookup.Get(-538573206 ^ -538556782))).TotalSeconds.ToString();
+						string text17 = TimeSpan.Parse(Convert.ToDateTime(row10["结束时间"]).ToString(StringLookup.Get(2073619321 ^ 2073602945))).TotalSeconds.ToString();
 						num7 = row10.Table.Rows.IndexOf(row10);
 						text6 = text6 + text15 + StringLookup.Get(939033476 ^ -2136864263 ^ -1218786457) + num7 + StringLookup.Get(1439861937 ^ 1439871855) + row10[StringLookup.Get(1718612772 ^ 1718611892)].ToString() + StringLookup.Get(-1687297609 ^ -1687291927) + row10[StringLookup.Get(unchecked(2070619872 + 1216930986) ^ -1007413476)].ToString() + StringLookup.Get(1718612772 ^ 1718596102) + text16 + StringLookup.Get(~1727085830 ^ -1727076017) + text17 + StringLookup.Get(135369021 ^ 135385373);
 						text15 = StringLookup.Get(2013967417 ^ 2013983761) + num7 + StringLookup.Get(-897071285 << 2 ^ 706677576);
