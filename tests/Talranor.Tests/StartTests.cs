@@ -30,8 +30,6 @@ namespace Talranor.Tests
         {
             string db = Application.StartupPath + "/Talranor.db";
             File.Delete(db);
-            // under the test host StartupPath is the host's folder, where Param.ini is missing: set what it sets
-            new Persistence.SqlDataAccess().UseAlternateBackend = 1;
 
             Assert.EndsWith(" [试用版]", Start());
             Assert.True(settings.GetIsEnabled());

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
+namespace Talranor.Tests
+{
+    // The test host runs from the SDK's own folder, and Application.StartupPath names that folder:
+    // the files the build puts beside Talranor.exe (Param.ini, the ffmpeg launchers) are put there too,
+    // and every run starts as a fresh install.
+    internal static class ProgramFolder
+    {
+        [ModuleInitializer]
+        internal static void Prepare()
+        {
+            string from = AppDomain.CurrentDomain.BaseDirectory;
+            string to = Application.StartupPath;
+            File.Copy(Path.Combine(from, "Param.ini"), Path.Combine(to, "Param.ini"), true);
+            Directory.CreateDirectory(Path.Combine(to, "ffmpeg"));
+            foreach (string tool in Directory.GetFiles(Path.Combine(from, "ffmpeg")))
+            {
+                File.Copy(tool, Path.Combine(to, "ffmpeg", Path.GetFileName(tool)), true);
+            }
+            File.Delete(Path.Combine(to, "Talranor.db"));
+        }
+    }
+}
