@@ -12,17 +12,17 @@ namespace Talranor.UI
 	{
 		private void ToggleLibraryButton_Click(object a, EventArgs b)
 		{
-			if (this.previousButton.Text == "隐藏素材库")
+			if (this.previousButton.Text == ResourceStrings.StringLookup.Get(6012))
 			{
 				this.transportGroup.Location = this.mediaPlayer.Location;
 				this.transportGroup.Height = this.ClientSize.Height - this.transportGroup.Top;
 				this.transportGroup.BringToFront();
-				this.previousButton.Text = "显示素材库";
+				this.previousButton.Text = ResourceStrings.StringLookup.Get(6018);
 				return;
 			}
 			this.transportGroup.Location = this.gridPanel.Location;
 			this.transportGroup.Size = this.gridPanel.Size;
-			this.previousButton.Text = "隐藏素材库";
+			this.previousButton.Text = ResourceStrings.StringLookup.Get(6012);
 		}
 
 		public double[] GetVideoSize(string videoPath)

@@ -242,7 +242,7 @@ namespace Talranor.UI
 			this.fileMenuItem.Name = ResourceStrings.StringLookup.Get(-119060340 ^ -1935830797 ^ 1954174781);
 			this.fileMenuItem.Size = new Size(44, 21);
 			this.fileMenuItem.Text = ResourceStrings.StringLookup.Get(unchecked(1547394971 + 319222046) ^ 1866621935);
-			this.fileMenuItem.Click += this.OnCloseClicked;
+			this.openMenuItem.Click += this.OnCloseClicked;
 			this.openMenuItem.Name = ResourceStrings.StringLookup.Get(-1854818326 << 5 ^ 775320088);
 			this.openMenuItem.Size = new Size(100, 22);
 			this.openMenuItem.Text = ResourceStrings.StringLookup.Get(-2126386106 ^ -2126381632);
