@@ -391,6 +391,7 @@ namespace ResourceStrings
 			{ 35648, "倍速" },
 			{ 35656, "角度" },
 			{ 35664, "叠加文件:" },
+			{ 35678, "自定义ffmpeg命令" },
 			{ 36674, "fileMnu" },
 			{ 36696, "openMnu" },
 			{ 36720, "windowMnu" },
