@@ -95,7 +95,7 @@ namespace Talranor.UI
                 apiClient.SetIsEnabled(true);
                 foreach (ToolStripItem tsi in this.helpMenuItem.DropDownItems)
                 {
-                    if (tsi.Text == "换播放器")
+                    if (tsi.Text == "软件注册")
                     {
                         tsi.Visible = true;
                     }
