@@ -14,12 +14,7 @@ using Xunit;
 
 namespace Talranor.Tests
 {
-    // The licence state and the balance are one for the whole program: these tests run alone.
-    [CollectionDefinition("Licence", DisableParallelization = true)]
-    public class LicenceCollection { }
-
-    // Registration, payment, about/help and SMS.
-    [Collection("Licence")]
+    // Registration, payment and what asks for it, about/help and SMS.
     public class LicenceTests
     {
         static readonly ServiceSettings settings = new ServiceSettings();
@@ -27,10 +22,6 @@ namespace Talranor.Tests
 
         public LicenceTests()
         {
-            // under the test host StartupPath is the host's folder: give it the program's Param.ini
-            string ini = Application.StartupPath + "/Param.ini";
-            if (!File.Exists(ini))
-                File.Copy(AppDomain.CurrentDomain.BaseDirectory + "Param.ini", ini, true);
             new AppStartup.StartupChecker().LoadParameterFile();
             database.CreateDatabaseIfMissing();
             settings.SetMaxCost(0);
@@ -140,6 +131,35 @@ namespace Talranor.Tests
             {
                 settings.SetIsEnabled(trial);
                 Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void AfterTheTrialEveryTestPayAsksAndStops()
+        {
+            string first = LicenceRow()["Day"].ToString();
+            string day = new Gradients.DataHelper().EncryptText(DateTime.Now.AddDays(-31).ToString("yyyy-MM-dd HH:mm:ss"), settings.GetTranslationTimeoutSeconds());
+            database.ExecuteCommand("update Xuke set Day='" + day + "'", null);
+            try
+            {
+                var media = new Media();
+                media.Show();
+                Assert.False(settings.GetIsEnabled());
+                Assert.EndsWith(" [试用版]", media.Text);
+                foreach (Func<bool> testPay in new Func<bool>[] { media.TestPay, new ImageForm().TestPay })
+                {
+                    bool paid = true;
+                    Form asked = null;
+                    Assert.Equal(1, WithDialogs(() => paid = testPay(), f => { asked = f; return true; }));
+                    Assert.IsType<WxPayment>(asked);
+                    Assert.False(paid);
+                }
+            }
+            finally
+            {
+                database.ExecuteCommand("update Xuke set Day='" + first + "'", null);
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    form.Dispose();
             }
         }
 
