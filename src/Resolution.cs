@@ -11,8 +11,6 @@ namespace App.Display
 
         public int Padding { get; set; } = 0;
 
-        public int Fps { get; set; } = 0;
-
         public string DimensionText
         {
             get => _dimensionText;

@@ -22,7 +22,7 @@ namespace VideoCapture
         public static Tuple<bool, List<ModeLabel>, string> LoadClips(string toolPath)
         {
             var workingDirectory = Path.GetDirectoryName(toolPath) ?? string.Empty;
-            var arguments = "-select_streams s:0 -show_entries stream=index:stream_tags=language -of csv=p=0";
+            var arguments = "-list_devices true -f dshow -i dummy";
             var encoding = Encoding.UTF8;
             var result = ProcessRunner.RunProcess(toolPath, workingDirectory, arguments, encoding, false, true, false, true, true);
 
@@ -69,9 +69,9 @@ namespace VideoCapture
         public static Tuple<bool, List<Resolution>, string> LoadSortedVideoItems(string toolPath, string streamIndex)
         {
             var workingDirectory = Path.GetDirectoryName(toolPath) ?? string.Empty;
-            var arguments = "-select_streams v:"
+            var arguments = "-list_options true -f dshow -i video=\""
                           + streamIndex
-                          + " -show_entries stream=width,height,codec_name -of csv=p=0";
+                          + "\"";
             var encoding = Encoding.UTF8;
             var result = ProcessRunner.RunProcess(toolPath, workingDirectory, arguments, encoding, false, true, false, true, true);
 
@@ -103,7 +103,7 @@ namespace VideoCapture
                                                    var numberText = rest.Substring(index + 1);
                                                    var number = int.Parse(numberText);
                                                    var resolution = new Resolution();
-                                                   resolution.Fps = number;
+                                                   resolution.Padding = number;
                                                    resolution.Label = label;
                                                    resolution.DimensionText = dimensionText;
                                                    return resolution;
@@ -132,7 +132,7 @@ namespace VideoCapture
         public static Tuple<bool, List<LogLine>, string> LoadLinkInfos(string toolPath)
         {
             var workingDirectory = Path.GetDirectoryName(toolPath) ?? string.Empty;
-            var arguments = "-select_streams a -show_entries stream=codec_name -of csv ";
+            var arguments = "-hide_banner -encoders";
             var encoding = Encoding.UTF8;
             var result = ProcessRunner.RunProcess(toolPath, workingDirectory, arguments, encoding, true, false, true, false, false);
 
@@ -171,7 +171,7 @@ namespace VideoCapture
         {
             var outputFolder = string.IsNullOrWhiteSpace(workspaceFolder) ? Path.GetDirectoryName(toolPath) ?? string.Empty : workspaceFolder;
             VideoPath = Path.Combine(outputFolder, string.Format(StringLookup.m7NilGmMVs(~650945206 ^ -650928843), DateTime.Now));
-            var arguments = "-i \"" + firstInput + StringLookup.m7NilGmMVs(~181498274 ^ -181514619) + secondInput + StringLookup.m7NilGmMVs(1975706706 ^ 1975709462);
+            var arguments = "-f dshow -i video=\"" + firstInput + StringLookup.m7NilGmMVs(~181498274 ^ -181514619) + secondInput + StringLookup.m7NilGmMVs(1975706706 ^ 1975709462);
             if (!string.IsNullOrWhiteSpace(optionB)) arguments = arguments + StringLookup.m7NilGmMVs(~-202139236 ^ 202164903) + optionB;
 
             if (!string.IsNullOrWhiteSpace(optionA)) arguments = arguments + StringLookup.m7NilGmMVs(-1941031427 << 2 ^ 825785120) + optionA;
@@ -191,7 +191,7 @@ namespace VideoCapture
         {
             var outputFolder = string.IsNullOrWhiteSpace(workspaceFolder) ? Path.GetDirectoryName(toolPath) ?? string.Empty : workspaceFolder;
             VideoPath = Path.Combine(outputFolder, string.Format(StringLookup.m7NilGmMVs(1560120181 ^ 1560103689), DateTime.Now));
-            var arguments = "-i \"" + input + StringLookup.m7NilGmMVs(-1964128796 ^ -1964178218);
+            var arguments = "-f dshow -i audio=\"" + input + StringLookup.m7NilGmMVs(-1964128796 ^ -1964178218);
             if (!string.IsNullOrWhiteSpace(option)) arguments = arguments + StringLookup.m7NilGmMVs(unchecked(773894509 - -1514353041) ^ -2006757830) + option;
 
             if (compressionRate > 0) arguments = string.Format(StringLookup.m7NilGmMVs(unchecked(-(1323542429)) ^ -1323526003), arguments, compressionRate);

@@ -8,6 +8,14 @@ namespace ResourceStrings
 	{
 		private static readonly Dictionary<int, string> table = new Dictionary<int, string>
 		{
+			{ 266, "=" },
+			{ 1678, "A" },
+			{ 2884, "\"" },
+			{ 3090, ".wav" },
+			{ 3332, " " },
+			{ 44228, " -c:a " },
+			{ 44244, " -s " },
+			{ 44348, "q" },
 			{ 48360, "Do" },
 			{ 48368, "Back" },
 			{ 48380, "Bmp" },
@@ -58,6 +66,21 @@ namespace ResourceStrings
 			{ 49028, "Width0" },
 			{ 49044, "zoomin" },
 			{ 49060, "zoomout" },
+			{ 49276, "{0:yyyyMMddHHmmss}.mp4" },
+			{ 49368, "\":audio=\"" },
+			{ 49390, "{0} -r {1}" },
+			{ 49458, "\" -f gdigrab -i desktop" },
+			{ 60080, "[dshow" },
+			{ 60096, "(video)" },
+			{ 60114, "(audio)" },
+			{ 60132, "] \"" },
+			{ 60142, "\" (" },
+			{ 60152, "pixel_format=" },
+			{ 60182, "max s" },
+			{ 60196, "fps" },
+			{ 60206, "aac" },
+			{ 60216, "mp3" },
+			{ 60226, "ac3" },
 		};
 
 		public static string Get(int offset)

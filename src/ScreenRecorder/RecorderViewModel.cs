@@ -19,7 +19,7 @@ namespace ScreenRecorder
 {
     class RecorderViewModel : BindableBase
     {
-        private string _FFmpegPath = Application.StartupPath + @"\ffmpeg.exe";
+        private string _FFmpegPath = Application.StartupPath + @"\ffmpeg\ffmpeg.exe";
         public string FFmpegPath
         {
             get => _FFmpegPath;
@@ -241,7 +241,7 @@ namespace ScreenRecorder
             var cameraName = GetCameras()[SelectedCameraIndex];
             var mic = GetMicrophones()[SelectedMicIndex];
             var videoSize = GetVideoOptions()[SelectedVideoOptionIndex].DimensionText ?? string.Empty;
-            var encoder = CurrentEncoder ?? string.Empty;
+            var encoder = SelectedEncoderIndex >= 0 ? GetEncoders()[SelectedEncoderIndex] : string.Empty;
             var savePath = VideoPath ?? string.Empty;
             int fps = 15;
 
@@ -334,6 +334,9 @@ namespace ScreenRecorder
             {
                 var cameraName = GetCameras()[SelectedCameraIndex]; 
                 var videoOption = ScreenRecorder2.LoadSortedVideoItems(FFmpegPath ?? string.Empty, cameraName);
+                foreach (var option in videoOption.Item2)
+                    GetVideoOptions().Add(option);
+                SelectedVideoOptionIndex = videoOption.Item2.Any() ? 0 : -1;
             });
         }
 

@@ -56,7 +56,7 @@ namespace Talranor.UI
         [System.Runtime.InteropServices.DllImport("kernel32.dll")]
         static extern bool FreeConsole();
 
-        string ffmpegPath = System.Windows.Forms.Application.StartupPath + "\\ffmpeg.exe";
+        string ffmpegPath = System.Windows.Forms.Application.StartupPath + "\\ffmpeg\\ffmpeg.exe";
         string PlayerAppStartPath = Application.StartupPath + "\\Aplayer\\YaKun.exe";
         string PlayerApp = Application.StartupPath + "\\GemwavMediaPlayer.exe";//播放程序
 
@@ -204,9 +204,9 @@ namespace Talranor.UI
             }
             if (!string.IsNullOrEmpty(resolution))
             {
-                arguments = arguments + " -video_size " + resolution;
+                arguments = arguments + " -video_size " + resolution.Replace(" ", "");
             }
-            arguments = arguments + " " + "\"" + outPutPath;
+            arguments = arguments + " " + "\"" + outPutPath + "\"";
             if (reply == 1)
             {
                 arguments = "-f gdigrab -framerate 30 -i desktop  -rtbufsize 15035k  -an ";
@@ -219,7 +219,7 @@ namespace Talranor.UI
                 {
                     arguments = arguments + "  -c:a " + acode;
                 }
-                arguments = arguments + " " + "\"" + outPutPath;
+                arguments = arguments + " " + "\"" + outPutPath + "\"";
             }
             timer1.Enabled = true; 
             timer1.Start();      //计时开始
@@ -402,7 +402,7 @@ namespace Talranor.UI
                 cbxAudFmt.DataSource = audioNames;
                 for (int i = 0; i < cbxAudFmt.Items.Count; i++)
                 {
-                    if (cbxAudFmt.Items[i].ToString() == "AAC")
+                    if (cbxAudFmt.Items[i].ToString() == "aac")
                     {
                         cbxAudFmt.Text = cbxAudFmt.Items[i].ToString();
                     }
@@ -472,7 +472,7 @@ namespace Talranor.UI
                 item.Kill();
             }
             p = new System.Diagnostics.Process();
-            p.StartInfo.FileName = Application.StartupPath + "\\ffmpeg.exe";
+            p.StartInfo.FileName = Application.StartupPath + "\\ffmpeg\\ffmpeg.exe";
             p.StartInfo.Arguments = "-f gdigrab -framerate 30 -i desktop";
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.RedirectStandardError = true;
@@ -501,7 +501,7 @@ namespace Talranor.UI
             tb_CmdLine.Text = outPutPath;
             if (File.Exists(outPutPath))
                 File.Delete(outPutPath);
-            string arguments = "-f gdigrab -framerate 30 -i desktop -an \"" + outPutPath;
+            string arguments = "-f gdigrab -framerate 30 -i desktop -an \"" + outPutPath + "\"";
             System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(ffmpegPath);
             startInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Normal;
             startInfo.Arguments = arguments;
