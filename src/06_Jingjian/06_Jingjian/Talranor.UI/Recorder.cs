@@ -209,7 +209,7 @@ namespace Talranor.UI
             arguments = arguments + " " + "\"" + outPutPath + "\"";
             if (reply == 1)
             {
-                arguments = "-f gdigrab -framerate 30 -i desktop  -rtbufsize 15035k  -an ";
+                arguments = "-f gdigrab -framerate 30 -i desktop  -rtbufsize 15035k  ";
                 if (!string.IsNullOrEmpty(cbxSound.Text))
                 {
                     arguments = arguments + "  -f dshow -i audio=\"" + audioInputDevice + "\"";
