@@ -565,7 +565,7 @@ namespace Talranor.UI
                     MessageBox.Show(PlayerAppStartPath);
                     System.Diagnostics.ProcessStartInfo sic = new System.Diagnostics.ProcessStartInfo();
                     sic.FileName = PlayerAppStartPath;
-                    sic.Arguments = path ?? "";
+                    sic.Arguments = "\"" + path + "\"";
                     sic.UseShellExecute = false;
                     sic.CreateNoWindow = true;
                     sic.RedirectStandardInput = true;
