@@ -108,16 +108,16 @@ namespace Talranor.UI
             settings.SetIsEnabled(false);
             settings.SetEndTime(dataHelper.GetNetworkTime());
 
-            DataTable dtn = new SqliteDatabase().GetDataTable("t_FunctionInfo", null);
-            settings.SetStartTime(Convert.ToDateTime(dataHelper.DecryptText(dtn.Rows[0]["deadline"].ToString(), settings.GetTranslationTimeoutSeconds())));
-            settings.SetSourceLanguage(dataHelper.DecryptText(dtn.Rows[0]["RegisterNum"].ToString(), settings.GetTranslationTimeoutSeconds()));
-            string s_SysMac = dataHelper.DecryptText(dtn.Rows[0]["SysMac"].ToString(), settings.GetTranslationTimeoutSeconds()).Trim();
+            DataTable dtn = new SqliteDatabase().GetDataTable("select * from Xuke", null);
+            settings.SetStartTime(Convert.ToDateTime(dataHelper.DecryptText(dtn.Rows[0]["Day"].ToString(), settings.GetTranslationTimeoutSeconds())));
+            settings.SetSourceLanguage(dataHelper.DecryptText(dtn.Rows[0]["SysMac"].ToString(), settings.GetTranslationTimeoutSeconds()));
+            string s_SysMac = dataHelper.DecryptText(dtn.Rows[0]["RegCode"].ToString(), settings.GetTranslationTimeoutSeconds()).Trim();
             settings.SetVoiceName(s_SysMac);
 
             SystemInventory mac = new SystemInventory();
-            settings.SetTargetLanguage(mac.GetFirstInstanceProperty().Trim() + "  " + mac.GetFirstQueryValue().Trim());
+            settings.SetTargetLanguage(mac.GetFirstInstanceProperty().Trim() + "/" + mac.GetFirstQueryValue().Trim());
 
-            string DogCode = dataHelper.DecryptText(dtn.Rows[0]["RegCode"].ToString(), settings.GetTranslationTimeoutSeconds()).Trim();
+            string DogCode = dataHelper.DecryptText(dtn.Rows[0]["Banben"].ToString(), settings.GetTranslationTimeoutSeconds()).Trim();
 
             string tStr = DogCode;
 
