@@ -124,14 +124,14 @@ namespace Talranor.UI
             // 
             this.toolStripMenuItemOrderBy.Name = "toolStripMenuItemOrderBy";
             this.toolStripMenuItemOrderBy.Size = new System.Drawing.Size(153, 24);
-            this.toolStripMenuItemOrderBy.Text = "introduction";
+            this.toolStripMenuItemOrderBy.Text = "保留内部";
             this.toolStripMenuItemOrderBy.Click += new System.EventHandler(this.rectrefdo_Click);
             // 
             // toolStripMenItemUpdate
             // 
             this.toolStripMenItemUpdate.Name = "toolStripMenItemUpdate";
             this.toolStripMenItemUpdate.Size = new System.Drawing.Size(153, 24);
-            this.toolStripMenItemUpdate.Text = "detailInfo";
+            this.toolStripMenItemUpdate.Text = "清除内部";
             this.toolStripMenItemUpdate.Click += new System.EventHandler(this.rectdo_Click);
             // 
             // btnBigImage
@@ -289,7 +289,7 @@ namespace Talranor.UI
             this.radioClip.Size = new System.Drawing.Size(28, 27);
             this.radioClip.TabIndex = 1269;
             this.radioClip.Tag = "";
-            this.radioClip.Text = "";
+            this.radioClip.Text = "○";
             this.radioClip.UseVisualStyleBackColor = true;
             this.radioClip.CheckedChanged += new System.EventHandler(this.radioClip_CheckedChanged);
             // 
@@ -309,8 +309,9 @@ namespace Talranor.UI
             this.comboboxImageType.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.comboboxImageType.FormattingEnabled = true;
             this.comboboxImageType.Items.AddRange(new object[] {
-            "",
-            ""});
+            "常规",
+            "颜色范围",
+            "颜色库"});
             this.comboboxImageType.Location = new System.Drawing.Point(552, 15);
             this.comboboxImageType.Margin = new System.Windows.Forms.Padding(3, 2, 3, 2);
             this.comboboxImageType.Name = "comboboxImageType";
@@ -327,7 +328,7 @@ namespace Talranor.UI
             this.lbratio.Name = "lbratio";
             this.lbratio.Size = new System.Drawing.Size(37, 15);
             this.lbratio.TabIndex = 1274;
-            this.lbratio.Text = "";
+            this.lbratio.Text = "模式";
             this.lbratio.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // btnOpenPath
@@ -338,7 +339,7 @@ namespace Talranor.UI
             this.btnOpenPath.Name = "btnOpenPath";
             this.btnOpenPath.Size = new System.Drawing.Size(24, 29);
             this.btnOpenPath.TabIndex = 1279;
-            this.btnOpenPath.Text = "";
+            this.btnOpenPath.Text = "…";
             this.btnOpenPath.UseVisualStyleBackColor = true;
             this.btnOpenPath.Click += new System.EventHandler(this.btnOpenPath_Click);
             // 
@@ -371,7 +372,7 @@ namespace Talranor.UI
             this.textBoxPath.Name = "textBoxPath";
             this.textBoxPath.Size = new System.Drawing.Size(177, 25);
             this.textBoxPath.TabIndex = 1276;
-            this.textBoxPath.Text = "D:\\fensaTix\\Test\\test_img";
+            this.textBoxPath.Text = "test_img";
             // 
             // labelImageFilePath
             // 
@@ -381,7 +382,7 @@ namespace Talranor.UI
             this.labelImageFilePath.Name = "labelImageFilePath";
             this.labelImageFilePath.Size = new System.Drawing.Size(75, 15);
             this.labelImageFilePath.TabIndex = 1275;
-            this.labelImageFilePath.Text = "";
+            this.labelImageFilePath.Text = "保存路径:";
             // 
             // labelImageFileName
             // 
@@ -391,7 +392,7 @@ namespace Talranor.UI
             this.labelImageFileName.Name = "labelImageFileName";
             this.labelImageFileName.Size = new System.Drawing.Size(45, 15);
             this.labelImageFileName.TabIndex = 1280;
-            this.labelImageFileName.Text = "";
+            this.labelImageFileName.Text = "文件名:";
             // 
             // btnRemoveSky
             // 
@@ -421,7 +422,7 @@ namespace Talranor.UI
             this.btnImgResize.Name = "btnImgResize";
             this.btnImgResize.Size = new System.Drawing.Size(86, 42);
             this.btnImgResize.TabIndex = 1284;
-            this.btnImgResize.Text = "";
+            this.btnImgResize.Text = "图像尺寸";
             this.btnImgResize.UseVisualStyleBackColor = true;
             this.btnImgResize.Click += new System.EventHandler(this.btnImgResize_Click);
             // 
@@ -431,7 +432,7 @@ namespace Talranor.UI
             this.btnSetPicSize.Name = "btnSetPicSize";
             this.btnSetPicSize.Size = new System.Drawing.Size(86, 42);
             this.btnSetPicSize.TabIndex = 1285;
-            this.btnSetPicSize.Text = "";
+            this.btnSetPicSize.Text = "画布尺寸";
             this.btnSetPicSize.UseVisualStyleBackColor = true;
             this.btnSetPicSize.Visible = false;
             this.btnSetPicSize.Click += new System.EventHandler(this.btnSetPicSize_Click);
@@ -522,7 +523,7 @@ namespace Talranor.UI
             this.btnsave.Size = new System.Drawing.Size(69, 33);
             this.btnsave.TabIndex = 1291;
             this.btnsave.Tag = "";
-            this.btnsave.Text = "";
+            this.btnsave.Text = "另存";
             this.btnsave.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.btnsave.UseVisualStyleBackColor = true;
             this.btnsave.Click += new System.EventHandler(this.btnsave_Click);

@@ -76,7 +76,7 @@ namespace Talranor.UI
             this.FillButton.Name = "FillButton";
             this.FillButton.Size = new System.Drawing.Size(64, 34);
             this.FillButton.TabIndex = 35;
-            this.FillButton.Text = "";
+            this.FillButton.Text = "执行";
             this.FillButton.UseVisualStyleBackColor = true;
             this.FillButton.Click += new System.EventHandler(this.FillButton_Click);
             // 
@@ -89,20 +89,20 @@ namespace Talranor.UI
             this.tishilable.Name = "tishilable";
             this.tishilable.Size = new System.Drawing.Size(95, 21);
             this.tishilable.TabIndex = 1192;
-            this.tishilable.Text = "";
+            this.tishilable.Text = "正在处理...";
             this.tishilable.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.tishilable.Visible = false;
             // 
             // AllFillButton
             // 
-            this.AllFillButton.Font = new System.Drawing.Font("", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.AllFillButton.Font = new System.Drawing.Font("宋体", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.AllFillButton.Location = new System.Drawing.Point(784, 51);
             this.AllFillButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.AllFillButton.Name = "AllFillButton";
             this.AllFillButton.Size = new System.Drawing.Size(21, 18);
             this.AllFillButton.TabIndex = 1259;
             this.AllFillButton.Tag = "";
-            this.AllFillButton.Text = "";
+            this.AllFillButton.Text = "X";
             this.AllFillButton.UseVisualStyleBackColor = true;
             this.AllFillButton.Visible = false;
             this.AllFillButton.Click += new System.EventHandler(this.AllFillButton_Click);
@@ -132,20 +132,20 @@ namespace Talranor.UI
             // 
             this.FillMenuItem.Name = "FillMenuItem";
             this.FillMenuItem.Size = new System.Drawing.Size(136, 22);
-            this.FillMenuItem.Text = "";
+            this.FillMenuItem.Text = "保留内部";
             this.FillMenuItem.Click += new System.EventHandler(this.FillImage);
             // 
             // ClearInsideMenuItem
             // 
             this.ClearInsideMenuItem.Name = "ClearInsideMenuItem";
             this.ClearInsideMenuItem.Size = new System.Drawing.Size(136, 22);
-            this.ClearInsideMenuItem.Text = "";
+            this.ClearInsideMenuItem.Text = "清除内部";
             this.ClearInsideMenuItem.Click += new System.EventHandler(this.ClearInsideMenuItem_Click);
             // 
             // ZoomInButton
             // 
             this.ZoomInButton.Enabled = false;
-            this.ZoomInButton.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.ZoomInButton.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ZoomInButton.Image = global::Talranor.Properties.Resources.zoomin;
             this.ZoomInButton.Location = new System.Drawing.Point(159, 9);
             this.ZoomInButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
@@ -159,7 +159,7 @@ namespace Talranor.UI
             // ZoomOutButton
             // 
             this.ZoomOutButton.Enabled = false;
-            this.ZoomOutButton.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.ZoomOutButton.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ZoomOutButton.Image = global::Talranor.Properties.Resources.zoomout;
             this.ZoomOutButton.Location = new System.Drawing.Point(182, 9);
             this.ZoomOutButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
@@ -225,7 +225,7 @@ namespace Talranor.UI
             // NextButton
             // 
             this.NextButton.Enabled = false;
-            this.NextButton.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.NextButton.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.NextButton.Image = global::Talranor.Properties.Resources.DoIcon;
             this.NextButton.Location = new System.Drawing.Point(107, 9);
             this.NextButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
@@ -239,7 +239,7 @@ namespace Talranor.UI
             // PrevioiusButton
             // 
             this.PrevioiusButton.Enabled = false;
-            this.PrevioiusButton.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.PrevioiusButton.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.PrevioiusButton.Image = global::Talranor.Properties.Resources.Redo;
             this.PrevioiusButton.Location = new System.Drawing.Point(130, 9);
             this.PrevioiusButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
@@ -253,7 +253,7 @@ namespace Talranor.UI
             // SaveButton
             // 
             this.SaveButton.Enabled = false;
-            this.SaveButton.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.SaveButton.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.SaveButton.Image = global::Talranor.Properties.Resources.Save;
             this.SaveButton.Location = new System.Drawing.Point(32, 9);
             this.SaveButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
@@ -267,7 +267,7 @@ namespace Talranor.UI
             // BloadButton
             // 
             this.BloadButton.Enabled = false;
-            this.BloadButton.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.BloadButton.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.BloadButton.Image = global::Talranor.Properties.Resources.Paint;
             this.BloadButton.Location = new System.Drawing.Point(82, 9);
             this.BloadButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
@@ -280,7 +280,7 @@ namespace Talranor.UI
             // 
             // InputButton
             // 
-            this.InputButton.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.InputButton.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.InputButton.Image = global::Talranor.Properties.Resources.Open;
             this.InputButton.Location = new System.Drawing.Point(8, 9);
             this.InputButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
@@ -295,14 +295,14 @@ namespace Talranor.UI
             // 
             this.EllipseCheckBox.Appearance = System.Windows.Forms.Appearance.Button;
             this.EllipseCheckBox.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.EllipseCheckBox.Font = new System.Drawing.Font("", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.EllipseCheckBox.Font = new System.Drawing.Font("宋体", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.EllipseCheckBox.Location = new System.Drawing.Point(235, 10);
             this.EllipseCheckBox.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.EllipseCheckBox.Name = "EllipseCheckBox";
             this.EllipseCheckBox.Size = new System.Drawing.Size(21, 22);
             this.EllipseCheckBox.TabIndex = 1269;
             this.EllipseCheckBox.Tag = "";
-            this.EllipseCheckBox.Text = "";
+            this.EllipseCheckBox.Text = "○";
             this.EllipseCheckBox.UseVisualStyleBackColor = true;
             this.EllipseCheckBox.CheckedChanged += new System.EventHandler(this.EllipseCheckBox_CheckedChanged);
             // 
@@ -320,11 +320,12 @@ namespace Talranor.UI
             // 
             // ResizeComboBox
             // 
-            this.ResizeComboBox.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.ResizeComboBox.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ResizeComboBox.FormattingEnabled = true;
             this.ResizeComboBox.Items.AddRange(new object[] {
-            "",
-            ""});
+            "常规",
+            "颜色范围",
+            "颜色库"});
             this.ResizeComboBox.Location = new System.Drawing.Point(414, 12);
             this.ResizeComboBox.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.ResizeComboBox.Name = "ResizeComboBox";
@@ -342,24 +343,24 @@ namespace Talranor.UI
             this.modeLabel.Name = "modeLabel";
             this.modeLabel.Size = new System.Drawing.Size(29, 12);
             this.modeLabel.TabIndex = 1274;
-            this.modeLabel.Text = "";
+            this.modeLabel.Text = "模式";
             this.modeLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // ImageViewerButton
             // 
-            this.ImageViewerButton.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.ImageViewerButton.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.ImageViewerButton.Location = new System.Drawing.Point(389, 41);
             this.ImageViewerButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.ImageViewerButton.Name = "ImageViewerButton";
             this.ImageViewerButton.Size = new System.Drawing.Size(18, 23);
             this.ImageViewerButton.TabIndex = 1279;
-            this.ImageViewerButton.Text = "";
+            this.ImageViewerButton.Text = "…";
             this.ImageViewerButton.UseVisualStyleBackColor = true;
             this.ImageViewerButton.Click += new System.EventHandler(this.ImageViewer_Click);
             // 
             // outFileName
             // 
-            this.outFileName.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.outFileName.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.outFileName.Location = new System.Drawing.Point(268, 42);
             this.outFileName.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.outFileName.Name = "outFileName";
@@ -380,35 +381,35 @@ namespace Talranor.UI
             // 
             // outFilePath
             // 
-            this.outFilePath.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.outFilePath.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.outFilePath.Location = new System.Drawing.Point(69, 42);
             this.outFilePath.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.outFilePath.Name = "outFilePath";
             this.outFilePath.Size = new System.Drawing.Size(134, 21);
             this.outFilePath.TabIndex = 1276;
-            this.outFilePath.Text = "";
+            this.outFilePath.Text = "test_img";
             // 
             // outFilePathLabel
             // 
             this.outFilePathLabel.AutoSize = true;
-            this.outFilePathLabel.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.outFilePathLabel.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.outFilePathLabel.Location = new System.Drawing.Point(9, 46);
             this.outFilePathLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.outFilePathLabel.Name = "outFilePathLabel";
             this.outFilePathLabel.Size = new System.Drawing.Size(59, 12);
             this.outFilePathLabel.TabIndex = 1275;
-            this.outFilePathLabel.Text = "";
+            this.outFilePathLabel.Text = "保存路径:";
             // 
             // outFileNameLabel
             // 
             this.outFileNameLabel.AutoSize = true;
-            this.outFileNameLabel.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.outFileNameLabel.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.outFileNameLabel.Location = new System.Drawing.Point(231, 46);
             this.outFileNameLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
             this.outFileNameLabel.Name = "outFileNameLabel";
             this.outFileNameLabel.Size = new System.Drawing.Size(35, 12);
             this.outFileNameLabel.TabIndex = 1280;
-            this.outFileNameLabel.Text = "";
+            this.outFileNameLabel.Text = "文件名";
             // 
             // OutBitmapButton
             // 
@@ -417,7 +418,7 @@ namespace Talranor.UI
             this.OutBitmapButton.Name = "OutBitmapButton";
             this.OutBitmapButton.Size = new System.Drawing.Size(64, 34);
             this.OutBitmapButton.TabIndex = 1281;
-            this.OutBitmapButton.Text = "";
+            this.OutBitmapButton.Text = "去除背景";
             this.OutBitmapButton.UseVisualStyleBackColor = true;
             this.OutBitmapButton.Click += new System.EventHandler(this.OutBitmapButton_Click);
             // 
@@ -441,7 +442,7 @@ namespace Talranor.UI
             this.SizeAdjustButton.Name = "SizeAdjustButton";
             this.SizeAdjustButton.Size = new System.Drawing.Size(64, 34);
             this.SizeAdjustButton.TabIndex = 1284;
-            this.SizeAdjustButton.Text = "";
+            this.SizeAdjustButton.Text = "图像尺寸";
             this.SizeAdjustButton.UseVisualStyleBackColor = true;
             this.SizeAdjustButton.Click += new System.EventHandler(this.SizeAdjustButton_Click);
             // 
@@ -452,7 +453,7 @@ namespace Talranor.UI
             this.ResizeButton.Name = "ResizeButton";
             this.ResizeButton.Size = new System.Drawing.Size(64, 34);
             this.ResizeButton.TabIndex = 1285;
-            this.ResizeButton.Text = "";
+            this.ResizeButton.Text = "画布尺寸";
             this.ResizeButton.UseVisualStyleBackColor = true;
             this.ResizeButton.Visible = false;
             this.ResizeButton.Click += new System.EventHandler(this.ResizeButton_Click);
@@ -493,7 +494,7 @@ namespace Talranor.UI
             // InBitmapButton
             // 
             this.InBitmapButton.Enabled = false;
-            this.InBitmapButton.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.InBitmapButton.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.InBitmapButton.Image = global::Talranor.Properties.Resources.New;
             this.InBitmapButton.Location = new System.Drawing.Point(57, 9);
             this.InBitmapButton.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
@@ -513,7 +514,7 @@ namespace Talranor.UI
             | System.Windows.Forms.AnchorStyles.Right)));
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
-            dataGridViewCellStyle1.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            dataGridViewCellStyle1.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             dataGridViewCellStyle1.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.Color.White;
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -622,7 +623,7 @@ namespace Talranor.UI
             // DropButton
             // 
             this.DropButton.Enabled = false;
-            this.DropButton.Font = new System.Drawing.Font("", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.DropButton.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.DropButton.Image = global::Talranor.Properties.Resources.Save;
             this.DropButton.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.DropButton.Location = new System.Drawing.Point(411, 40);
@@ -631,7 +632,7 @@ namespace Talranor.UI
             this.DropButton.Size = new System.Drawing.Size(53, 26);
             this.DropButton.TabIndex = 1292;
             this.DropButton.Tag = "";
-            this.DropButton.Text = "";
+            this.DropButton.Text = "另存";
             this.DropButton.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.DropButton.UseVisualStyleBackColor = true;
             this.DropButton.Click += new System.EventHandler(this.DropButton_Click);
@@ -684,7 +685,7 @@ namespace Talranor.UI
             this.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.Name = "MatImage";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "";
+            this.Text = "AI绘图软件";
             this.HelpButtonClicked += new System.ComponentModel.CancelEventHandler(this.MatImage_HelpButtonClicked);
             this.Load += new System.EventHandler(this.Form1_Load);
             this.SizeChanged += new System.EventHandler(this.MatImage_SizeChanged);

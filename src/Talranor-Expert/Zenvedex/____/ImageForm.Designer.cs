@@ -48,7 +48,7 @@ namespace Talranor.UI
             this.btnDelRow.Name = "btnDelRow";
             this.btnDelRow.Size = new System.Drawing.Size(64, 36);
             this.btnDelRow.TabIndex = 1213;
-            this.btnDelRow.Text = "";
+            this.btnDelRow.Text = "删除";
             this.btnDelRow.UseVisualStyleBackColor = true;
             this.btnDelRow.Click += new System.EventHandler(this.btnDelRow_Click);
             // 
@@ -64,7 +64,7 @@ namespace Talranor.UI
             this.dgv.BackgroundColor = System.Drawing.Color.White;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
-            dataGridViewCellStyle1.Font = new System.Drawing.Font("", 9F);
+            dataGridViewCellStyle1.Font = new System.Drawing.Font("宋体", 9F);
             dataGridViewCellStyle1.ForeColor = System.Drawing.SystemColors.WindowText;
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.Color.White;
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
@@ -82,13 +82,13 @@ namespace Talranor.UI
             // 
             // cmb旋转
             // 
-            this.cmb旋转.Font = new System.Drawing.Font("", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.cmb旋转.Font = new System.Drawing.Font("宋体", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.cmb旋转.FormattingEnabled = true;
             this.cmb旋转.Items.AddRange(new object[] {
-            "",
-            "",
-            "",
-            ""});
+            "不旋转",
+            "旋转180°",
+            "旋转90°",
+            "旋转270°"});
             this.cmb旋转.Location = new System.Drawing.Point(63, 39);
             this.cmb旋转.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.cmb旋转.Name = "cmb旋转";
@@ -128,12 +128,12 @@ namespace Talranor.UI
             // 
             // cmbThumb
             // 
-            this.cmbThumb.Font = new System.Drawing.Font("", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.cmbThumb.Font = new System.Drawing.Font("宋体", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.cmbThumb.FormattingEnabled = true;
             this.cmbThumb.Items.AddRange(new object[] {
-            "",
-            "",
-            ""});
+            "原始尺寸",
+            "按比例缩放",
+            "指定宽高"});
             this.cmbThumb.Location = new System.Drawing.Point(211, 39);
             this.cmbThumb.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.cmbThumb.Name = "cmbThumb";
@@ -158,21 +158,21 @@ namespace Talranor.UI
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(59, 12);
             this.label1.TabIndex = 1202;
-            this.label1.Text = "";
+            this.label1.Text = "目标目录:";
             // 
             // cmb目标格式
             // 
-            this.cmb目标格式.Font = new System.Drawing.Font("", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.cmb目标格式.Font = new System.Drawing.Font("宋体", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.cmb目标格式.FormattingEnabled = true;
             this.cmb目标格式.Items.AddRange(new object[] {
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            "",
-            ""});
+            "jpg",
+            "jpeg",
+            "bmp",
+            "png",
+            "gif",
+            "tiff",
+            "wmf",
+            "ico"});
             this.cmb目标格式.Location = new System.Drawing.Point(368, 13);
             this.cmb目标格式.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.cmb目标格式.Name = "cmb目标格式";
@@ -187,7 +187,7 @@ namespace Talranor.UI
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(59, 12);
             this.label2.TabIndex = 1211;
-            this.label2.Text = "";
+            this.label2.Text = "旋转角度:";
             // 
             // label3
             // 
@@ -197,7 +197,7 @@ namespace Talranor.UI
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(35, 12);
             this.label3.TabIndex = 1206;
-            this.label3.Text = "";
+            this.label3.Text = "缩放:";
             // 
             // btnClear
             // 
@@ -206,7 +206,7 @@ namespace Talranor.UI
             this.btnClear.Name = "btnClear";
             this.btnClear.Size = new System.Drawing.Size(64, 36);
             this.btnClear.TabIndex = 1204;
-            this.btnClear.Text = "";
+            this.btnClear.Text = "清空";
             this.btnClear.UseCompatibleTextRendering = true;
             this.btnClear.UseVisualStyleBackColor = true;
             this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
@@ -219,7 +219,7 @@ namespace Talranor.UI
             this.btnTransform.Size = new System.Drawing.Size(64, 36);
             this.btnTransform.TabIndex = 1200;
             this.btnTransform.Tag = "";
-            this.btnTransform.Text = "";
+            this.btnTransform.Text = "转换";
             this.btnTransform.UseCompatibleTextRendering = true;
             this.btnTransform.UseVisualStyleBackColor = true;
             this.btnTransform.Click += new System.EventHandler(this.btnTransform_Click);
@@ -232,7 +232,7 @@ namespace Talranor.UI
             this.btnSelectImage.Name = "btnSelectImage";
             this.btnSelectImage.Size = new System.Drawing.Size(64, 36);
             this.btnSelectImage.TabIndex = 1197;
-            this.btnSelectImage.Text = "";
+            this.btnSelectImage.Text = "添加";
             this.btnSelectImage.UseCompatibleTextRendering = true;
             this.btnSelectImage.UseVisualStyleBackColor = true;
             this.btnSelectImage.Click += new System.EventHandler(this.btnSelectImage_Click);
@@ -295,7 +295,7 @@ namespace Talranor.UI
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(59, 12);
             this.label4.TabIndex = 1199;
-            this.label4.Text = "";
+            this.label4.Text = "目标格式:";
             // 
             // lbl提示
             // 
@@ -306,7 +306,7 @@ namespace Talranor.UI
             this.lbl提示.Name = "lbl提示";
             this.lbl提示.Size = new System.Drawing.Size(89, 22);
             this.lbl提示.TabIndex = 1214;
-            this.lbl提示.Text = "";
+            this.lbl提示.Text = "正在转换...";
             this.lbl提示.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.lbl提示.Visible = false;
             // 
@@ -348,7 +348,7 @@ namespace Talranor.UI
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "ImageForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "";
+            this.Text = "图像格式转换";
             this.Load += new System.EventHandler(this.ImageForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgv)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numThumbMultiple)).EndInit();
