@@ -418,6 +418,12 @@ namespace Talranor.UI
             {
                 return;
             }
+            if (SaveImageIndex == 0 || SaveImageIndex == 5)
+            {
+                Point corner = startPoint;
+                startPoint = new Point(Math.Min(corner.X, currentPoint.X), Math.Min(corner.Y, currentPoint.Y));
+                currentPoint = new Point(Math.Max(corner.X, currentPoint.X), Math.Max(corner.Y, currentPoint.Y));
+            }
             if (SaveImageIndex == 5)
             {
                 if (mouseDown == false)
@@ -562,7 +568,7 @@ namespace Talranor.UI
                         path.AddEllipse(rect);
                         Region reg = new Region(path);
 
-                        using (Region r = new Region((panelDraw.Bounds)))
+                        using (Region r = new Region(new Rectangle(0, 0, second_Bitmap.Width, second_Bitmap.Height)))
                         {
                             r.Exclude(reg);
                             g.FillRegion(new System.Drawing.SolidBrush(System.Drawing.Color.White), r);
@@ -738,6 +744,7 @@ namespace Talranor.UI
                 btnImageOpen.Enabled = true;
                 btnBigImage.Enabled = true;
                 btnSmallImage.Enabled = true;
+                btnsave.Enabled = true;
                 SaveImage.Clear();
                 RemoveBg();
                 ShowImage();
@@ -775,7 +782,7 @@ namespace Talranor.UI
         private void saveImage()
         {
             textBoxFileName.Text = System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
-            string path = textBoxPath.Text.Trim() + "\\" + textBoxFileName.Text.Trim();
+            string path = Path.Combine(textBoxPath.Text.Trim(), textBoxFileName.Text.Trim());
             second_Bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
             byte[] bytes = File.ReadAllBytes(path);
             if (second_Bitmap == null)
@@ -807,7 +814,7 @@ namespace Talranor.UI
             {
                 textBoxFileName.Text = System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
             }
-            string path = textBoxPath.Text.Trim() + @"\" + textBoxFileName.Text.Trim();
+            string path = Path.Combine(textBoxPath.Text.Trim(), textBoxFileName.Text.Trim());
             second_Bitmap.MakeTransparent(Color.Transparent);
             second_Bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
         }
@@ -1061,7 +1068,7 @@ namespace Talranor.UI
                 GraphicsPath p = new GraphicsPath();
                 p.AddPolygon(pointF);
                 Region r = new Region(p);
-                using (Region r1 = new Region((panelDraw.Bounds)))
+                using (Region r1 = new Region(new Rectangle(0, 0, first_Bitmap.Width, first_Bitmap.Height)))
                 {
                     r1.Exclude(r);
                     g.FillRegion(new System.Drawing.SolidBrush(System.Drawing.Color.White), r1);
@@ -1138,6 +1145,8 @@ namespace Talranor.UI
         {
             Mat srcbitmap = OpenCvSharp.Extensions.BitmapConverter.ToMat(bitmap);
             Mat maskmap = OpenCvSharp.Extensions.BitmapConverter.ToMat(bitmap);
+            if (maskmap.Channels() == 3)
+                Cv2.CvtColor(maskmap, maskmap, ColorConversionCodes.BGR2BGRA);
 
             Mat bitmask = new Mat(maskmap.Rows, maskmap.Cols, MatType.CV_8UC4);
 
@@ -1242,6 +1251,7 @@ namespace Talranor.UI
                     radioClip.Enabled = true;
                     radioCulling.Enabled = true;
                     radioPan.Enabled = true;
+                    radioRect.Enabled = true;
                     break;
                 case 1:
                     radioPencil.Checked = true;
@@ -1309,7 +1319,7 @@ namespace Talranor.UI
         {
             if (this.Text == this.Tag.ToString())
             {
-                MessageBox.Show("请购买授权", "");
+                MessageBox.Show("请先选择图片", "");
                 return;
             }
             if (TestPay() == false)

@@ -77,8 +77,8 @@ namespace Talranor.UI
         private void Form1_Load(object sender, EventArgs e)
         {
             this.GetType().GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, true, null);
-            TempImage.GetType().GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, true, null);
-            pictureBox1.GetType().GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, true, null);
+            TempImage.GetType().GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(TempImage, true, null);
+            pictureBox1.GetType().GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pictureBox1, true, null);
             maxcolordatatable.Columns.Add("颜色", Type.GetType("System.String"));
             dataGridView1.DataSource = maxcolordatatable;
             dataGridView1.Columns[0].HeaderText = "相似颜色编码";
@@ -287,6 +287,12 @@ namespace Talranor.UI
             {
                 return;
             }
+            if (ModleTag == 0 || ModleTag == 5)
+            {
+                Point corner = startPoint;
+                startPoint = new Point(Math.Min(corner.X, EndPoint.X), Math.Min(corner.Y, EndPoint.Y));
+                EndPoint = new Point(Math.Max(corner.X, EndPoint.X), Math.Max(corner.Y, EndPoint.Y));
+            }
             if (ModleTag == 5)//复制移动模式
             {
                 if (IsDrawing == false)
@@ -423,7 +429,7 @@ namespace Talranor.UI
                         ellipsePath.AddEllipse(ellipseRect);
                         // 创建椭圆区域
                         Region ellipseRegion = new Region(ellipsePath);
-                        using (Region remainingRegion = new Region(TempImage.Bounds))
+                        using (Region remainingRegion = new Region(new Rectangle(0, 0, TempBitmap.Width, TempBitmap.Height)))
                         {
                             remainingRegion.Exclude(ellipseRegion);
                             // 填充剩余区域为白色
@@ -598,6 +604,7 @@ namespace Talranor.UI
                 InBitmapButton.Enabled = true;
                 ZoomInButton.Enabled = true;
                 ZoomOutButton.Enabled = true;
+                DropButton.Enabled = true;
                 lishialbe.Clear();
                 UpdateHisory();
                 ShowImage();
@@ -630,7 +637,7 @@ namespace Talranor.UI
         {
             //当输入文件名与上次相同时可引起误解警告，故先用时间加规范后缀来保存图片
             outFileName.Text = DateTime.Now.ToString("yyyy_MM_dd_mmss") + ".png";
-            string _openFileName = outFilePath.Text.Trim() + @"\" + outFileName.Text.Trim();
+            string _openFileName = Path.Combine(outFilePath.Text.Trim(), outFileName.Text.Trim());
             TempBitmap.Save(_openFileName, System.Drawing.Imaging.ImageFormat.Png);
             byte[] _byte = File.ReadAllBytes(_openFileName);
             if (TempBitmap == null)
@@ -667,7 +674,7 @@ namespace Talranor.UI
             {
                 outFileName.Text = DateTime.Now.ToString("yyyy_MM_dd_mmss") + ".png";
             }
-            string _openFileName = outFilePath.Text.Trim() + @"\" + outFileName.Text.Trim();
+            string _openFileName = Path.Combine(outFilePath.Text.Trim(), outFileName.Text.Trim());
             TempBitmap.MakeTransparent(Color.Transparent);
             TempBitmap.Save(_openFileName, System.Drawing.Imaging.ImageFormat.Png);
         }
@@ -713,7 +720,7 @@ namespace Talranor.UI
                 TempBitmap = new Bitmap(lishialbe[lishicurrentIndex]);
                 ShowImage();
             }
-            if (ModleTag == 2 && polyPoints.Count > 0)
+            if (ModleTag == 2)
             {
                 /*处在多边形绘制状态下，删除一个点*/
                 if (polyPoints.Count == 0)
@@ -908,7 +915,7 @@ namespace Talranor.UI
                 System.Drawing.Drawing2D.GraphicsPath gp = new System.Drawing.Drawing2D.GraphicsPath();
                 gp.AddPolygon(polygonPoints);
                 Region boundaryRegion = new Region(gp);
-                using (Region remainingRegion = new Region(TempImage.Bounds))
+                using (Region remainingRegion = new Region(new Rectangle(0, 0, sourceBitmap.Width, sourceBitmap.Height)))
                 {
                     remainingRegion.Exclude(boundaryRegion);
                     g.FillRegion(new SolidBrush(Color.White), remainingRegion);
@@ -975,6 +982,8 @@ namespace Talranor.UI
         {
             OpenCvSharp.Mat resultMat = OpenCvSharp.Extensions.BitmapConverter.ToMat(_bmp);
             Mat srcImg = OpenCvSharp.Extensions.BitmapConverter.ToMat(_bmp);
+            if (srcImg.Channels() == 3)
+                Cv2.CvtColor(srcImg, srcImg, ColorConversionCodes.BGR2BGRA);
             Mat mask = new Mat(srcImg.Rows, srcImg.Cols, MatType.CV_8UC4); // 用来存储掩膜的临时变量
             ExtractColor(srcImg, mask, BackColorButton.BackColor, AboveColorButton.BackColor);
             Mat grayImg = new Mat();
@@ -1101,6 +1110,7 @@ namespace Talranor.UI
                     EllipseCheckBox.Enabled = true;
                     EraserCheckBox.Enabled = true;
                     PenCheckBox.Enabled = true;
+                    MoveCheckBox.Enabled = true;
                     break;
                 case 1:
                     YdyCheckBox.Checked = true;
@@ -1159,7 +1169,7 @@ namespace Talranor.UI
 
         private void ImageViewer_Click(object sender, EventArgs e)
         {
-            Process.Start("explorer.exe", outFilePath.Text.Trim());
+            Process.Start("explorer.exe", "\"" + outFilePath.Text.Trim() + "\"");
         }
 
         private void OutBitmapButton_Click(object sender, EventArgs e)
@@ -1499,7 +1509,7 @@ namespace Talranor.UI
         }
         private ResizeHandle Getpoint(System.Drawing.Size Usple, MouseEventArgs e)
         {
-            if (e.X >= -5 | e.X <= Usple.Width | e.Y >= -5 | e.Y <= Usple.Height)
+            if (e.X >= -5 & e.X <= Usple.Width & e.Y >= -5 & e.Y <= Usple.Height)
             {
                 if (e.X < 5)
                 {

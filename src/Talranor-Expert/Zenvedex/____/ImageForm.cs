@@ -140,7 +140,7 @@ namespace Talranor.UI
             foreach (DataRow dr in table.Rows)
             {
                 string sourcePath = dr[0].ToString();
-                string descPath = txt目标目录.Text.Trim() + @"\" + Path.GetFileName(sourcePath).Replace(Path.GetExtension(sourcePath), "") + "." + cmb目标格式.Text.Trim();
+                string descPath = Path.Combine(txt目标目录.Text.Trim(), Path.GetFileName(sourcePath).Replace(Path.GetExtension(sourcePath), "") + "." + cmb目标格式.Text.Trim());
                 Bitmap bitmap = new Bitmap(dr[0].ToString());
                 ImageFormat imageFormat = ImageFormat.Jpeg;
                 if (cmb目标格式.SelectedIndex == 1)
@@ -196,7 +196,7 @@ namespace Talranor.UI
             Clear();
             if (MessageBox.Show("图像已经转换完成，是否查看保存的目录？", "图像格式转换完成", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
-                System.Diagnostics.Process.Start("explorer", txt目标目录.Text.Trim());
+                System.Diagnostics.Process.Start("explorer.exe", txt目标目录.Text.Trim());
             }
         }
 
