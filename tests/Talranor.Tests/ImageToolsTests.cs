@@ -264,6 +264,14 @@ namespace Talranor.Tests
         }
 
         [Fact]
+        public void ShowImageShowsTheImageFile()
+        {
+            form = new ShowImage { imgFile = Path.Combine(dir, "a.png") };
+            form.Show();
+            Assert.Equal(new Size(300, 200), form.Controls.OfType<PictureBox>().Single().Image.Size);
+        }
+
+        [Fact]
         public void ConverterWritesTheChosenFormatRotatedAndResized()
         {
             string folder = Path.Combine(dir, "converted");
