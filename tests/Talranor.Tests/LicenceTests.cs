@@ -146,7 +146,7 @@ namespace Talranor.Tests
                 media.Show();
                 Assert.False(settings.GetIsEnabled());
                 Assert.EndsWith(" [试用版]", media.Text);
-                foreach (Func<bool> testPay in new Func<bool>[] { media.TestPay, new ImageForm().TestPay })
+                foreach (Func<bool> testPay in new Func<bool>[] { media.TestPay, new ImageForm().TestPay, new MatImage().TestPay, new MatForm().TestPay, new Recorder().TestPay })
                 {
                     bool paid = true;
                     Form asked = null;
