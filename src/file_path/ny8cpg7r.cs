@@ -477,10 +477,10 @@ namespace Talranor.UI
 				process.StartInfo.RedirectStandardOutput = true;
 				process.StartInfo.RedirectStandardError = true;
 				process.StartInfo.CreateNoWindow = true;
+				process.ErrorDataReceived += (sender, e) => { output += e.Data; };
 				process.Start();
 				process.BeginOutputReadLine();
 				process.BeginErrorReadLine();
-				process.ErrorDataReceived += (sender, e) => { output += e.Data; };
 				process.WaitForExit();
 				process.Close();
 			}
@@ -621,6 +621,7 @@ namespace Talranor.UI
 			{
 				if (!File.Exists(array[k]))
 				{
+					num3 += num2;
 					continue;
 				}
 				this.transcriber.StartConversationTranscription(array[k], this.numSegmentSilence.Value.ToString(), this.cboSourceLanguage.SelectedValue.ToString(), 0);
@@ -647,6 +648,7 @@ namespace Talranor.UI
 						break;
 					}
 					num4++;
+					dataTable = this.transcriber.GetResultTable().Copy();
 				}
 				foreach (DataRow dataRow in dataTable.Rows)
 				{
@@ -797,9 +799,9 @@ namespace Talranor.UI
 					}
 					strSrt += text;
 				}
-				if (x.Table.Rows.IndexOf(x) < Enumerable.Count<DataRow>(array) - 1)
+				if (Array.IndexOf(array, x) < Enumerable.Count<DataRow>(array) - 1)
 				{
-					strSrt += StringLookup.m7NilGmMVs(1005827558 ^ 1005827300);
+					strSrt += StringLookup.m7NilGmMVs(1005827558 ^ 1005827300) + StringLookup.m7NilGmMVs(1005827558 ^ 1005827300);
 				}
 			}
 			this.txtOutputFile.Text = DateTime.Now.ToString(StringLookup.m7NilGmMVs(1833002233 ^ 1833004811)) + Path.GetExtension(this.videoFile);
@@ -807,7 +809,7 @@ namespace Talranor.UI
 			string text5 = Application.StartupPath + StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 755990149) + DateTime.Now.ToString(StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444556036)) + StringLookup.m7NilGmMVs(1957266983 ^ 1957268359);
 			this.WriteTextFile(strSrt, text5);
 			Thread.Sleep(1000);
-			string text6 = StringLookup.m7NilGmMVs(1820043763 ^ -2121545372 ^ -303010501) + this.videoFile + StringLookup.m7NilGmMVs(unchecked(-(-1130661606)) ^ 1130662736) + Path.GetFileName(text5) + StringLookup.m7NilGmMVs(unchecked(-(-866381218)) ^ 866377848) + this.btnFont.Font.Size.ToString() + StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399543371) + this.btnFont.Font.Name + StringLookup.m7NilGmMVs(~181498274 ^ -181501835) + this.btnFont.ForeColor.ToArgb().ToString(StringLookup.m7NilGmMVs(-807359981 ^ -807361471)).Remove(0, 2) + StringLookup.m7NilGmMVs(-1208871852 >> 6 ^ -18889207) + text4;
+			string text6 = StringLookup.m7NilGmMVs(1820043763 ^ -2121545372 ^ -303010501) + StringLookup.m7NilGmMVs(1975706706 ^ 1975709462) + this.videoFile + StringLookup.m7NilGmMVs(1975706706 ^ 1975709462) + StringLookup.m7NilGmMVs(unchecked(-(-1130661606)) ^ 1130662736) + Path.GetFileName(text5) + StringLookup.m7NilGmMVs(unchecked(-(-866381218)) ^ 866377848) + this.btnFont.Font.Size.ToString() + StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399543371) + this.btnFont.Font.Name + StringLookup.m7NilGmMVs(~181498274 ^ -181501835) + Color.FromArgb(this.btnFont.ForeColor.B, this.btnFont.ForeColor.G, this.btnFont.ForeColor.R).ToArgb().ToString(StringLookup.m7NilGmMVs(-807359981 ^ -807361471)).Remove(0, 2) + StringLookup.m7NilGmMVs(-1208871852 >> 6 ^ -18889207) + text4 + StringLookup.m7NilGmMVs(1975706706 ^ 1975709462);
 			this.RunFfmpeg(text6);
 			this.SetButtonsEnabled(true);
 			this.FinishWork();
@@ -1449,6 +1451,7 @@ namespace Talranor.UI
 			this.gridCaptions.TabIndex = 1242;
 			this.gridCaptions.Visible = false;
 			this.gridCaptions.CellDoubleClick += new DataGridViewCellEventHandler(this.gridCaptions_CellDoubleClick);
+			this.gridCaptions.CellMouseClick += new DataGridViewCellMouseEventHandler(this.gridCaptions_CellMouseClick);
 			base.AutoScaleDimensions = new SizeF(6f, 12f);
 			base.AutoScaleMode = AutoScaleMode.Font;
 			this.AutoValidate = AutoValidate.EnablePreventFocusChange;
