@@ -1197,7 +1197,7 @@ namespace Gradients
                 foreach (DataGridViewRow dr in grid.SelectedRows)
                 {
                     if (dr.IsNewRow) { return; }
-                    grid.Rows.Remove(dr);
+                    if (dr.DataBoundItem is DataRowView view) { view.Delete(); } else { grid.Rows.Remove(dr); }
                 }
             }
         }
