@@ -420,7 +420,7 @@ namespace ResourceStrings
 			{ 15768, " -i " },
 			{ 15780, " -vf fps=25 -pix_fmt yuv420p bg.mp4" },
 			{ 15880, "bg.mp4" },
-			{ 15900, "-i bg.mp4 -stream_loop -1 -i \"" },
+			{ 15900, "-i bg.mp4 -vn -stream_loop -1 -i \"" },
 			{ 15976, "\" -t " },
 			{ 15990, " bgm.mp4" },
 			{ 16020, "bgm.mp4" },
