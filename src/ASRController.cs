@@ -43,7 +43,7 @@ namespace Talranor.UI
 				{
 					continue;
 				}
-				cacheManager.StartConversationTranscription(wavfile, StringLookup.m7NilGmMVs(-1255225231 ^ -1255268141), formatCombo.SelectedValue.ToString(), 0);
+				cacheManager.StartConversationTranscription(chunkFiles[fileIndex], StringLookup.m7NilGmMVs(-1255225231 ^ -1255268141), formatCombo.SelectedValue.ToString(), 0);
 				int waitCount = 0;
 				while (cacheManager.GetRecognitionState() == 0)
 				{

@@ -66,7 +66,7 @@ namespace Talranor.UI
             info.PendingTable = dataTable.Clone();
             info.LogLine = "";
             info.SegmentTable = dataTable.Clone();
-            info.BaseName = DateTime.Now.ToString("yyyyMMddHHmmssfff");
+            info.BaseName = DateTime.Now.ToString("yyyy-MM-dd");
             RecordingContext context = new RecordingContext();
             context.Track = info;
             Talranor.BLL.ASRController.Builder _builder = null;
@@ -171,7 +171,7 @@ namespace Talranor.UI
 
             //clear all temp audio file
             _aa = 0;
-            while (_aa < tmpfiles.Length)
+            while (_aa < tmpfiles.Length && tmpfiles[_aa] != currentPath)
             {
                 try
                 {
@@ -181,7 +181,7 @@ namespace Talranor.UI
                 _aa++;
             }
 
-            if (File.Exists(wavfile))
+            if (File.Exists(wavfile) && wavfile != currentPath)
             {
                 try
                 {
@@ -294,7 +294,7 @@ namespace Talranor.UI
             {
                 startRecordButton.Enabled = false;
                 string localFilePath = openFileDialog1.FileName;
-                if (Path.GetExtension(localFilePath).ToLower() == ".srt")
+                if (Path.GetExtension(localFilePath).ToLower() == ".txt")
                 {
                     _txt = ReadTextFile(localFilePath);
                 }

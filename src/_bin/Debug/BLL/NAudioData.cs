@@ -116,7 +116,7 @@ namespace Talranor.BLL
 
                     while (true)
                     {
-                        reader.Read(bdata, 0, 1);
+                        if (reader.Read(bdata, 0, 1) == 0) break;
                         if (byteToChar(bdata, 1) == 0.ToString()) break;
                     }
                     byte[] m_SubchunkIDBytc = new byte[4];
@@ -253,7 +253,7 @@ namespace Talranor.BLL
             if (Path.GetExtension(wavfile).ToLower() == ".mp3" || Path.GetExtension(wavfile).ToLower() == ".m4a")//转wav格式
             {
                  savefile = Application.StartupPath + @"\temp\" + System.DateTime.Now.ToString("yyyyMMddHHmmssff") + "piancha44.wav";
-                new DataHelper().RunProcessHidden("<wav-convert-prefix>" + wavfile.Trim() + "<wav-convert-separator>" + savefile);
+                new DataHelper().RunProcessHidden("-i \"" + wavfile.Trim() + "\" -ar 16000 -ac 1 \"" + savefile + "\"");
                 int i = 1;
                 while (!File.Exists(savefile))
                 {
@@ -271,7 +271,7 @@ namespace Talranor.BLL
             if (Path.GetExtension(wavfile).ToLower() == ".pcm")//转wav格式
             {
                 savefile = Application.StartupPath + @"\temp\" + System.DateTime.Now.ToString("yyyyMMddHHmmssff") + "piancha44.wav";
-                new DataHelper().RunProcessHidden("<pcm-convert-prefix>" + wavfile.Trim() + "<pcm-convert-separator>" + savefile);
+                new DataHelper().RunProcessHidden("-f s16le -ar 16000 -ac 1 -i \"" + wavfile.Trim() + "\" \"" + savefile + "\"");
                 int i = 1;
                 while (!File.Exists(savefile))
                 {

@@ -1,0 +1,181 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using SpeechTranslationConfig;
+using SqliteStorage;
+using Talranor.BLL;
+using Talranor.UI;
+using Xunit;
+
+namespace Talranor.Tests
+{
+    // The main window's first tab: recognise the opened media's speech into subtitle rows (then translate
+    // them) once its price is paid, translate all rows, import a text file.
+    public class SpeechTests : IDisposable
+    {
+        static readonly string Dir = Path.Combine(Path.GetTempPath(), "speech-tests");
+        static readonly string Video = MakeVideo();
+        static readonly ServiceSettings settings = new ServiceSettings();
+        readonly Media media = new Media();
+
+        public SpeechTests()
+        {
+            media.Show();
+        }
+
+        public void Dispose()
+        {
+            foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                open.Dispose();
+            SynchronizationContext.SetSynchronizationContext(null);
+        }
+
+        static void Run(string file, string args)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false }))
+                p.WaitForExit();
+        }
+
+        // Two spoken sentences 2 s apart (a.wav) on a blue picture (v.mp4).
+        static string MakeVideo()
+        {
+            Directory.CreateDirectory(Dir);
+            string a = Path.Combine(Dir, "a.wav"), video = Path.Combine(Dir, "v.mp4");
+            Run("espeak-ng", "-v cmn -w \"" + Dir + "/1.wav\" \"今天天气很好\"");
+            Run("espeak-ng", "-v cmn -w \"" + Dir + "/2.wav\" \"我们去公园散步\"");
+            Run("ffmpeg", "-v error -y -i \"" + Dir + "/1.wav\" -f lavfi -t 2 -i anullsrc=r=22050:cl=mono -i \"" + Dir + "/2.wav\" -filter_complex concat=n=3:v=0:a=1 \"" + a + "\"");
+            Run("ffmpeg", "-v error -y -i \"" + a + "\" -f lavfi -i color=c=blue:s=320x240:r=5 -map 1:v -map 0:a -t 8 \"" + video + "\"");
+            return video;
+        }
+
+        T Field<T>(string name) => (T)typeof(Media).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(media);
+
+        DataTable Rows => Field<DataTable>("dataTable");
+
+        // Continuations of the awaits run on this thread while it pumps (Mono's own context may post to another test's).
+        sealed class ThisThreadContext : SynchronizationContext
+        {
+            readonly Control control = new Control();
+            public ThisThreadContext() { control.CreateControl(); }
+            public override void Post(SendOrPostCallback d, object state) { control.BeginInvoke(d, state); }
+        }
+
+        // Runs the action; each modal dialog it opens goes once to answer.
+        static int Answer(Action<Form> answer, Action action)
+        {
+            var seen = new System.Collections.Generic.HashSet<Form>();
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (modal != null && seen.Add(modal))
+                    answer(modal);
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return seen.Count;
+        }
+
+        // The opened media's speech recognised with the stopRecordButton (识别字幕), target language row target;
+        // its order is marked paid unless answer says otherwise; returns how many dialogs it opened.
+        int Recognise(string file, int target, Action<Form> answer = null)
+        {
+            typeof(Media).GetField("currentPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(media, file);
+            Field<TextBox>("pathTextBox").Text = file;
+            Field<ComboBox>("deviceComboBox").SelectedIndex = target;
+            SynchronizationContext.SetSynchronizationContext(new ThisThreadContext());
+            return Answer(answer ?? (f => WxPayApi.MarkPaid(f.Controls["txtOrder"].Text)), () =>
+            {
+                Field<Button>("stopRecordButton").PerformClick();
+                for (var clock = Stopwatch.StartNew(); !Field<Button>("stopRecordButton").Enabled && clock.Elapsed.TotalSeconds < 60;)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+            });
+        }
+
+        static double Seconds(object time) => Convert.ToDateTime(time).TimeOfDay.TotalSeconds;
+
+        [Fact]
+        public void RecognitionFillsARowPerSentenceAndTranslatesIt()
+        {
+            Assert.Equal(1, Recognise(Video, 2));
+            Assert.Equal(2, Rows.Rows.Count);
+            Assert.StartsWith("[en] 第1句 0.", Rows.Rows[0]["原文"].ToString());
+            Assert.StartsWith("第2句 ", Rows.Rows[1]["en"].ToString());
+            Assert.InRange(Seconds(Rows.Rows[0]["开始时间"]), 0, 0.5);
+            Assert.InRange(Seconds(Rows.Rows[1]["结束时间"]), 7, 8);
+            Assert.Empty(Directory.GetFiles(Application.StartupPath, "*.wav"));
+        }
+
+        // Not a video: the file itself is recognised, and kept.
+        [Fact]
+        public void AnOpenedWavIsRecognisedAndKept()
+        {
+            string wav = Path.Combine(Dir, "a.wav");
+            Assert.Equal(1, Recognise(wav, 0));
+            Assert.Equal(new[] { "第1句", "第2句" }, Rows.Rows.Cast<DataRow>().Select(r => r["原文"].ToString().Substring(0, 3)));
+            Assert.True(File.Exists(wav));
+        }
+
+        [Fact]
+        public void RecognitionAsksThePriceOfItsProductAndStopsUnpaid()
+        {
+            var database = new SqliteDatabase();
+            database.ExecuteCommand("insert into Prices(Skey,PerHour,MinCost) values('pt',36,2)", null);
+            WxPayment pay = null;
+            try
+            {
+                Assert.Equal(1, Recognise(Video, 0, f => { pay = (WxPayment)f; f.DialogResult = DialogResult.Cancel; }));
+            }
+            finally
+            {
+                database.ExecuteCommand("delete from Prices", null);
+            }
+            Assert.StartsWith("语音识别单价36元/小时，最低2.0元，时长：8", pay.Text);
+            Assert.Equal(2m, pay.TotalAmount);
+            Assert.All(Rows.Rows.Cast<DataRow>(), r => Assert.Equal("", r["原文"]));
+        }
+
+        // The "…" beside the target language: paid (the order is marked paid here), every row's translation
+        // goes to the translation column when it is shown (译文).
+        [Fact]
+        public void TranslateAllPaysThenFillsTheTranslationColumn()
+        {
+            Rows.Rows.Clear();
+            Rows.Rows.Add("", "", "你好");
+            Field<ComboBox>("deviceComboBox").SelectedIndex = 3;
+            Field<CheckBox>("columnVisibilityCheckBox").Checked = true;
+            Assert.Equal(3, Answer(f =>
+            {
+                if (f is WxPayment)
+                    WxPayApi.MarkPaid(f.Controls["txtOrder"].Text);
+                else
+                    f.DialogResult = DialogResult.OK;
+            }, Field<Button>("browseButton").PerformClick));
+            Assert.Equal("[ja] 你好", Rows.Rows[0]["en"]);
+            Assert.Equal("你好", Rows.Rows[0]["原文"]);
+            Assert.Equal(0m, settings.GetMaxCost());
+        }
+
+        [Fact]
+        public void ImportAddsARowPerLineOfATextFile()
+        {
+            string file = Path.Combine(Dir, "lines.txt");
+            File.WriteAllText(file, "第一行\r\n\r\n第二行\r\n");
+            Answer(dialog =>
+            {
+                dialog.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                dialog.AcceptButton.PerformClick();
+            }, Field<Button>("startRecordButton").PerformClick);
+            Assert.Equal(new[] { "第一行", "第二行" }, Rows.Rows.Cast<DataRow>().Select(r => r["原文"].ToString()).Where(t => t != ""));
+        }
+    }
+}
