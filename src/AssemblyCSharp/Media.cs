@@ -109,7 +109,7 @@ namespace Talranor.UI
             int num4 = 0;
             for (int i = 1; i <= num3; i++)
             {
-                string str = ResourceStrings.StringLookup.GetString(3500) + out1;
+                string str = ResourceStrings.StringLookup.GetString(2872) + out1 + ResourceStrings.StringLookup.GetString(2884);
                 for (int j = num4; j < files.Length; j++)
                 {
                     str = str + ResourceStrings.StringLookup.GetString(16212) + files[j] + ResourceStrings.StringLookup.GetString(2884);
@@ -123,7 +123,7 @@ namespace Talranor.UI
                 string str2 = ResourceStrings.StringLookup.GetString(16336);
                 for (int k = num4; k < files.Length; k++)
                 {
-                    string str3 = ":B=1:start_time=" + (begin + (decimal)k * num2).ToString("F1") + ":end_time=" + (begin + ((decimal)k + 1m) * num2).ToString("F1") + ResourceStrings.StringLookup.GetString(16416);
+                    string str3 = ResourceStrings.StringLookup.GetString(16674) + (begin + (decimal)k * num2).ToString() + ResourceStrings.StringLookup.GetString(11190) + (begin + ((decimal)k + 1m) * num2).ToString() + ResourceStrings.StringLookup.GetString(16416);
                     str = str + str2 + ResourceStrings.StringLookup.GetString(5720) + (k - num4 + 1).ToString() + ResourceStrings.StringLookup.GetString(30466) + wd.ToString() + ResourceStrings.StringLookup.GetString(5726) + ht.ToString() + str3;
                     str2 = ResourceStrings.StringLookup.GetString(16424) + (k - num4).ToString() + ResourceStrings.StringLookup.GetString(5732);
                     bool flag2 = k < files.Length - 1 && k < i * num - 1;
@@ -145,7 +145,7 @@ namespace Talranor.UI
                 else
                 {
                     out1 = System.Windows.Forms.Application.StartupPath + ResourceStrings.StringLookup.GetString(30494) + i.ToString() + ".mp4";
-                    str = str + ResourceStrings.StringLookup.GetString(16442) + out1;
+                    str = str + ResourceStrings.StringLookup.GetString(16442) + ResourceStrings.StringLookup.GetString(2884) + out1 + ResourceStrings.StringLookup.GetString(2884);
                     num4 = i * num;
                 }
                 this.LaunchHiddenProcess(str);
@@ -180,14 +180,14 @@ namespace Talranor.UI
                 string str2 = ResourceStrings.StringLookup.GetString(16336);
                 for (int k = num6; k < nFPS; k++)
                 {
-                    string str3 = ":B=1:start_time=" + (begin + (decimal)k * num4).ToString("F1") + ":end_time=" + (begin + (decimal)(k + 1) * num4).ToString("F1") + ResourceStrings.StringLookup.GetString(16416);
+                    string str3 = ResourceStrings.StringLookup.GetString(16674) + (begin + (decimal)k * num4).ToString() + ResourceStrings.StringLookup.GetString(11190) + (begin + (decimal)(k + 1) * num4).ToString() + ResourceStrings.StringLookup.GetString(16416);
                     double num7 = y_point1 + y_point1 * (doubleZoomNum - 1.0) * ((double)(k + 1) / (double)nFPS);
                     str = string.Concat(new string[]
                     {
                         str,
                         ResourceStrings.StringLookup.GetString(5720),
                         (k - num6 + 1).ToString(),
-                        "]scale=",
+                        "]scale=-1:",
                         ((num7 > 1.0) ? num7 : 1.0).ToString(),
                         ResourceStrings.StringLookup.GetString(30546),
                         (k - num6 + 1).ToString(),
@@ -215,7 +215,7 @@ namespace Talranor.UI
                 else
                 {
                     outfile = System.Windows.Forms.Application.StartupPath + "\\desk\\videoedit\\" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + i.ToString() + ".mp4";
-                    str = str + ResourceStrings.StringLookup.GetString(16442) + outfile;
+                    str = str + ResourceStrings.StringLookup.GetString(16442) + ResourceStrings.StringLookup.GetString(2884) + outfile + ResourceStrings.StringLookup.GetString(2884);
                     num6 = i * num3;
                 }
                 this.LaunchHiddenProcess(str);

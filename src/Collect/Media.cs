@@ -52,8 +52,8 @@ namespace Talranor.UI
                 return;//无效则无操作
             }
             playbackRate = (double)mediaPlayer.Height / videoHeight;//根据高比率计算缩放等级
-            var newTime = mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length == 8 ? "" : $"-{Language.Strings.LiveBroadcastTime}" + mediaPlayer.Ctlcontrols.currentPositionString;//播放位置文本长度不为8时附加时间参数
-            LaunchHiddenProcess($"-{Program.rdb.CommonSeconds}{MediaTrackDownPat}" + currentPath + $" {newTime} " + $"-{Language.Strings.VideoFileName} {tempImage}");//生成视频预览图
+            var newTime = $"-{Language.Strings.LiveBroadcastTime}" + (mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length == 8 ? "" : "00:") + mediaPlayer.Ctlcontrols.currentPositionString;//播放位置文本长度不为8时附加时间参数
+            LaunchHiddenProcess($"-{Program.rdb.CommonSeconds}{MediaTrackDownPat}\"" + currentPath + $"\" {newTime} " + $"-{Language.Strings.VideoFileName} \"{tempImage}\"");//生成视频预览图
             Thread.Sleep(200);//挂起当线程200毫秒
             if (!File.Exists(tempImage))
             {

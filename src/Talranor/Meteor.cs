@@ -4,7 +4,7 @@ using System.Drawing.Drawing2D;
 
 namespace Talranor.BLL
 {
-    // A falling meteor with a fading tail, drawn frame by frame like LoveHeart (mode 1: a shower of small ones, 2: fewer, larger ones).
+    // A falling meteor with a fading tail, drawn frame by frame like LoveHeart (mode 0: passing across, 1: a shower, 2: fewer, larger ones).
     public class Meteor
     {
         Random random;
@@ -26,9 +26,9 @@ namespace Talranor.BLL
         {
             x = random.Next(0, w + h / 2);
             y = -random.Next(0, h / 2 + 1);
-            speed = random.Next(4, 12) * mode;
-            length = random.Next(40, 120) * mode;
-            width = mode == 1 ? 1.5f : 3f;
+            speed = random.Next(4, 12) * (mode + 1);
+            length = random.Next(40, 120) * (mode + 1);
+            width = mode == 2 ? 3f : 1.5f;
             color = Color.FromArgb(255, 255, 255 - random.Next(0, 60), 200 + random.Next(0, 56));
         }
 

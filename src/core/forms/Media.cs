@@ -379,8 +379,8 @@ namespace Talranor.UI
 						return;
 					}
 					int num8 = 20;
-					string text18 = StringLookup.Get(842144418 ^ 842160992) + TimeSpan.FromSeconds((double)echoUpDown.Value).ToString("g") + StringLookup.Get(1859282575 ^ 1859266369) + TimeSpan.FromSeconds((double)(ClipLengthInput.Value - echoUpDown.Value)).ToString("g");
-					string text19 = StringLookup.Get(~-760027744 ^ 760044413) + echoUpDown.Value + StringLookup.Get(1484654652 ^ 1484661642) + ClipLengthInput.Value + StringLookup.Get(unchecked(1339617338 + 524807399) ^ 1864408321);
+					string text18 = StringLookup.Get(842144418 ^ 842160992) + TimeSpan.FromSeconds((double)echoUpDown.Value).ToString("g") + StringLookup.Get(1859282575 ^ 1859266369) + TimeSpan.FromSeconds((double)ClipLengthInput.Value).ToString("g");
+					string text19 = StringLookup.Get(~-760027744 ^ 760044413) + echoUpDown.Value + StringLookup.Get(1484654652 ^ 1484661642) + ClipLengthInput.Value + StringLookup.Get(unchecked(1339617338 + 524807399) ^ 1864408321) + StringLookup.Get(-1941087447 ^ -1941090195);
 					if (ModeCombo.Text.IndexOf(StringLookup.Get(unchecked(-(1717301458)) ^ -1717285134)) >= 0)
 					{
 						text6 = ModeCombo.Tag.ToString().Trim();
