@@ -194,6 +194,7 @@ namespace Talranor.UI
                     index++;
                     ImageGrid.Rows[ImageGrid.Rows.Count - 1].Cells[5].Tag = myimg.Width.ToString();
                     ImageGrid.Rows[ImageGrid.Rows.Count - 1].Cells[6].Tag = myimg.Height.ToString();
+                    OnRowsAdded(ImageGrid, new DataGridViewRowsAddedEventArgs(ImageGrid.Rows.Count - 1, 1)); // Mono raises no RowsAdded for a row added to the bound table
                     myimg.Dispose();
                 }
             }
@@ -207,6 +208,7 @@ namespace Talranor.UI
         private void RebuildThumbnails()
         {
             Thumbnails.Images.Clear();
+            IntPtr ThumbnailsHandle = Thumbnails.Handle; // Mono copies an added image only once the list's handle exists
             ThumbnailList.Items.Clear();
             ImageTable.DefaultView.Sort = "idx asc";
             foreach (DataGridViewRow mydr in ImageGrid.Rows)
@@ -219,7 +221,7 @@ namespace Talranor.UI
                 {
                     tItem = new ListViewItem(Path.GetFileName(picPath));
                 }
-                tItem.ImageIndex = Convert.ToInt32(mydr.Cells[6].Value);
+                tItem.ImageIndex = mydr.Index;
                 tItem.Name = Path.GetFileName(picPath);
                 ThumbnailList.Items.Add(tItem);
                 tItem.Tag = picPath;

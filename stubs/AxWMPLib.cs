@@ -2,8 +2,8 @@
 // A plain player control: URL, play/stop, the current position as a clock running since play,
 // the play state and PlayStateChange (Ready when a URL is set; Playing on play, which follows at
 // once as with WMP's autoStart; MediaEnded when the clock reaches the file's length, read with
-// ffprobe from PATH; no end when that fails), uiMode and OcxState. It paints a dark background
-// with the file name and position; it does not decode or show the media.
+// ffprobe from PATH; no end when that fails), ClickEvent on a mouse click, uiMode and OcxState.
+// It paints a dark background with the file name and position; it does not decode or show the media.
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -56,6 +56,8 @@ namespace AxWMPLib
     {
     }
 
+    public delegate void _WMPOCXEvents_ClickEventHandler(object sender, _WMPOCXEvents_ClickEvent e);
+
     public class AxWindowsMediaPlayer : Control, ISupportInitialize
     {
         private readonly PlayerControls controls;
@@ -75,6 +77,8 @@ namespace AxWMPLib
         }
 
         public event _WMPOCXEvents_PlayStateChangeEventHandler PlayStateChange;
+
+        public event _WMPOCXEvents_ClickEventHandler ClickEvent;
 
         public IWMPControls Ctlcontrols => controls;
 
@@ -160,6 +164,12 @@ namespace AxWMPLib
             return time.TotalHours >= 1
                 ? string.Format("{0:00}:{1:00}:{2:00}", (int)time.TotalHours, time.Minutes, time.Seconds)
                 : string.Format("{0:00}:{1:00}", time.Minutes, time.Seconds);
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            ClickEvent?.Invoke(this, new _WMPOCXEvents_ClickEvent());
         }
 
         protected override void OnPaint(PaintEventArgs e)

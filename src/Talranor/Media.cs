@@ -131,6 +131,7 @@ namespace Talranor.UI
             mediaPlayer.Name = "axWindowsMediaPlayer1";
             mediaPlayer.TabIndex = 0;
             mediaPlayer.PlayStateChange += new AxWMPLib._WMPOCXEvents_PlayStateChangeEventHandler(OnMediaEnded);
+            mediaPlayer.ClickEvent += new AxWMPLib._WMPOCXEvents_ClickEventHandler(ToggleUiMode);
             mediaPlayer.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left);
             mediaPlayer.SendToBack();
             mediaPlayer.Location = new Point(2, 28);
@@ -275,6 +276,7 @@ namespace Talranor.UI
             fileTable.Columns["x"].DefaultValue = 0;
             fileTable.Columns["y"].DefaultValue = 0;
             fileTable.Columns["AddThis3"].DefaultValue = false;
+            fileTable.Columns["HideExchange"].DefaultValue = false;
             fileTable.Columns["开始时间"].DefaultValue = "00:00:00";
             fileTable.Columns["结束时间"].DefaultValue = "00:00:00";
 

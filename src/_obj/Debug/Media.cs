@@ -231,7 +231,8 @@ namespace Talranor.UI
                 {
                     if (!(mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length < 5))
                     {
-                        ImageGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value = (mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length == 8 ? "" : ResourceStrings.StringLookup.m7NilGmMVs(-1350060118 ^ -1350059300) + mediaPlayer.Ctlcontrols.currentPositionString);
+                        ImageGrid.EndEdit(); // Mono opens the cell's editor on the second click, which would write its old text back
+                        ImageGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value = (mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length == 8 ? "" : ResourceStrings.StringLookup.m7NilGmMVs(-1350060118 ^ -1350059300)) + mediaPlayer.Ctlcontrols.currentPositionString;
                     }
                 }
                 if (ImageGrid.Columns[b.ColumnIndex].Name == ResourceStrings.StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444552706))

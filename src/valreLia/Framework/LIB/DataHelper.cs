@@ -148,7 +148,9 @@ namespace Gradients
             cboCell.ValueMember = valueName;//分别为维度表的两个字段
             cboCell.AutoComplete = true;
             cboCell.DisplayStyleForCurrentCellOnly = true ;
+            int cellCount = dgv.Rows[rv].Cells.Count;
             dgv.Rows[rv].Cells[colName] = cboCell;
+            if (dgv.Rows[rv].Cells.Count > cellCount) dgv.Rows[rv].Cells.RemoveAt(cboCell.ColumnIndex + 1); // Mono inserts the cell instead of replacing the old one
         }
 
         /// <summary>
@@ -1197,7 +1199,7 @@ namespace Gradients
                 foreach (DataGridViewRow dr in grid.SelectedRows)
                 {
                     if (dr.IsNewRow) { return; }
-                    grid.Rows.Remove(dr);
+                    if (dr.DataBoundItem is DataRowView drv) { drv.Row.Table.Rows.Remove(drv.Row); } else grid.Rows.Remove(dr); // Mono removes only the grid row of a bound row
                 }
             }
         }
