@@ -144,11 +144,11 @@ namespace Talranor.UI
             {
                 using (System.Diagnostics.Process b = new System.Diagnostics.Process())
                 {
-                    if (a.Substring(0, 9) != ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-970840571 + 265416676) ^ -705423067))
+                    if (a.Length < 9 || a.Substring(0, 9) != ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-970840571 + 265416676) ^ -705423067))
                     {
                         a = ResourceStrings.StringLookup.m7NilGmMVs(-1941087447 ^ -1941088309) + a;
                     }
-                    string c = titleBox.Text.Trim() + ResourceStrings.StringLookup.m7NilGmMVs(1557602951 ^ 1557606173) + albumBox.Text.Trim();
+                    string c = titleBox.Text.Trim() + System.IO.Path.DirectorySeparatorChar + albumBox.Text.Trim();
                     if (c.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(-538573206 ^ -538571922)) > 0 && a.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(-1350060118 ^ -1350058770) + c + ResourceStrings.StringLookup.m7NilGmMVs(-461661875 ^ -461663735)) < 0)
                     {
                         a = a.Replace(c, ResourceStrings.StringLookup.m7NilGmMVs(1112318318 << 3 ^ 308609076) + c + ResourceStrings.StringLookup.m7NilGmMVs(1557602951 ^ 1557604803));
@@ -159,7 +159,8 @@ namespace Talranor.UI
                         a = a.Replace(e, ResourceStrings.StringLookup.m7NilGmMVs(-538573206 ^ -538571474) + e + ResourceStrings.StringLookup.m7NilGmMVs(-116705510 >> 3 ^ -14586457));
                     }
                     b.StartInfo.FileName = ffmpegPath;
-                    b.StartInfo.Arguments = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1372612501 + -946830584) ^ 425781145) + a;
+                    // Mono splits the arguments as a POSIX shell would: a \ or ' outside "..." is escaped to reach ffmpeg as on Windows
+                    b.StartInfo.Arguments = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1372612501 + -946830584) ^ 425781145) + System.Text.RegularExpressions.Regex.Replace(a, "\"[^\"]*\"|[\\\\']", m => m.Value.Length > 1 ? m.Value : "\\" + m.Value);
                     b.StartInfo.UseShellExecute = false;
                     b.StartInfo.RedirectStandardInput = false;
                     b.StartInfo.RedirectStandardOutput = false;
