@@ -23,7 +23,7 @@ namespace Talranor.UI
 	{
         private void TrimVideo(decimal begin, decimal end, string src, string out2)
         {
-            string text = System.Windows.Forms.Application.StartupPath + "\\desk\\videoedit\\" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".mp4";
+            string text = System.Windows.Forms.Application.StartupPath + "/desk/videoedit/" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".mp4";
             string text2 = System.Windows.Forms.Application.StartupPath + "\\desk\\videoedit\\" + System.DateTime.Now.ToString(ResourceStrings.StringLookup.GetString(9432)) + ".mp4";
             string text3 = System.Windows.Forms.Application.StartupPath + ResourceStrings.StringLookup.GetString(30434) + System.DateTime.Now.ToString(ResourceStrings.StringLookup.GetString(9432)) + ".mp4";
 
@@ -47,7 +47,7 @@ namespace Talranor.UI
             videoCapture.Dispose();
             videoWriter.Release();
             videoWriter.Dispose();
-            this.LaunchHiddenProcess("VideoCut:" + src + ":" + text3);
+            this.LaunchHiddenProcess("-i \"" + src + "\" -vn -acodec copy \"" + text3 + "\"");
             if (!File.Exists(text3))
             {
                 File.Copy(text, out2, true);
@@ -61,18 +61,18 @@ namespace Talranor.UI
                     return;
                 }
             }
-            string strata = "FIND->ffmpeg -i " + text3 + " -ss 00:" + begin.ToString() + " -t 00:" + (end - begin).ToString() + " -acodec copy " + text2;
+            string strata = "-i \"" + text3 + "\" -ss " + begin.ToString() + " -t " + (end - begin).ToString() + " -acodec copy \"" + text2 + "\"";
             this.LaunchHiddenProcess(strata);
             strata = string.Concat(new string[]
             {
-                "ffmpeg -i \"",
+                "-i \"",
                 text,
                 "\" -i \"",
                 text2,
-                ResourceStrings.StringLookup.GetString(27430),
+                "\"" + ResourceStrings.StringLookup.GetString(27430),
                 (end - begin).ToString(),
                 ResourceStrings.StringLookup.GetString(17082),
-                out2
+                "\"" + out2 + "\""
             });
             this.LaunchHiddenProcess(strata);
             try

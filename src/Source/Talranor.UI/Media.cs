@@ -93,58 +93,58 @@ namespace Talranor.UI
 
                 if (Path.GetExtension(file1).ToLower() == ".wav" && Path.GetExtension(file2).ToLower() == ".aac")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
                 if (Path.GetExtension(file1).ToLower() == ".wav" && Path.GetExtension(file2).ToLower() == ".wma")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
                 if (Path.GetExtension(file1).ToLower() == ".wav" && Path.GetExtension(file2).ToLower() == ".flac")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(currentPath) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(currentPath) + " " + QuotePath(file2));
                 }
                 if (Path.GetExtension(file1).ToLower() == ".wav" && Path.GetExtension(file2).ToLower() == ".mp3")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
 
 
 
                 if (Path.GetExtension(file1).ToLower() == ".aac" && Path.GetExtension(file2).ToLower() == ".wma")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
                 if (Path.GetExtension(file1).ToLower() == ".aac" && Path.GetExtension(file2).ToLower() == ".mp3")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
                 if (Path.GetExtension(file1).ToLower() == ".aac" && Path.GetExtension(file2).ToLower() == ".flac")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
                 if (Path.GetExtension(file1).ToLower() == ".aac" && Path.GetExtension(file2).ToLower() == ".ogg")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
 
 
 
                 if (Path.GetExtension(file1).ToLower() == ".wma" && Path.GetExtension(file2).ToLower() == ".aac")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
                 if (Path.GetExtension(file1).ToLower() == ".wma" && Path.GetExtension(file2).ToLower() == ".mp3")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
                 if (Path.GetExtension(file1).ToLower() == ".wma" && Path.GetExtension(file2).ToLower() == ".flac")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
 
                 if (Path.GetExtension(file1).ToLower() == ".ogg" && Path.GetExtension(file2).ToLower() == ".mp3")
                 {
-                    LaunchHiddenProcess("ffmpeg -i " + QuotePath(file1) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
             }
         }

@@ -821,7 +821,7 @@ namespace Talranor.UI
 					int num22 = (int)hotkeyUpDown.Value;
 					int num23 = (int)timeoutUpDown.Value;
 					int num24 = (int)notifyUpDown.Value;
-					int num25 = Convert.ToInt32((fileTable.Rows.Count + 1 + (fileTable.Rows.Count + 1) % num22) / num22);
+					int num25 = Convert.ToInt32((fileTable.Rows.Count + num22) / num22);
 					text6 = StringLookup.Get(472286411 ^ 472287591) + currentPath;
 					foreach (DataRow row15 in fileTable.Rows)
 					{
@@ -853,7 +853,7 @@ namespace Talranor.UI
 				}
 				if (MediaTypeBox.SelectedIndex == 8)
 				{
-					string text24 = StringLookup.Get(unchecked(-1170216127 + 888040294) ^ -282192027) + TimeSpan.FromSeconds((double)bitDepthUpDown.Value).ToString("g") + StringLookup.Get(-1292912344 >> 3 ^ -161630485) + TimeSpan.FromSeconds((double)(DurationInput.Value - bitDepthUpDown.Value)).ToString("g");
+					string text24 = StringLookup.Get(unchecked(-1170216127 + 888040294) ^ -282192027) + TimeSpan.FromSeconds((double)bitDepthUpDown.Value).ToString("g") + StringLookup.Get(-1292912344 >> 3 ^ -161630485) + TimeSpan.FromSeconds((double)DurationInput.Value).ToString("g");
 					string text25 = StringLookup.Get(unchecked(139422547 + 1951919930) ^ 2091326383) + bitDepthUpDown.Value + StringLookup.Get(1453936581 << 6 ^ -1437345034) + DurationInput.Value + StringLookup.Get(1996421492 ^ 1996405076);
 					if (categoryComboBox.SelectedIndex == 0)
 					{
@@ -1073,10 +1073,10 @@ namespace Talranor.UI
 						{
 							text32 = StringLookup.Get(811053438 ^ 811056136) + text32;
 						}
-						text6 = StringLookup.Get(unchecked(972119786 + -524314662) ^ 447806312) + input2 + StringLookup.Get(unchecked(1929778150 + -1428960778) ^ 500805364) + (TimeSpan.Parse(text32).TotalSeconds + num30) + StringLookup.Get(~-760027744 ^ 760047885) + str2;
+						text6 = StringLookup.Get(unchecked(972119786 + -524314662) ^ 447806312) + input2 + StringLookup.Get(unchecked(1929778150 + -1428960778) ^ 500805364) + (TimeSpan.Parse(Convert.ToDateTime(text32).ToString("HH:mm:ss.fff")).TotalSeconds + num30) + StringLookup.Get(~-760027744 ^ 760047885) + str2;
 						LaunchHiddenProcess(text6);
 						Thread.Sleep(1000);
-						text6 = StringLookup.Get(-389299027 ^ -389297919) + input2 + StringLookup.Get(unchecked(-(-1130661606)) ^ 1130689604) + (TimeSpan.Parse(text32).TotalSeconds + num30) + StringLookup.Get(-251943439 ^ -251931001) + (Convert.ToInt32(row17[5]) + num30) + StringLookup.Get(-1687297609 ^ -1687317787) + str3;
+						text6 = StringLookup.Get(-389299027 ^ -389297919) + input2 + StringLookup.Get(unchecked(-(-1130661606)) ^ 1130689604) + (TimeSpan.Parse(Convert.ToDateTime(text32).ToString("HH:mm:ss.fff")).TotalSeconds + num30) + StringLookup.Get(-251943439 ^ -251931001) + (Convert.ToInt32(row17[5]) + num30) + StringLookup.Get(-1687297609 ^ -1687317787) + str3;
 						LaunchHiddenProcess(text6);
 						Thread.Sleep(1000);
 						LaunchHiddenProcess(StringLookup.Get(1718612772 ^ 1718615688) + Path.GetFileName(str2) + StringLookup.Get(576929367 >> 4 ^ 36068107));
