@@ -497,7 +497,7 @@ namespace ResourceStrings
 			{ 19520, " -filter_complex \"[0:v]setpts=2.0*PTS[v];[0:a]atempo=0.5[a]\" -map \"[v]\" -map \"[a]\" " },
 			{ 19742, " -vf \"hue=s=0" },
 			{ 26732, " -stream_loop -1 -i " },
-			{ 26776, " -filter_complex amix=duration=first -t " },
+			{ 26776, " -filter_complex amix -t " },
 			{ 26862, " -c copy -bsf:v h264_mp4toannexb -f mpegts main.ts" },
 			{ 26972, "\" -c copy -bsf:v h264_mp4toannexb -f mpegts part" },
 			{ 27078, ".ts" },
