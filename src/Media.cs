@@ -45,10 +45,6 @@ namespace Talranor.UI
             {
                 openFileDialog_Media.Filter = "动画视频格式|*.mp4;*.avi;*.mkv;*.wmv;*.mpg;*.flv;*.asf;*.mov";
             }
-            else
-            {
-                openFileDialog_Media.Filter = "图片格式|*.jpg;*.gif;*.png;*.jpeg;*.gif;*.png";
-            }
             if (openFileDialog_Media.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 currentPath = openFileDialog_Media.FileName;
@@ -219,7 +215,7 @@ namespace Talranor.UI
                 {
                     tItem = new ListViewItem(Path.GetFileName(picPath));
                 }
-                tItem.ImageIndex = Convert.ToInt32(mydr.Cells[6].Value);
+                tItem.ImageIndex = mydr.Index;
                 tItem.Name = Path.GetFileName(picPath);
                 ThumbnailList.Items.Add(tItem);
                 tItem.Tag = picPath;

@@ -35,7 +35,7 @@ namespace Talranor.UI
             DataTable sd = d.Copy();
             d.Rows.Clear();
             string stxt = "";
-            DataTable d1 = dataStore.SelectRowsToTable(sd, "changerow", "1");
+            DataTable d1 = dataStore.SelectRowsToTable(sd, "changerow=1", "");
             foreach (DataRow dr in d1.Rows)
             {
                 DataTable d2 = dataStore.SelectRowsToTable(sd, "changerow<>1 and  createtime>='" + dr["createtime"].ToString() + "'", "");
@@ -101,7 +101,7 @@ namespace Talranor.UI
             d.Rows[d.Rows.Count - 1]["changerow"] = 1;
             sd = d.Copy();
             d.Rows.Clear();
-            d1 = dataStore.SelectRowsToTable(sd, "changerow", "1");
+            d1 = dataStore.SelectRowsToTable(sd, "changerow=1", "");
             foreach (DataRow dr in d1.Rows)
             {
                 DataTable d2 =dataStore.SelectRowsToTable(sd, "changerow<>1 and  createtime>='" + dr["createtime"].ToString() + "'", "");
@@ -118,7 +118,7 @@ namespace Talranor.UI
                         }
                     }
                 }
-                d2 = dataStore.SelectRowsToTable(d2, "translatestr", "");
+                d2 = dataStore.SelectRowsToTable(d2, "translatestr<>''", "");
                 if (d2.Rows.Count == 0)
                     continue;
                 sTime = d2.Rows[d2.Rows.Count - 1]["translatestr"].ToString().Trim();
@@ -138,7 +138,7 @@ namespace Talranor.UI
                     }
                 }
 
-                d2 = dataStore.SelectRowsToTable(d2, "translatestr", "");
+                d2 = dataStore.SelectRowsToTable(d2, "translatestr<>''", "");
                 foreach (DataRow dr1 in d2.Rows)
                 {
                     dr1["text"] = dr1["translatestr"];
@@ -158,7 +158,7 @@ namespace Talranor.UI
                     }
                     dr1["multirow"] = dr.Table.Rows.IndexOf(dr);
                 }
-                d2 = dataStore.SelectRowsToTable(d2, "translatestr", "");
+                d2 = dataStore.SelectRowsToTable(d2, "translatestr<>''", "");
                 dataStore.CopyMatchingRows(d, d2);
             }
             //对白时间修正
@@ -214,7 +214,7 @@ namespace Talranor.UI
             vOpenFileDialog.Filter = "Word文件(*.docx)|*.docx";
             try
             {
-                Microsoft.Office.Interop.Word.Application vWordApp = (Microsoft.Office.Interop.Word.Application)System.Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("73720004-b702-4ca6-a585-f5f0b255188d")));
+                Microsoft.Office.Interop.Word.Application vWordApp = new Microsoft.Office.Interop.Word.Application();
                 vWordApp.Visible = false;
      
                 //把word文件变成类Document
@@ -227,18 +227,18 @@ namespace Talranor.UI
                 ((Microsoft.Office.Interop.Word._Document)vDoc).Close(ref vMissing, ref vMissing, ref vMissing);
 
                 ((Microsoft.Office.Interop.Word._Application)vWordApp).Quit(ref vMissing, ref vMissing, ref vMissing);
-                Marshal.ReleaseComObject(vWordApp);//方法关闭后Word进程并未关闭,用这个方法把它关闭。
+                if (Marshal.IsComObject(vWordApp)) Marshal.ReleaseComObject(vWordApp);//方法关闭后Word进程并未关闭,用这个方法把它关闭。
        
-                temp = temp.Replace("", "\r");
-                temp = temp.Replace("", "【");
-                temp = temp.Replace("", "】");
+                temp = temp.Replace("\a", "\r");
+                temp = temp.Replace("\x13", "【");
+                temp = temp.Replace("\x15", "】");
                 temp = temp.Replace("♬", ".");
                 temp = temp.Replace("±", "#");
-                temp = temp.Replace("", ((char)11).ToString());
-                temp = temp.Replace("", "\"");
-                temp = temp.Replace("", "……");
-                temp = temp.Replace("", "‘");
-                temp = temp.Replace("", "’");
+                temp = temp.Replace("\f", ((char)11).ToString());
+                temp = temp.Replace("＂", "\"");
+                temp = temp.Replace("\uF0BC", "……");
+                temp = temp.Replace("`", "‘");
+                temp = temp.Replace("´", "’");
                 return temp;
             }
             catch
@@ -295,7 +295,7 @@ namespace Talranor.UI
             {
                 if (mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length >= 5)
                 {
-                    fileGrid2.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length == 8 ? "" : "00:" + mediaPlayer.Ctlcontrols.currentPositionString;
+                    fileGrid2.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length == 8 ? "" : "00:") + mediaPlayer.Ctlcontrols.currentPositionString;
                 }
             }
             if (e.ColumnIndex == 2)

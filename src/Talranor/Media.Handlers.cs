@@ -82,6 +82,8 @@ namespace Talranor.UI
             videoHeight = (int)mySize[1];
             videoDuration = mySize[2];
             SizeLabel.Text = mySize[0].ToString() + "*" + mySize[1].ToString() + " 时长:" + videoDuration.ToString("0.00");
+            DurationInput.Value = (decimal)videoDuration;
+            ClipLengthInput.Value = (decimal)videoDuration <= 10 ? (decimal)videoDuration : 10;
         }
 
         // mixes the row's audio into the video from its start time, fading out until its end time
