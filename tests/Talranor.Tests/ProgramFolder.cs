@@ -17,7 +17,8 @@ namespace System.Runtime.CompilerServices
 namespace Talranor.Tests
 {
     // The test host runs from the SDK's own folder, and Application.StartupPath names that folder:
-    // the files the build puts beside Talranor.exe (Param.ini, the ffmpeg launchers) are put there too,
+    // the files the build puts beside Talranor.exe (Param.ini, the ffmpeg launchers, the
+    // video-edit folder) are put there too,
     // and every run starts as a fresh install.
     internal static class ProgramFolder
     {
@@ -32,6 +33,7 @@ namespace Talranor.Tests
             {
                 File.Copy(tool, Path.Combine(to, "ffmpeg", Path.GetFileName(tool)), true);
             }
+            Directory.CreateDirectory(Path.Combine(to, "desk", "videoedit"));
             File.Delete(Path.Combine(to, "Talranor.db"));
         }
     }
