@@ -45,10 +45,6 @@ namespace Talranor.UI
             {
                 openFileDialog_Media.Filter = "动画视频格式|*.mp4;*.avi;*.mkv;*.wmv;*.mpg;*.flv;*.asf;*.mov";
             }
-            else
-            {
-                openFileDialog_Media.Filter = "图片格式|*.jpg;*.gif;*.png;*.jpeg;*.gif;*.png";
-            }
             if (openFileDialog_Media.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 currentPath = openFileDialog_Media.FileName;
