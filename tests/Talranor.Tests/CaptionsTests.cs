@@ -110,13 +110,13 @@ namespace Talranor.Tests
             new SqliteStorage.SqliteDatabase().ExecuteCommand("update Xuke set Day='" + day + "'", null);
             new Captions().Show();
             Assert.False(settings.GetIsEnabled());
-            File.Delete(Application.StartupPath + "/Talranor.db");
+            ProgramFolder.DeleteDatabase();
         }
 
         [Fact]
         public void OpenVideoMeasuresIt()
         {
-            Answer(d => { File.AppendAllText("/tmp/ct/log", "dialog " + d.Text + " " + string.Join("|", d.Controls.OfType<ComboBox>().Select(c => c.DropDownStyle + ":" + c.Text)) + "\n"); FileName(Video)(d); File.AppendAllText("/tmp/ct/log", "result " + d.DialogResult + "\n"); }, Field<Button>("btnOpenVideo").PerformClick);
+            Answer(FileName(Video), Field<Button>("btnOpenVideo").PerformClick);
             Assert.Equal(Video, Field<TextBox>("txtVideoFile").Text);
             Assert.Equal("640*360*6", Field<Label>("lblVideoInfo").Text);
         }

@@ -25,6 +25,9 @@ namespace Talranor.Tests
         [ModuleInitializer]
         internal static void Prepare()
         {
+            // A window would take the test's thread for its own context, and the runner's continuations
+            // posted there would never run once the test ends; a test that needs one sets it.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             string from = AppDomain.CurrentDomain.BaseDirectory;
             string to = Application.StartupPath;
             File.Copy(Path.Combine(from, "Param.ini"), Path.Combine(to, "Param.ini"), true);
@@ -34,7 +37,15 @@ namespace Talranor.Tests
                 File.Copy(tool, Path.Combine(to, "ffmpeg", Path.GetFileName(tool)), true);
             }
             Directory.CreateDirectory(Path.Combine(to, "desk", "videoedit"));
-            File.Delete(Path.Combine(to, "Talranor.db"));
+            DeleteDatabase();
+        }
+
+        // The licence database's connections are pooled (Pooling=true): a pooled connection would
+        // still write to the deleted file, so the pool is emptied first.
+        internal static void DeleteDatabase()
+        {
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(Path.Combine(Application.StartupPath, "Talranor.db"));
         }
     }
 }

@@ -82,6 +82,7 @@ namespace Talranor.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 form.Dispose();
+            SynchronizationContext.SetSynchronizationContext(null);
         }
 
         // codec names of the streams, then the length in seconds
@@ -98,12 +99,10 @@ namespace Talranor.Tests
         [Fact]
         public void RecorderWindowListsDevicesRecordsTheScreenAndStops()
         {
-            WindowsFormsSynchronizationContext.AutoInstall = false;
             SynchronizationContext.SetSynchronizationContext(new ThisThreadContext());
             MainWindow(19, out string folder);
             Recorder recorder = Application.OpenForms.OfType<Recorder>().Single();
             Pump(20000, () => Field<ComboBox>(recorder, "cbxAudFmt").DataSource != null);
-            WindowsFormsSynchronizationContext.AutoInstall = true;
             Assert.Equal(new[] { "USB Camera" }, Field<ComboBox>(recorder, "cbxCamera").DataSource);
             Assert.Equal(new[] { Microphone }, Field<ComboBox>(recorder, "cbxSound").DataSource);
             Assert.Equal("aac", Field<ComboBox>(recorder, "cbxAudFmt").Text);

@@ -28,8 +28,7 @@ namespace Talranor.Tests
         [Fact]
         public void FreshInstallRunsTheTrialFromItsFirstStart()
         {
-            string db = Application.StartupPath + "/Talranor.db";
-            File.Delete(db);
+            ProgramFolder.DeleteDatabase();
 
             Assert.EndsWith(" [试用版]", Start());
             Assert.True(settings.GetIsEnabled());
@@ -45,7 +44,7 @@ namespace Talranor.Tests
             new SqliteStorage.SqliteDatabase().ExecuteCommand("update Xuke set Day='" + day + "'", null);
             Start();
             Assert.False(settings.GetIsEnabled());
-            File.Delete(db);
+            ProgramFolder.DeleteDatabase();
         }
     }
 }
