@@ -119,7 +119,7 @@ namespace Talranor.UI
 				{
 					return;
 				}
-				if (TimeSpan.Parse(Convert.ToDateTime(this.dataGrid.Rows[b.RowIndex].Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds >= (double)this.videoWidth)
+				if (TimeSpan.Parse(Convert.ToDateTime(this.dataGrid.Rows[b.RowIndex].Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds >= (double)this.videoDuration)
 				{
 					MessageBox.Show("时间超过视频长度", "提示");
 					return;
@@ -186,11 +186,11 @@ namespace Talranor.UI
 			if (this.dataGrid.Rows[b.RowIndex].Cells["ms"].Value.ToString() == "")
 			{
 				this.dataGrid.Rows[b.RowIndex].Cells["ms"].Value = "字幕";
-				if (this.videoDuration > 0.0)
+				if (this.dataGrid.Rows[b.RowIndex].Cells["结束时间"].Value.ToString() == "00:00:00" && this.videoDuration > 0.0)
 				{
 					this.dataGrid.Rows[b.RowIndex].Cells["结束时间"].Value = TimeSpan.FromSeconds(this.videoDuration).ToString("hh\\:mm\\:ss");
 				}
-				else
+				else if (this.dataGrid.Rows[b.RowIndex].Cells["结束时间"].Value.ToString() == "00:00:00")
 				{
 					this.dataGrid.Rows[b.RowIndex].Cells["结束时间"].Value = "00:05:00";
 				}
@@ -208,11 +208,11 @@ namespace Talranor.UI
 				this.dataGrid.Rows[b.RowIndex].Cells["pos"].Style.BackColor = Color.White;
 				this.dataGrid.Rows[b.RowIndex].Cells["speed"].Style.BackColor = Color.White;
 				this.dataGrid.Rows[b.RowIndex].Cells["speed"].Value = "1";
+				this.dataGrid.Rows[b.RowIndex].Cells["x"].Value = "0";
+				this.dataGrid.Rows[b.RowIndex].Cells["y"].Value = "0";
+				this.dataGrid.Rows[b.RowIndex].Cells["pos"].Value = "0";
+				this.dataGrid.Rows[b.RowIndex].Cells["external"].Value = "";
 			}
-			this.dataGrid.Rows[b.RowIndex].Cells["x"].Value = "0";
-			this.dataGrid.Rows[b.RowIndex].Cells["y"].Value = "0";
-			this.dataGrid.Rows[b.RowIndex].Cells["pos"].Value = "0";
-			this.dataGrid.Rows[b.RowIndex].Cells["external"].Value = "";
 			this.dataStore.SetComboBoxCell(this.dataGrid, "开始时间", b.RowIndex, "开始时间", "开始时间", this.deviceTable);
 			this.dataStore.SetComboBoxCell(this.dataGrid, "结束时间", b.RowIndex, "结束时间", "结束时间", this.presetTable);
 		}

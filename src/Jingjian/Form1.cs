@@ -102,16 +102,16 @@ namespace Talranor.UI
             string Question = "";
             foreach (DataRow r in d1.Rows)
             {
-                DateTime dtime = new DateTime(Convert.ToDateTime(r["BZSTime"]).Year, Convert.ToDateTime(r["BZSTime"]).Month, Convert.ToDateTime(r["BZSTime"]).Day);
-                Ticks = (Convert.ToDateTime(r["BZSTime"]) - dtime).TotalMilliseconds;//毫秒数
-                Dtime = (Convert.ToDateTime(r["BZETime"]) - Convert.ToDateTime(r["BZSTime"])).TotalMilliseconds;
-                Question = r["吴名字"].ToString().Trim();
+                DateTime dtime = new DateTime(Convert.ToDateTime(r["开始时间"]).Year, Convert.ToDateTime(r["开始时间"]).Month, Convert.ToDateTime(r["开始时间"]).Day);
+                Ticks = (Convert.ToDateTime(r["开始时间"]) - dtime).TotalMilliseconds;//毫秒数
+                Dtime = (Convert.ToDateTime(r["结束时间"]) - Convert.ToDateTime(r["开始时间"])).TotalMilliseconds;
+                Question = r["原文"].ToString().Trim();
                 jgmt = Dtime / Question.Length;
                 for (int j = 0; j < Question.Length; j++)
                 {
                     var tBegin = TimeSpan.FromMilliseconds(Ticks + j * jgmt).ToString("h\\:mm\\:ss\\.fff");
                     var timeEnd = TimeSpan.FromMilliseconds(Ticks + (j + 1) * jgmt).ToString("h\\:mm\\:ss\\.fff");
-                    dataTable.Rows.Add(tBegin, timeEnd, Question.Substring(j, 1), r.Table.Rows.IndexOf(r));
+                    dataTable.Rows.Add(tBegin, timeEnd, Question.Substring(j, 1))["词条索引"] = r.Table.Rows.IndexOf(r);
                 }
             }
             dataGrid.Refresh();
@@ -129,11 +129,11 @@ namespace Talranor.UI
             dataTable.Rows.Clear();
             string Question = "";
 
-            DataTable distinctTable = d1.DefaultView.ToTable(true, "原始序号");
+            DataTable distinctTable = d1.DefaultView.ToTable(true, "词条索引");
 
             foreach (DataRow OO in distinctTable.Rows)
             {
-                DataTable FS = dataStore.SelectRowsToTable(d1, "原始序号=" + OO["原始序号"].ToString(), "");
+                DataTable FS = dataStore.SelectRowsToTable(d1, "词条索引=" + OO["词条索引"].ToString(), "");
                 if (FS.Rows.Count == 0)
                 {
                     continue;
@@ -141,9 +141,9 @@ namespace Talranor.UI
                 Question = "";
                 foreach (DataRow R in FS.Rows)
                 {
-                    Question += R["吴名字"].ToString();
+                    Question += R["原文"].ToString();
                 }
-                dataTable.Rows.Add(Convert.ToDateTime(FS.Rows[0]["BZSTime"]), Convert.ToDateTime(FS.Rows[FS.Rows.Count - 1]["BZETime"]), Question, OO.Table.Rows.IndexOf(OO));
+                dataTable.Rows.Add(Convert.ToDateTime(FS.Rows[0]["开始时间"]), Convert.ToDateTime(FS.Rows[FS.Rows.Count - 1]["结束时间"]), Question)["词条索引"] = OO.Table.Rows.IndexOf(OO);
             }
             dataGrid.Refresh();
         }
@@ -296,7 +296,7 @@ namespace Talranor.UI
                     visibleWidth += column.Width;
                 }
             }
-            grid.Columns["原文"].Width = grid.Width - (visibleWidth - grid.Columns["原文"].Width) - grid.RowHeadersWidth - 24;
+            grid.Columns["原文"].Width = Math.Max(grid.Columns["原文"].MinimumWidth, grid.Width - (visibleWidth - grid.Columns["原文"].Width) - grid.RowHeadersWidth - 24);
         }
         #endregion
 

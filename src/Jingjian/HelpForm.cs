@@ -20,7 +20,7 @@ namespace Talranor.UI
             helpText.Text = string.Join("\r\n", new string[]
             {
                 "字幕文本中可用的标记：",
-                "<br>            换行",
+                "\\N             换行",
                 "{\\b1}...{\\b0}   粗体",
                 "{\\i1}...{\\i0}   斜体",
                 "{\\fs36}         字号",

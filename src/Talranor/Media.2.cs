@@ -791,6 +791,7 @@ namespace Talranor.UI
 			this.dataGrid.EditingControlShowing += this.ConfigureEditingControl;
 			this.dataGrid.RowsAdded += this.DataGrid_RowsAdded;
 			this.dataGrid.KeyDown += this.OnKeyDownPaste;
+			this.dataGrid.MouseUp += this.DataGrid_MouseUp;
 			this.dataGrid.Resize += this.OnGridBound;
 			this.copyLogButton.Font = new Font(ResourceStrings.StringLookup.Get(1005827558 ^ 1005827356), 9, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.copyLogButton.Image = Properties.Resources.Preview;

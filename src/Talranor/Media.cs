@@ -393,6 +393,7 @@ namespace Talranor.UI
             dataTable.Columns["双色"].DefaultValue = false;
             dataTable.Columns["渐变色"].DefaultValue = "";
             dataTable.Columns["speed"].DefaultValue = 0;
+            dataTable.Columns["字号"].DefaultValue = 0;
 
             IntPtr dataGridHandle = dataGrid.Handle; // Mono rebuilds the columns of a grid bound before its window exists
             dataGrid.DataSource = dataTable;
@@ -702,6 +703,18 @@ namespace Talranor.UI
             }
 
             mainTabs.Location = logGroup.Location;
+
+            // Mono raises no RowsAdded for rows added to the bound table, and puts the grid row of a row inserted
+            // into it at the end: the rows below an inserted row get their cell styles back, new rows their defaults
+            dataTable.RowChanged += (s, ev) =>
+            {
+                if (ev.Action != DataRowAction.Add) return;
+                int index = dataTable.Rows.IndexOf(ev.Row);
+                for (int k = dataGrid.Rows.Count - 1; k > index; k--)
+                    foreach (DataGridViewCell cell in dataGrid.Rows[k].Cells)
+                        cell.Style = new DataGridViewCellStyle(dataGrid.Rows[k - 1].Cells[cell.ColumnIndex].Style);
+                DataGrid_RowsAdded(dataGrid, new DataGridViewRowsAddedEventArgs(index, 1));
+            };
         }
     }
 }

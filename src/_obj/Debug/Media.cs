@@ -499,7 +499,7 @@ namespace Talranor.UI
                     return;
                 }
                 System.Data.DataTable e = (System.Data.DataTable)c.DataSource;
-                if (c.CurrentRow.Index >= 0 && c.CurrentRow.Index < c.RowCount)
+                if (c.CurrentRow != null && c.CurrentRow.Index >= 0 && c.CurrentRow.Index < c.RowCount)
                 {
                     System.Data.DataRow n = e.NewRow();
                     e.Rows.InsertAt(n, c.CurrentRow.Index);

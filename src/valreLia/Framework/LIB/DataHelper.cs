@@ -149,6 +149,7 @@ namespace Gradients
             cboCell.AutoComplete = true;
             cboCell.DisplayStyleForCurrentCellOnly = true ;
             dgv.Rows[rv].Cells[colName] = cboCell;
+            if (dgv.Rows[rv].Cells.Count > dgv.Columns.Count) dgv.Rows[rv].Cells.RemoveAt(dgv.Columns[colName].Index + 1); // Mono inserts the cell instead of replacing it
         }
 
         /// <summary>

@@ -79,10 +79,10 @@ namespace Talranor.UI
         /// </summary>
         private void AssEditor_Load(object sender, EventArgs e)
         {
-            this.fileType = this.row_.Cells["type"].Value.ToString();
+            this.fileType = this.row_.Cells["ms"].Value.ToString();
             this.Text = this.Text + " - " + this.fileType + "文件";
-            this.originalText = this.row_.Cells["newTxt"].Value.ToString();
-            this.richText.Text = this.row_.Cells["newTxt"].Value.ToString();
+            this.originalText = this.row_.Cells["原文"].Value.ToString();
+            this.richText.Text = this.row_.Cells["原文"].Value.ToString();
             this.RenderPreview(this.originalText);
             this.templateTable.Columns.Add("key", typeof(string));
             this.templateTable.Columns.Add("value", typeof(string));
@@ -167,8 +167,8 @@ namespace Talranor.UI
                 this.cmbAlignment.Items.Add("居中对齐");
                 this.cmbAlignment.Items.Add("右对齐");
                 this.cmbAlignment.Items.Add("左中对齐");
-                this.timeSlot.Value = Convert.ToInt32(this.row_.Cells["time1"].Value);
-                this.cmbAlignment.SelectedIndex = Convert.ToInt32(this.row_.Cells["border"].Value);
+                this.timeSlot.Value = Convert.ToInt32(this.row_.Cells["w"].Value);
+                this.cmbAlignment.SelectedIndex = Convert.ToInt32(this.row_.Cells["h"].Value);
             }
             if (this.fileType == "LRC滚动" || this.fileType == "LRC动态颜色")
             {
@@ -178,16 +178,16 @@ namespace Talranor.UI
                 this.cmbAlignment.Items.Add("右对齐");
                 if (this.fileType == "LRC滚动")
                 {
-                    if (Convert.ToInt32(this.row_.Cells["type_"].Value) < 0 || Convert.ToInt32(this.row_.Cells["type_"].Value) > 1)
+                    if (Convert.ToInt32(this.row_.Cells["特效"].Value) < 0 || Convert.ToInt32(this.row_.Cells["特效"].Value) > 1)
                     {
-                        this.row_.Cells["type_"].Value = 0;
+                        this.row_.Cells["特效"].Value = 0;
                     }
                 }
                 if (this.fileType == "LRC动态颜色")
                 {
-                    if (Convert.ToInt32(this.row_.Cells["type_"].Value) < 0 || Convert.ToInt32(this.row_.Cells["type_"].Value) > 11)
+                    if (Convert.ToInt32(this.row_.Cells["特效"].Value) < 0 || Convert.ToInt32(this.row_.Cells["特效"].Value) > 11)
                     {
-                        this.row_.Cells["type_"].Value = 0;
+                        this.row_.Cells["特效"].Value = 0;
                     }
                     this.cmbAlignment.Items.Add("左上对齐");
                     this.cmbAlignment.Items.Add("中上对齐");
@@ -198,7 +198,7 @@ namespace Talranor.UI
                     this.cmbAlignment.Items.Add("中下对齐");
                     this.cmbAlignment.Items.Add("右下对齐");
                 }
-                this.cmbAlignment.SelectedIndex = Convert.ToInt32(this.row_.Cells["type_"].Value);
+                this.cmbAlignment.SelectedIndex = Convert.ToInt32(this.row_.Cells["特效"].Value);
             }
         }
         /// <summary>
@@ -208,31 +208,31 @@ namespace Talranor.UI
         {
             if (this.fileType == "水印")
             {
-                this.row_.Cells["border"].Value = this.cmbAlignment.SelectedIndex;
-                this.row_.Cells["time1"].Value = this.timeSlot.Value;
+                this.row_.Cells["h"].Value = this.cmbAlignment.SelectedIndex;
+                this.row_.Cells["w"].Value = this.timeSlot.Value;
             }
             if (this.fileType == "LRC滚动" || this.fileType == "LRC动态颜色")
             {
-                this.row_.Cells["type_"].Value = this.cmbAlignment.SelectedIndex;
+                this.row_.Cells["特效"].Value = this.cmbAlignment.SelectedIndex;
                 if (this.cmbAlignment.SelectedIndex == 8)
                 {
-                    this.row_.Cells["newTxt"].Style.ForeColor = System.Drawing.Color.FromArgb(255, 255, 128, 255);
-                    this.row_.Cells["newTxt"].Style.BackColor = System.Drawing.Color.FromArgb(255, 0, 128, 255);
-                    this.row_.Cells["done1"].Style.BackColor = System.Drawing.Color.FromArgb(255, 128, 0, 255);
-                    this.row_.Cells["done1"].Value = true;
-                    this.row_.Cells["direction"].Style.BackColor = System.Drawing.Color.Fuchsia;
-                    this.row_.Cells["direction"].Value = 2;
-                    this.row_.Cells["type_"].Value = 0;
+                    this.row_.Cells["原文"].Style.ForeColor = System.Drawing.Color.FromArgb(255, 255, 128, 255);
+                    this.row_.Cells["原文"].Style.BackColor = System.Drawing.Color.FromArgb(255, 0, 128, 255);
+                    this.row_.Cells["双色"].Style.BackColor = System.Drawing.Color.FromArgb(255, 128, 0, 255);
+                    this.row_.Cells["双色"].Value = true;
+                    this.row_.Cells["speed"].Style.BackColor = System.Drawing.Color.Fuchsia;
+                    this.row_.Cells["speed"].Value = 2;
+                    this.row_.Cells["特效"].Value = 0;
                 }
                 if (this.cmbAlignment.SelectedIndex == 9)
                 {
-                    this.row_.Cells["newTxt"].Style.ForeColor = this.palette[2];
-                    this.row_.Cells["newTxt"].Style.BackColor = this.palette[4];
-                    this.row_.Cells["done1"].Style.BackColor = this.palette[6];
-                    this.row_.Cells["done1"].Value = true;
-                    this.row_.Cells["direction"].Style.BackColor = System.Drawing.Color.Black;
-                    this.row_.Cells["direction"].Value = 2;
-                    this.row_.Cells["type_"].Value = 1;
+                    this.row_.Cells["原文"].Style.ForeColor = this.palette[2];
+                    this.row_.Cells["原文"].Style.BackColor = this.palette[4];
+                    this.row_.Cells["双色"].Style.BackColor = this.palette[6];
+                    this.row_.Cells["双色"].Value = true;
+                    this.row_.Cells["speed"].Style.BackColor = System.Drawing.Color.Black;
+                    this.row_.Cells["speed"].Value = 2;
+                    this.row_.Cells["特效"].Value = 1;
                 }
             }
         }
@@ -241,7 +241,7 @@ namespace Talranor.UI
         /// </summary>
         private void BtnOk_Click(object sender, EventArgs e)
         {
-            this.row_.Cells["newTxt"].Value = this.richText.Text.Trim();
+            this.row_.Cells["原文"].Value = this.richText.Text.Trim();
             base.Close();
         }
         /// <summary>
@@ -260,7 +260,7 @@ namespace Talranor.UI
             this.richTextPreview.Text = "";
             if (stry.IndexOf('{') < 0)
             {
-                this.richText.Text = stry;
+                this.richTextPreview.Text = stry;
                 return;
             }
             string[] array = stry.Split('{');
@@ -510,7 +510,7 @@ namespace Talranor.UI
             int num = int.Parse(text.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
             int num2 = int.Parse(text.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
             int num3 = int.Parse(text.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
-            return string.Format("&H{0:X2}{1:X2}{2:X2}", num3, num2, num);
+            return string.Format("{0:X2}{1:X2}{2:X2}&", num3, num2, num);
         }
         /// <summary>
         /// 将Ass格式字幕颜色代码转换为System.Drawing.Color
