@@ -11,14 +11,14 @@ namespace Talranor.UI
 		private void ExportRow(DataGridViewRow row)
 		{
 			actionButton.Enabled = false;
-			string file1 = Application.StartupPath + "\\a.wav";
+			string file1 = Application.StartupPath + "\\a.mp4";
 			double sec1 = videoDuration;
 			DateTime time; 
 			if (sec1 - TimeSpan.Parse(Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds >= 5) {
-				LaunchHiddenProcess("-ss " + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.fff") + " -to " + Convert.ToDateTime(row.Cells["开始时间"].Value).AddSeconds(5).ToString("HH:mm:ss.fff") + " -i \"" + currentPath + "\" " + file1);
+				LaunchHiddenProcess("-ss " + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.fff") + " -to " + Convert.ToDateTime(row.Cells["开始时间"].Value).AddSeconds(5).ToString("HH:mm:ss.fff") + " -i \"" + currentPath + "\" \"" + file1 + "\"");
 			}
 			else {
-				LaunchHiddenProcess("-ss " + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.fff") + " -to " + TimeSpan.FromSeconds(videoDuration).ToString(@"hh\:mm\:ss\.fff") + " -i \"" + currentPath + "\" " + file1);
+				LaunchHiddenProcess("-ss " + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.fff") + " -to " + TimeSpan.FromSeconds(videoDuration).ToString(@"hh\:mm\:ss\.fff") + " -i \"" + currentPath + "\" \"" + file1 + "\"");
 			}
 			decimal rx = (decimal)offsetX / (decimal)videoWidth;
 			decimal ry = (decimal)offsetY / (decimal)videoHeight;
@@ -30,24 +30,24 @@ namespace Talranor.UI
 			file = file + footerText;
 			wi = (int)(rx * Convert.ToDecimal(row.Cells["x"].Value));
 			he = (int)(ry * Convert.ToDecimal(row.Cells["y"].Value));
-			x = (wi > 0 ? wi : 0).ToString("#");
-			y = (he > 0 ? he : 0).ToString("#");
+			x = (wi > 0 ? wi : 0).ToString("0");
+			y = (he > 0 ? he : 0).ToString("0");
 			AppendRowStyle(row, ref file);
 			int time1 = 5000;
-			if (Convert.ToInt32(videoWidth) - TimeSpan.Parse(Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds < 5) {
-				time1 = (int)(Convert.ToInt32(videoWidth) - TimeSpan.Parse(Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds) * 1000;
+			if (Convert.ToInt32(videoDuration) - TimeSpan.Parse(Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds < 5) {
+				time1 = (int)(Convert.ToInt32(videoDuration) - TimeSpan.Parse(Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss")).TotalSeconds) * 1000;
 			}
-			string image = "duration " + TimeSpan.FromSeconds((double)(time1 / 1000)).ToString("c") + "\r\n";
+			string image = "\r\nDialogue: 0,0:00:00.00," + TimeSpan.FromSeconds((double)(time1 / 1000)).ToString(@"h\:mm\:ss\.ff") + ",Def,0,,";
 			if (row.Cells["bgbm"].Value.ToString() == "box") {
-				file = file.Replace("{border}", "3");
-				file = file.Replace("-safe 0 -i concat.txt -i", "&H00" + ColorToBgrText(row.Cells["底色"].Style.BackColor) + ",");
+				file = file.Replace(",0,0,0,1,", ",0,0,0,3,");
+				file = file.Replace(",&,", ",&H00" + ColorToBgrText(row.Cells["底色"].Style.BackColor) + ",");
 			}
-			file = file.Replace("-safe 0 -i concat.txt -i", "-i");
+			file = file.Replace(",&,", ",&H0&,");
 			if (row.Cells["bgbm"].Value.ToString() != "none") {
-				image = image + "pos(" + x + "," + y + ")\r\n";
+				image = image + "{\\pos(" + x + "," + y + ")}";
 			}
 
-			string file2 = Application.StartupPath + "/netfiles/" + DateTime.Now.ToString("MMddHHmmss") + ".avi";
+			string file2 = Application.StartupPath + "\\Temp\\" + DateTime.Now.ToString("MMddHHmmss") + ".avi";
 			if (row.Cells["bgbm"].Value.ToString() == "image")
 			{
 				time = DateTime.Now;
@@ -66,10 +66,10 @@ namespace Talranor.UI
 				if (cc > videoHeight - hh) {
 					cc = videoHeight - hh;
 				}
-				string st = " -y -i " + file1 + " -i " + id + " ";
+				string st = " -y -i \"" + file1 + "\" -i \"" + id + "\" ";
 				st += "-filter_complex \"[1:v]scale=" + ww.ToString() + "x" + hh.ToString() + "[img];";
 				st += "[0:v][img]overlay=x=" + ss.ToString() + ":y=" + cc.ToString() + "\"";
-				st += " -c:v libx264 -profile:v baseline -level 3.0 -pix_fmt yuv420p " + file2;
+				st += " -c:v libx264 -profile:v baseline -level 3.0 -pix_fmt yuv420p \"" + file2 + "\"";
 				LaunchHiddenProcess(st);
 				try {
 					File.Delete(id);
@@ -79,12 +79,12 @@ namespace Talranor.UI
 			else {
 				AppendRowMarkup(row, x, y, time1, image, ref file, 1);
 
-				file = file.Replace("-safe 0 -i concat.txt -i", "-i");
+				file = file.Replace(",&,", ",&H0&,");
 				time = DateTime.Now;
 				string id1 = time.ToString("yyyyMMddHHmmss") + ".txt";
 				WriteTextFile(file, id1);
 				Thread.Sleep(500);
-				LaunchHiddenProcess(" -y -i " + file1 + " -safe 0 -i " + id1 + " -c:v libx264 -profile:v baseline -level 3.0 -pix_fmt yuv420p " + file2);
+				LaunchHiddenProcess(" -y -i \"" + file1 + "\" -vf \"ass=" + id1 + "\" -c:v libx264 -profile:v baseline -level 3.0 -pix_fmt yuv420p \"" + file2 + "\"");
 				try {
 					File.Delete(id1);
 				}

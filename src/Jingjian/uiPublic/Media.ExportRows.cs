@@ -23,8 +23,8 @@ namespace Talranor.UI
                 //将时间统一到当天日期
                 try
                 {
-                    item["开始时间"] = new DateTime(today.Year, today.Month, today.Day, Convert.ToDateTime(item["开始时间"]).Hour, Convert.ToDateTime(item["开始时间"]).Minute, Convert.ToDateTime(item["开始时间"]).Second, Convert.ToDateTime(item["开始时间"]).Millisecond);
-                    item["结束时间"] = new DateTime(today.Year, today.Month, today.Day, Convert.ToDateTime(item["结束时间"]).Hour, Convert.ToDateTime(item["结束时间"]).Minute, Convert.ToDateTime(item["结束时间"]).Second, Convert.ToDateTime(item["结束时间"]).Millisecond);
+                    item["开始时间"] = new DateTime(today.Year, today.Month, today.Day, Convert.ToDateTime(item["开始时间"]).Hour, Convert.ToDateTime(item["开始时间"]).Minute, Convert.ToDateTime(item["开始时间"]).Second, Convert.ToDateTime(item["开始时间"]).Millisecond).ToString("yyyy-MM-dd HH:mm:ss.fff");
+                    item["结束时间"] = new DateTime(today.Year, today.Month, today.Day, Convert.ToDateTime(item["结束时间"]).Hour, Convert.ToDateTime(item["结束时间"]).Minute, Convert.ToDateTime(item["结束时间"]).Second, Convert.ToDateTime(item["结束时间"]).Millisecond).ToString("yyyy-MM-dd HH:mm:ss.fff");
                 }
                 catch { }
             }
@@ -57,13 +57,13 @@ namespace Talranor.UI
                 {
                     string entryIndex = item[0].ToString();
                     DataRow[] entryRows = dataTable.Select("词条索引=" + entryIndex, "开始时间 ASC");
-                    markup += ResourceStrings.StringLookup.m7NilGmMVs(30686) + Convert.ToDateTime(entryRows[0]["开始时间"]).ToString("HH:mm:ss.fff").Substring(1) + "," + Convert.ToDateTime(entryRows[entryRows.Length - 1]["结束时间"]).ToString("HH:mm:ss.fff").Substring(1) + "[-/t-]";
+                    markup += ResourceStrings.StringLookup.m7NilGmMVs(30686) + Convert.ToDateTime(entryRows[0]["开始时间"]).ToString("HH:mm:ss.ff").Substring(1) + "," + Convert.ToDateTime(entryRows[entryRows.Length - 1]["结束时间"]).ToString("HH:mm:ss.ff").Substring(1) + ResourceStrings.StringLookup.m7NilGmMVs(30910);
                     n1 = (int)(scaleX * Convert.ToDecimal(entryRows[0]["x"]));
                     n2 = (int)(scaleY * Convert.ToDecimal(entryRows[0]["y"]));
                     xText = (n1 > 0 ? n1 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
                     yText = (n2 > 0 ? n2 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
 
-                    markup += ResourceStrings.StringLookup.m7NilGmMVs(30782) + xText + "," + yText + "'>\r\n";
+                    markup += ResourceStrings.StringLookup.m7NilGmMVs(30782) + xText + "," + yText + ResourceStrings.StringLookup.m7NilGmMVs(30798);
                     int lineNo = 1, charCount = 0; int headerDone = 0;
                     foreach (DataGridViewRow row in dataGrid.Rows)
                     {
@@ -71,20 +71,20 @@ namespace Talranor.UI
                         if (headerDone == 0)
                         {
                             string header;
-                            header = "[font size=" + row.Cells["原文"].Style.Font.Name + ResourceStrings.StringLookup.m7NilGmMVs(11020) + row.Cells["原文"].Style.Font.Size.ToString() + "]body" + ColorToBgrText(row.Cells["原文"].Style.ForeColor) + "[/body]";
-                            if (row.Cells["原文"].Style.Font.Bold) { header += "[bold]Bold[/bold]"; }
-                            if (row.Cells["原文"].Style.Font.Italic) { header += "[italic]Italic[/italic]"; }
-                            if (row.Cells["原文"].Style.Font.Underline) { header += "[underline]underline[/underline]"; }
-                            if (row.Cells["原文"].Style.Font.Strikeout) { header += "[line]linethough[/line]"; }
-                            if (Convert.ToInt32(row.Cells["边框"].Value) > 0) { header += "[outlinestyle color=" + row.Cells["边框"].Value.ToString() + "ex]outline[/outlinestyle]" + ColorToBgrText(row.Cells["边框"].Style.BackColor) + "[/body]"; }
-                            if (Convert.ToInt32(row.Cells["荧光"].Value) > 0) { header += "[shadow color=" + row.Cells["荧光"].Value.ToString() + "ex]shadow[/shadow]" + ColorToBgrText(row.Cells["荧光"].Style.BackColor) + "[/body]"; }
-                            header += "，";
+                            header = "{\\fn" + row.Cells["原文"].Style.Font.Name + ResourceStrings.StringLookup.m7NilGmMVs(11020) + row.Cells["原文"].Style.Font.Size.ToString() + "\\c&H" + ColorToBgrText(row.Cells["原文"].Style.ForeColor) + "&";
+                            if (row.Cells["原文"].Style.Font.Bold) { header += "\\b1"; }
+                            if (row.Cells["原文"].Style.Font.Italic) { header += "\\i1"; }
+                            if (row.Cells["原文"].Style.Font.Underline) { header += "\\u1"; }
+                            if (row.Cells["原文"].Style.Font.Strikeout) { header += "\\s1"; }
+                            if (Convert.ToInt32(row.Cells["边框"].Value) > 0) { header += "\\bord" + row.Cells["边框"].Value.ToString() + "\\3c&H" + ColorToBgrText(row.Cells["边框"].Style.BackColor) + "&"; }
+                            if (Convert.ToInt32(row.Cells["荧光"].Value) > 0) { header += "\\shad" + row.Cells["荧光"].Value.ToString() + "\\4c&H" + ColorToBgrText(row.Cells["荧光"].Style.BackColor) + "&"; }
+                            header += "}";
                             markup += header;
                             headerDone = 1;
                         }
 
                         text = row.Cells["原文"].Value.ToString().Trim();
-                        markup += "[p w='" + ((Convert.ToDateTime(row.Cells["结束时间"].Value) - Convert.ToDateTime(row.Cells["开始时间"].Value)).TotalMilliseconds * 0.1).ToString("0.00") + "，" + text;
+                        markup += "{\\k" + ((Convert.ToDateTime(row.Cells["结束时间"].Value) - Convert.ToDateTime(row.Cells["开始时间"].Value)).TotalMilliseconds * 0.1).ToString("0.00") + "}" + text;
 
                         charCount += text.Length;
                         if (charCount > lineChars * lineNo)
@@ -92,7 +92,7 @@ namespace Talranor.UI
                             if (text.IndexOf("。") >= 0 && text.IndexOf("，") >= 0 && text.IndexOf("，") > text.IndexOf("。")) { }
                             else
                             {
-                                markup += "[break]";  //强制换行
+                                markup += "\\N";  //强制换行
                                 lineNo++;
                             }
                         }
@@ -126,7 +126,7 @@ namespace Talranor.UI
                         styled = 1;
                     }
 
-                    timeLine = ResourceStrings.StringLookup.m7NilGmMVs(30686) + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.fff").Substring(1) + "," + Convert.ToDateTime(row.Cells["结束时间"].Value).ToString("HH:mm:ss.fff").Substring(1) + ResourceStrings.StringLookup.m7NilGmMVs(30910);
+                    timeLine = ResourceStrings.StringLookup.m7NilGmMVs(30686) + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.ff").Substring(1) + "," + Convert.ToDateTime(row.Cells["结束时间"].Value).ToString("HH:mm:ss.ff").Substring(1) + ResourceStrings.StringLookup.m7NilGmMVs(30910);
                     if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() != ResourceStrings.StringLookup.m7NilGmMVs(13626))
                     {
                         timeLine = timeLine + ResourceStrings.StringLookup.m7NilGmMVs(30782) + xText + "," + yText + ResourceStrings.StringLookup.m7NilGmMVs(30798);
@@ -135,7 +135,7 @@ namespace Talranor.UI
 
                     if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() == "背")
                     {
-                        markup = markup.Replace("<sub", "<Backgrounds");
+                        markup = markup.Replace(",0,0,0,1,", ",0,0,0,3,");
                         markup = markup.Replace(ResourceStrings.StringLookup.m7NilGmMVs(30652), ResourceStrings.StringLookup.m7NilGmMVs(30666) + ColorToBgrText(row.Cells["原文"].Style.BackColor) + ",");
                     }
                 }
@@ -149,7 +149,7 @@ namespace Talranor.UI
                 WriteTextFile(markup, subFile);
                 System.Threading.Thread.Sleep(500);
 
-                args = "\"" + a + ResourceStrings.StringLookup.m7NilGmMVs(31022) + subFile + ResourceStrings.StringLookup.m7NilGmMVs(16442) + b;
+                args = "-i \"" + a + ResourceStrings.StringLookup.m7NilGmMVs(31022) + subFile + ResourceStrings.StringLookup.m7NilGmMVs(16442) + b;
                 LaunchHiddenProcess(args);
 
                 System.Threading.Thread.Sleep(1000);
@@ -168,7 +168,7 @@ namespace Talranor.UI
                 if (row.Cells["原文"].Value.ToString() == "") { continue; }
 
                 //处理用户自定义背景图片
-                string fullss = System.Windows.Forms.Application.StartupPath + "\\sub\\" + row.Index.ToString() + "_pcs.jpg";
+                string fullss = System.Windows.Forms.Application.StartupPath + "/Temp/" + row.Index.ToString() + "_pcs.jpg";
                 row.Cells["背景图"].Value = fullss;
 
 
@@ -187,7 +187,7 @@ namespace Talranor.UI
 
                 if (System.IO.File.Exists(b))
                 {
-                    args = b.Replace(".srt", "1");
+                    args = b.Replace(albumBox.Text.Trim(), "1" + albumBox.Text.Trim());
                     System.IO.File.Move(b, args);
 
                     if (!System.IO.File.Exists(args))
@@ -198,14 +198,14 @@ namespace Talranor.UI
                     }
                 }
                 //构建字符串用于添加视频字幕和背景图
-                args = "\"" + args;
+                args = "-i \"" + args + "\"";
 
 
                 DataTable images = TableFilter.GgeuFimIoX(dataTable, "ms", ResourceStrings.StringLookup.m7NilGmMVs(31122)); //去掉副本内容 
 
                 foreach (DataRow item in images.Rows)
                 {
-                    args = args + " \"" + item["背景图"].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(2884);
+                    args = args + " -i \"" + item["背景图"].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(2884);
                 }
                 args += ResourceStrings.StringLookup.m7NilGmMVs(16226);
 
