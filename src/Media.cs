@@ -45,10 +45,6 @@ namespace Talranor.UI
             {
                 openFileDialog_Media.Filter = "动画视频格式|*.mp4;*.avi;*.mkv;*.wmv;*.mpg;*.flv;*.asf;*.mov";
             }
-            else
-            {
-                openFileDialog_Media.Filter = "图片格式|*.jpg;*.gif;*.png;*.jpeg;*.gif;*.png";
-            }
             if (openFileDialog_Media.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 currentPath = openFileDialog_Media.FileName;
@@ -194,6 +190,7 @@ namespace Talranor.UI
                     index++;
                     ImageGrid.Rows[ImageGrid.Rows.Count - 1].Cells[5].Tag = myimg.Width.ToString();
                     ImageGrid.Rows[ImageGrid.Rows.Count - 1].Cells[6].Tag = myimg.Height.ToString();
+                    OnRowsAdded(ImageGrid, new DataGridViewRowsAddedEventArgs(ImageGrid.Rows.Count - 1, 1)); // Mono raises no RowsAdded for a row added to the bound table
                     myimg.Dispose();
                 }
             }
@@ -207,6 +204,7 @@ namespace Talranor.UI
         private void RebuildThumbnails()
         {
             Thumbnails.Images.Clear();
+            IntPtr ThumbnailsHandle = Thumbnails.Handle; // Mono copies an added image only once the list's handle exists
             ThumbnailList.Items.Clear();
             ImageTable.DefaultView.Sort = "idx asc";
             foreach (DataGridViewRow mydr in ImageGrid.Rows)
@@ -219,7 +217,7 @@ namespace Talranor.UI
                 {
                     tItem = new ListViewItem(Path.GetFileName(picPath));
                 }
-                tItem.ImageIndex = Convert.ToInt32(mydr.Cells[6].Value);
+                tItem.ImageIndex = mydr.Index;
                 tItem.Name = Path.GetFileName(picPath);
                 ThumbnailList.Items.Add(tItem);
                 tItem.Tag = picPath;
