@@ -131,6 +131,7 @@ namespace Talranor.UI
             mediaPlayer.Name = "axWindowsMediaPlayer1";
             mediaPlayer.TabIndex = 0;
             mediaPlayer.PlayStateChange += new AxWMPLib._WMPOCXEvents_PlayStateChangeEventHandler(OnMediaEnded);
+            mediaPlayer.ClickEvent += new AxWMPLib._WMPOCXEvents_ClickEventHandler(ToggleUiMode);
             mediaPlayer.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left);
             mediaPlayer.SendToBack();
             mediaPlayer.Location = new Point(2, 28);
@@ -275,6 +276,7 @@ namespace Talranor.UI
             fileTable.Columns["x"].DefaultValue = 0;
             fileTable.Columns["y"].DefaultValue = 0;
             fileTable.Columns["AddThis3"].DefaultValue = false;
+            fileTable.Columns["HideExchange"].DefaultValue = false;
             fileTable.Columns["开始时间"].DefaultValue = "00:00:00";
             fileTable.Columns["结束时间"].DefaultValue = "00:00:00";
 
@@ -393,6 +395,7 @@ namespace Talranor.UI
             dataTable.Columns["双色"].DefaultValue = false;
             dataTable.Columns["渐变色"].DefaultValue = "";
             dataTable.Columns["speed"].DefaultValue = 0;
+            dataTable.Columns["字号"].DefaultValue = 0;
 
             IntPtr dataGridHandle = dataGrid.Handle; // Mono rebuilds the columns of a grid bound before its window exists
             dataGrid.DataSource = dataTable;
@@ -702,6 +705,18 @@ namespace Talranor.UI
             }
 
             mainTabs.Location = logGroup.Location;
+
+            // Mono raises no RowsAdded for rows added to the bound table, and puts the grid row of a row inserted
+            // into it at the end: the rows below an inserted row get their cell styles back, new rows their defaults
+            dataTable.RowChanged += (s, ev) =>
+            {
+                if (ev.Action != DataRowAction.Add) return;
+                int index = dataTable.Rows.IndexOf(ev.Row);
+                for (int k = dataGrid.Rows.Count - 1; k > index; k--)
+                    foreach (DataGridViewCell cell in dataGrid.Rows[k].Cells)
+                        cell.Style = new DataGridViewCellStyle(dataGrid.Rows[k - 1].Cells[cell.ColumnIndex].Style);
+                DataGrid_RowsAdded(dataGrid, new DataGridViewRowsAddedEventArgs(index, 1));
+            };
         }
     }
 }
