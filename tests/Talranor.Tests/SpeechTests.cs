@@ -26,6 +26,13 @@ namespace Talranor.Tests
         public SpeechTests()
         {
             media.Show();
+            Open(Video); // the grid's cells ask for an opened video (Form7's OnCellClick)
+        }
+
+        void Open(string file)
+        {
+            typeof(Media).GetField("currentPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(media, file);
+            Field<TextBox>("pathTextBox").Text = file;
         }
 
         public void Dispose()
@@ -82,15 +89,23 @@ namespace Talranor.Tests
             return seen.Count;
         }
 
+        // The payment marked paid (its own poll closes it), its "paid" message answered.
+        static void Paid(Form dialog)
+        {
+            if (dialog is WxPayment)
+                WxPayApi.MarkPaid(dialog.Controls["txtOrder"].Text);
+            else
+                dialog.DialogResult = DialogResult.OK;
+        }
+
         // The opened media's speech recognised with the stopRecordButton (识别字幕), target language row target;
-        // its order is marked paid unless answer says otherwise; returns how many dialogs it opened.
+        // paid unless answer says otherwise; returns how many dialogs it opened.
         int Recognise(string file, int target, Action<Form> answer = null)
         {
-            typeof(Media).GetField("currentPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(media, file);
-            Field<TextBox>("pathTextBox").Text = file;
+            Open(file);
             Field<ComboBox>("deviceComboBox").SelectedIndex = target;
             SynchronizationContext.SetSynchronizationContext(new ThisThreadContext());
-            return Answer(answer ?? (f => WxPayApi.MarkPaid(f.Controls["txtOrder"].Text)), () =>
+            return Answer(answer ?? Paid, () =>
             {
                 Field<Button>("stopRecordButton").PerformClick();
                 for (var clock = Stopwatch.StartNew(); !Field<Button>("stopRecordButton").Enabled && clock.Elapsed.TotalSeconds < 60;)
@@ -106,7 +121,7 @@ namespace Talranor.Tests
         [Fact]
         public void RecognitionFillsARowPerSentenceAndTranslatesIt()
         {
-            Assert.Equal(1, Recognise(Video, 2));
+            Assert.Equal(2, Recognise(Video, 2));
             Assert.Equal(2, Rows.Rows.Count);
             Assert.StartsWith("[en] 第1句 0.", Rows.Rows[0]["原文"].ToString());
             Assert.StartsWith("第2句 ", Rows.Rows[1]["en"].ToString());
@@ -120,7 +135,7 @@ namespace Talranor.Tests
         public void AnOpenedWavIsRecognisedAndKept()
         {
             string wav = Path.Combine(Dir, "a.wav");
-            Assert.Equal(1, Recognise(wav, 0));
+            Assert.Equal(2, Recognise(wav, 0));
             Assert.Equal(new[] { "第1句", "第2句" }, Rows.Rows.Cast<DataRow>().Select(r => r["原文"].ToString().Substring(0, 3)));
             Assert.True(File.Exists(wav));
         }
@@ -153,13 +168,7 @@ namespace Talranor.Tests
             Rows.Rows.Add("", "", "你好");
             Field<ComboBox>("deviceComboBox").SelectedIndex = 3;
             Field<CheckBox>("columnVisibilityCheckBox").Checked = true;
-            Assert.Equal(3, Answer(f =>
-            {
-                if (f is WxPayment)
-                    WxPayApi.MarkPaid(f.Controls["txtOrder"].Text);
-                else
-                    f.DialogResult = DialogResult.OK;
-            }, Field<Button>("browseButton").PerformClick));
+            Assert.Equal(3, Answer(Paid, Field<Button>("browseButton").PerformClick));
             Assert.Equal("[ja] 你好", Rows.Rows[0]["en"]);
             Assert.Equal("你好", Rows.Rows[0]["原文"]);
             Assert.Equal(0m, settings.GetMaxCost());
