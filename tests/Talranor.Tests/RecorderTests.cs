@@ -37,7 +37,7 @@ namespace Talranor.Tests
 
         // Mono's WinForms synchronization context posts to the thread that made the first one, which may be
         // another test's: this one (installed instead of it) runs the awaits' continuations on the test's thread.
-        private sealed class ThisThreadContext : SynchronizationContext
+        internal sealed class ThisThreadContext : SynchronizationContext
         {
             private readonly Control control = new Control();
 

@@ -64,14 +64,6 @@ namespace Talranor.Tests
 
         DataTable Rows => Field<DataTable>("dataTable");
 
-        // Continuations of the awaits run on this thread while it pumps (Mono's own context may post to another test's).
-        sealed class ThisThreadContext : SynchronizationContext
-        {
-            readonly Control control = new Control();
-            public ThisThreadContext() { control.CreateControl(); }
-            public override void Post(SendOrPostCallback d, object state) { control.BeginInvoke(d, state); }
-        }
-
         // Runs the action; each modal dialog it opens goes once to answer.
         static int Answer(Action<Form> answer, Action action)
         {
@@ -104,7 +96,7 @@ namespace Talranor.Tests
         {
             Open(file);
             Field<ComboBox>("deviceComboBox").SelectedIndex = target;
-            SynchronizationContext.SetSynchronizationContext(new ThisThreadContext());
+            SynchronizationContext.SetSynchronizationContext(new RecorderTests.ThisThreadContext());
             return Answer(answer ?? Paid, () =>
             {
                 Field<Button>("stopRecordButton").PerformClick();
