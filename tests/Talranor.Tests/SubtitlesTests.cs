@@ -217,7 +217,10 @@ namespace Talranor.Tests
         public void DoubleClickTakesThePlayersPositionIntoTheTime()
         {
             DataGridViewRow row = Typed("甲");
-            System.Threading.Thread.Sleep(1100);
+            var player = Get<AxWMPLib.AxWindowsMediaPlayer>("mediaPlayer").Ctlcontrols;
+            player.stop(); // played again from the start, as with the player's buttons
+            player.play();
+            System.Threading.Thread.Sleep(1500);
             Raise(Grid, "OnCellDoubleClick", Cell("结束时间", row));
             Assert.Equal("00:00:01.000", row.Cells["结束时间"].Value);
         }
