@@ -2,7 +2,8 @@
 // A plain player control: URL, play/stop, the current position as a clock running since play,
 // the play state and PlayStateChange (Ready when a URL is set; Playing on play, which follows at
 // once as with WMP's autoStart; MediaEnded when the clock reaches the file's length, read with
-// ffprobe from PATH; no end when that fails), ClickEvent on a mouse click, uiMode and OcxState.
+// ffprobe from PATH, a Windows path read as the ffmpeg launchers read it; no end when that fails),
+// ClickEvent on a mouse click, uiMode and OcxState.
 // It paints a dark background with the file name and position; it does not decode or show the media.
 using System;
 using System.ComponentModel;
@@ -10,6 +11,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using WMPLib;
 
@@ -132,9 +134,11 @@ namespace AxWMPLib
             Invalidate();
         }
 
-        // The media's length in seconds from ffprobe, or -1 when it cannot be had.
+        // The media's length in seconds from ffprobe, or -1 when it cannot be had. A Windows path is
+        // this host's once its runs of backslashes are "/" and its drive letter is gone.
         private static double ProbeLength(string path)
         {
+            path = Regex.Replace(Regex.Replace(path, @"\\+", "/"), "^[A-Za-z]:/", "/");
             try
             {
                 var start = new ProcessStartInfo("ffprobe")

@@ -295,6 +295,7 @@ namespace Talranor.UI
             {
                 if (mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length >= 5)
                 {
+                    fileGrid2.EndEdit(); // Mono opens the cell's editor on the second click, which would write its old text back
                     fileGrid2.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length == 8 ? "" : "00:") + mediaPlayer.Ctlcontrols.currentPositionString;
                 }
             }

@@ -299,6 +299,16 @@ namespace Talranor.UI
         public Media()
         {
             InitializeComponent();
+            if (Type.GetType("Mono.Runtime") != null) LeftAlignNumbers(this); // Mono draws a right-aligned NumericUpDown's digits under its arrows
+        }
+
+        private static void LeftAlignNumbers(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is NumericUpDown box) box.TextAlign = HorizontalAlignment.Left;
+                LeftAlignNumbers(c);
+            }
         }
 
         public string MediaFile

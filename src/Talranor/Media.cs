@@ -688,7 +688,20 @@ namespace Talranor.UI
 
             #endregion ToolTip
 
+            // Mono raises no RowsAdded for rows added to the bound table, and puts the grid row of a row inserted
+            // into it at the end: the rows below an inserted row get their cell styles back, new rows their defaults
+            dataTable.RowChanged += (s, ev) =>
+            {
+                if (ev.Action != DataRowAction.Add) return;
+                int index = dataTable.Rows.IndexOf(ev.Row);
+                for (int k = dataGrid.Rows.Count - 1; k > index; k--)
+                    foreach (DataGridViewCell cell in dataGrid.Rows[k].Cells)
+                        cell.Style = new DataGridViewCellStyle(dataGrid.Rows[k - 1].Cells[cell.ColumnIndex].Style);
+                DataGrid_RowsAdded(dataGrid, new DataGridViewRowsAddedEventArgs(index, 1));
+            };
+
             sourceComboBox.SelectedIndex = 0;
+            dataGrid.CellValueChanged -= OnCellClick; // the blank rows' defaults are no edits to check against an opened video
             for (int i = 0; i <= 5; i++)
             {
                 dataTable.Rows.Add();
@@ -703,20 +716,9 @@ namespace Talranor.UI
                 row.Cells["fs1"].Value = "辅助1";
                 row.Cells["fs2"].Value = "辅助2";
             }
+            dataGrid.CellValueChanged += OnCellClick;
 
             mainTabs.Location = logGroup.Location;
-
-            // Mono raises no RowsAdded for rows added to the bound table, and puts the grid row of a row inserted
-            // into it at the end: the rows below an inserted row get their cell styles back, new rows their defaults
-            dataTable.RowChanged += (s, ev) =>
-            {
-                if (ev.Action != DataRowAction.Add) return;
-                int index = dataTable.Rows.IndexOf(ev.Row);
-                for (int k = dataGrid.Rows.Count - 1; k > index; k--)
-                    foreach (DataGridViewCell cell in dataGrid.Rows[k].Cells)
-                        cell.Style = new DataGridViewCellStyle(dataGrid.Rows[k - 1].Cells[cell.ColumnIndex].Style);
-                DataGrid_RowsAdded(dataGrid, new DataGridViewRowsAddedEventArgs(index, 1));
-            };
         }
     }
 }

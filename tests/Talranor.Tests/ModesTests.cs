@@ -143,7 +143,10 @@ namespace Talranor.Tests
             Assert.Equal(new object[] { Wav, 0, 0, 3m }, Clips.Rows[1].ItemArray.Skip(2).Take(4));
             DataGridView grid = Get<DataGridView>("fileGrid2");
             System.Threading.Thread.Sleep(1200);
+            grid.CurrentCell = grid.Rows[0].Cells[0];
+            grid.BeginEdit(false); // under Mono the double-click's second click opens the cell's editor
             Call("OnFileGridCellClick", grid, new DataGridViewCellEventArgs(0, 0));
+            grid.EndEdit();
             Assert.Matches("^00:00:0[1-9]$", Clips.Rows[0][0].ToString());
             grid.ClearSelection();
             grid.Rows[1].Selected = true;
@@ -178,7 +181,18 @@ namespace Talranor.Tests
             Assert.False(File.Exists("main.ts") || File.Exists("part0.ts"));
             Click("importButton");
             string result = Path.Combine(output, Get<TextBox>("albumBox").Text);
-            Assert.Equal(result, Application.OpenForms.OfType<TalranorMediaPlayer>().Single().MediaFile.Replace('\\', '/'));
+            TalranorMediaPlayer window = Application.OpenForms.OfType<TalranorMediaPlayer>().Single();
+            Assert.Equal(result, window.MediaFile.Replace('\\', '/'));
+            // its player reads the length of the result's Windows path and stops at its end
+            var player = (AxWMPLib.AxWindowsMediaPlayer)typeof(TalranorMediaPlayer).GetField("mediaPlayer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+            Stopwatch clock = Stopwatch.StartNew();
+            while (player.playState == WMPLib.WMPPlayState.wmppsPlaying && clock.Elapsed.TotalSeconds < 15)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Equal(WMPLib.WMPPlayState.wmppsMediaEnded, player.playState);
+            Assert.InRange(clock.Elapsed.TotalSeconds, 8, 12);
         }
 
         [Fact]

@@ -90,6 +90,7 @@ namespace Talranor.Tests
             Click("duplicateButton");
             DataGridViewRow row = Grid.Rows[rows];
             Assert.Equal("字幕", row.Cells["ms"].Value);
+            Assert.NotNull(Grid.Rows[0].Cells["原文"].Style.Font); // the window's first rows too
             Assert.Equal("0", row.Cells["pos"].Value.ToString());
             Assert.Equal(Color.White, row.Cells["原文"].Style.ForeColor);
             Assert.NotNull(row.Cells["原文"].Style.Font);
@@ -216,11 +217,15 @@ namespace Talranor.Tests
         [Fact]
         public void DoubleClickTakesThePlayersPositionIntoTheTime()
         {
-            DataGridViewRow row = Typed("甲");
+            DataGridViewRow row = Grid.Rows[0];
             var player = Get<AxWMPLib.AxWindowsMediaPlayer>("mediaPlayer").Ctlcontrols;
             player.stop(); // played again from the start, as with the player's buttons
             player.play();
             System.Threading.Thread.Sleep(1500);
+            // the first click opens the cell's editor (EditOnEnter), which would take the second click
+            Rectangle cell = Grid.GetCellDisplayRectangle(Grid.Columns["结束时间"].Index, row.Index, false);
+            Raise(Grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
+            Assert.False(Grid.IsCurrentCellInEditMode);
             Raise(Grid, "OnCellDoubleClick", Cell("结束时间", row));
             Assert.Equal("00:00:01.000", row.Cells["结束时间"].Value);
         }

@@ -197,6 +197,17 @@ namespace Talranor.UI
 
 		private void OnCellMouseIdle(object sender, DataGridViewCellMouseEventArgs e)
 		{
+			// The editor that EditOnEnter opens on a click (under Mono with a time cell's list dropped down) would take the
+			// second click of a double-click: it is closed again on the cells whose double-click has a job (OnGridCellClick)
+			if (e.RowIndex < 0 || Array.IndexOf(new[] { "开始时间", "结束时间", "原文", "底色", "边框", "荧光" }, dataGrid.Columns[e.ColumnIndex].Name) < 0)
+			{
+				return;
+			}
+			if (dataGrid.EditingControl is ComboBox list)
+			{
+				list.DroppedDown = false;
+			}
+			dataGrid.CancelEdit();
 		}
 
 		private void UpdateCellSize(string fileName, int rowindex)
