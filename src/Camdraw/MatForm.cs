@@ -236,7 +236,7 @@ namespace Talranor.UI
 
                             Color pixel = second_Bitmap.GetPixel(m, n);
 
-                            if (pixel == frm)
+                            if (pixel.ToArgb() == frm.ToArgb()) // Mono's FromHtml gives a known colour its name, never == to a pixel
                             {
                                 second_Bitmap.SetPixel(m, n, Color.Transparent);
                             }

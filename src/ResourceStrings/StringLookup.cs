@@ -930,6 +930,7 @@ namespace ResourceStrings
 			{ 42752, "Int16" },
 			{ 42766, "Int32" },
 			{ 42780, "Int64" },
+			{ 42812, "保存失败：" },
 			{ 43840, "\\ffmpeg\\ffmpeg.exe" },
 			{ 43882, "http://www.baidu.com/" },
 			{ 43928, "HEAD" },

@@ -139,7 +139,7 @@ namespace Talranor.UI
                         for (int x = 0; x < TempBitmap.Width; x++)
                         {
                             Color currentPixelColor = TempBitmap.GetPixel(x, y);
-                            if (currentPixelColor == changeColor)
+                            if (currentPixelColor.ToArgb() == changeColor.ToArgb()) // Mono's FromHtml gives a known colour its name, never == to a pixel
                             {
                                 // 设置新颜色
                                 TempBitmap.SetPixel(x, y, Color.Transparent);

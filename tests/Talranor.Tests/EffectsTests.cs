@@ -25,6 +25,7 @@ namespace Talranor.Tests
             Run("ffmpeg", "-v error -f lavfi -i testsrc=size=320x240:rate=25 -f lavfi -i sine=frequency=440 -t 6 -pix_fmt yuv420p -shortest \"" + dir + "/v.mp4\"");
             Run("ffmpeg", "-v error -f lavfi -i color=red:size=80x60 -frames:v 1 \"" + dir + "/red.png\"");
             Run("ffmpeg", "-v error -f lavfi -i color=blue:size=80x60 -frames:v 1 \"" + dir + "/blue.png\"");
+            Run("ffmpeg", "-v error -f lavfi -i color=green:size=80x60 -frames:v 1 \"" + dir + "/green.jpg\"");
             Run("ffmpeg", "-v error -f lavfi -i color=white:size=80x60 -vf drawbox=20:15:40:30:green:t=fill -frames:v 1 \"" + dir + "/box.png\"");
             media = new Media();
             media.Show();
@@ -168,9 +169,10 @@ namespace Talranor.Tests
             Get<ComboBox>("MediaTypeBox").SelectedIndex = 1;
             AddImage("red.png", "", "", 0, 0);
             AddImage("blue.png", "", "", 0, 0);
+            AddImage("green.jpg", "", "", 0, 0);       // a JPEG, read by System.Drawing for its thumbnail and then by OpenCV
             Call("RebuildThumbnails");
             var list = Get<ListView>("ThumbnailList");
-            Assert.Equal(new[] { 0, 1 }, list.Items.Cast<ListViewItem>().Select(i => i.ImageIndex));
+            Assert.Equal(new[] { 0, 1, 2 }, list.Items.Cast<ListViewItem>().Select(i => i.ImageIndex));
             Assert.Equal(60, Get<ImageList>("Thumbnails").Images[1].Width);
             list.InsertionMark.Index = 1;
             list.InsertionMark.AppearsAfterItem = true;
@@ -178,9 +180,10 @@ namespace Talranor.Tests
             Get<NumericUpDown>("sampleRateUpDown").Value = 2;
 
             string video = Process(1);
-            Assert.Equal("80,60,2/1,2", Probe(video, "stream=width,height,r_frame_rate,nb_frames"));
+            Assert.Equal("80,60,2/1,3", Probe(video, "stream=width,height,r_frame_rate,nb_frames"));
             Assert.True(Near(Color.Blue, Pixel(video, 0, 40, 30)));
             Assert.True(Near(Color.Red, Pixel(video, 0.5, 40, 30)));
+            Assert.True(Near(Color.Green, Pixel(video, 1, 40, 30)));
         }
 
         [Fact]

@@ -151,7 +151,7 @@ namespace Talranor.Tests
         [Theory, InlineData("MatImage"), InlineData("MatForm")]
         public void ColourRangeAndColourLibraryRemoveColours(string kind)
         {
-            Open(kind, "a.jpg");                         // three channels
+            Open(kind, "a.png");                         // pure colours
             var mode = Get<ComboBox>("ResizeComboBox");
             mode.SelectedIndex = 1;
             Drag(120, 70, 180, 130);                     // the range of the red square's colours
@@ -162,6 +162,7 @@ namespace Talranor.Tests
             Drag(35, 35, 55, 55);                        // the yellow's colours into the library
             Call("FillButton_Click", form, EventArgs.Empty);
             Is(Color.White, 45, 45);
+            Is(Color.White, 25, 45);                     // and outside the dragged square
             mode.SelectedIndex = 0;
             Assert.True(Get<CheckBox>("MoveCheckBox").Enabled);
         }

@@ -140,7 +140,8 @@ namespace Talranor.Tests
             Assert.InRange(Seconds(probe), 2, 10);
         }
 
-        // NAudio's capture needs Windows' winmm: here the WAV gets its header and the button still toggles.
+        // NAudio's capture needs Windows' winmm: here the recording never starts, its WAV file is made, empty,
+        // and the button still toggles.
         [Fact]
         public void MicrophoneRecordingStartsAndStopsOnTheProcessButton()
         {

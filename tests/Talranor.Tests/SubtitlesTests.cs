@@ -292,6 +292,22 @@ namespace Talranor.Tests
         }
 
         [Fact]
+        public void SavingIntoAMissingFolderShowsWhyAndGoesOn()
+        {
+            Typed("项目");
+            var shown = new System.Collections.Generic.List<string>();
+            onForm = f =>
+            {
+                shown.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
+                return false;
+            };
+            Get<Button>("clearButton").Tag = dir + "/missing/p.xml";
+            Raise(Get<Button>("openFolderButton"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Assert.StartsWith("保存失败：", shown[0]);
+            Assert.False(Directory.Exists(dir + "/missing"));
+        }
+
+        [Fact]
         public void PreviewPlaysAClipWithTheCurrentRowBurntIn()
         {
             Grid.CurrentCell = Typed("预览").Cells["原文"];
