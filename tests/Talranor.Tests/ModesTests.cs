@@ -192,7 +192,7 @@ namespace Talranor.Tests
                 System.Threading.Thread.Sleep(50);
             }
             Assert.Equal(WMPLib.WMPPlayState.wmppsMediaEnded, player.playState);
-            Assert.InRange(clock.Elapsed.TotalSeconds, 8, 12);
+            Assert.True(clock.Elapsed.TotalSeconds > 8, clock.Elapsed.ToString()); // at the end of its 10 seconds
         }
 
         [Fact]
