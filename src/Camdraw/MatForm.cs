@@ -815,6 +815,7 @@ namespace Talranor.UI
                 textBoxFileName.Text = System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
             }
             string path = Path.Combine(textBoxPath.Text.Trim(), textBoxFileName.Text.Trim());
+            second_Bitmap = new Bitmap(second_Bitmap); // libgdiplus makes no colour of a 24-bit bitmap transparent: a 32-bit copy, as 保存 has
             second_Bitmap.MakeTransparent(Color.Transparent);
             second_Bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
         }

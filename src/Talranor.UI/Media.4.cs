@@ -11,6 +11,14 @@ namespace Talranor.UI
     {
         private void ConfigureEditingControl(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
+            e.Control.MouseDown -= OnEditorMouseDown;
+            e.Control.MouseDown += OnEditorMouseDown;
+            if (e.Control is ComboBox list) // a time cell: its time is typed, or picked from its list (Mono shows the list's first entry, which would replace it)
+            {
+                list.DropDownStyle = ComboBoxStyle.DropDown;
+                list.Text = Convert.ToString(dataGrid.CurrentCell.Value);
+                list.SelectAll();
+            }
             if (dataGrid.CurrentCell.ColumnIndex == activeGrid.Columns[StringLookup.Get(7312)].Index ||
                 dataGrid.CurrentCell.ColumnIndex == activeGrid.Columns[StringLookup.Get(7318)].Index)
             {

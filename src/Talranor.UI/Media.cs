@@ -299,15 +299,21 @@ namespace Talranor.UI
         public Media()
         {
             InitializeComponent();
-            if (Type.GetType("Mono.Runtime") != null) LeftAlignNumbers(this); // Mono draws a right-aligned NumericUpDown's digits under its arrows
+            if (Type.GetType("Mono.Runtime") != null) MendNumbers(this);
         }
 
-        private static void LeftAlignNumbers(Control parent)
+        // Mono draws a right-aligned NumericUpDown's digits under its arrows, and leaves the mark of its own last change of
+        // the text set when that text stayed the same: the next typed number is then taken for its own, and Value keeps the old one
+        private static void MendNumbers(Control parent)
         {
             foreach (Control c in parent.Controls)
             {
-                if (c is NumericUpDown box) box.TextAlign = HorizontalAlignment.Left;
-                LeftAlignNumbers(c);
+                if (c is NumericUpDown box)
+                {
+                    box.TextAlign = HorizontalAlignment.Left;
+                    box.KeyDown += (s, e) => typeof(UpDownBase).GetProperty("ChangingText", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(box, false);
+                }
+                MendNumbers(c);
             }
         }
 

@@ -513,6 +513,7 @@ namespace Talranor.UI
             }
 
             dataGrid.CellClick += new DataGridViewCellEventHandler(DataGrid_CellContentClick);
+            dataGrid.CellClick += OnCellClickEnded;
             dataGrid.EditMode = DataGridViewEditMode.EditOnEnter;
             FitLastColumn(dataGrid);
             #endregion MyRegion

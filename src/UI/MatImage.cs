@@ -675,6 +675,7 @@ namespace Talranor.UI
                 outFileName.Text = DateTime.Now.ToString("yyyy_MM_dd_mmss") + ".png";
             }
             string _openFileName = Path.Combine(outFilePath.Text.Trim(), outFileName.Text.Trim());
+            TempBitmap = new Bitmap(TempBitmap); // libgdiplus makes no colour of a 24-bit bitmap transparent: a 32-bit copy, as 保存 has
             TempBitmap.MakeTransparent(Color.Transparent);
             TempBitmap.Save(_openFileName, System.Drawing.Imaging.ImageFormat.Png);
         }

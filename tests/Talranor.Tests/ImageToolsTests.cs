@@ -212,7 +212,8 @@ namespace Talranor.Tests
             Assert.True(Get<Button>("DropButton").Enabled);
             Get<TextBox>("outFilePath").Text = folder;
             Call("DropButton_Click", form, EventArgs.Empty);
-            Assert.Single(Directory.GetFiles(folder, "*.png"));
+            using (var image = new Bitmap(new MemoryStream(File.ReadAllBytes(Directory.GetFiles(folder, "*.png").Single()))))
+                Assert.Equal(0, image.GetPixel(30, 110).A);
         }
 
         [Theory, InlineData("MatImage"), InlineData("MatForm")]

@@ -103,6 +103,18 @@ namespace Talranor.Tests
             Click(button);
         }
 
+        // Numbers typed over a box's value in turn, as a user types each: its key, then the text it makes, which is the value
+        void Type(string box, params int[] numbers)
+        {
+            var input = Get<NumericUpDown>(box);
+            foreach (int number in numbers)
+            {
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(input, new object[] { new KeyEventArgs(Keys.D0 + number) });
+                input.Text = number.ToString();
+                Assert.Equal(number, input.Value);
+            }
+        }
+
         void Start(int mode, params string[] clips)
         {
             Pick("actionButton", Src);
@@ -207,8 +219,8 @@ namespace Talranor.Tests
         public void Mode8EditsWithinATimeRange()
         {
             Start(8);
-            Get<NumericUpDown>("bitDepthUpDown").Value = 1;
-            Get<NumericUpDown>("DurationInput").Value = 4;
+            Type("bitDepthUpDown", 2, 1);
+            Type("DurationInput", 5, 4);
             var results = new List<string>();
             for (int i = 0; i < 8; i++)
             {
@@ -261,8 +273,8 @@ namespace Talranor.Tests
             Get<ComboBox>("accentComboBox").SelectedIndex = 3;
             Assert.Equal(".flv audio:6.0 video:6.0 320x240", Process());
             Get<ComboBox>("MediaTypeBox").SelectedIndex = 16;
-            Get<NumericUpDown>("echoUpDown").Value = 1;
-            Get<NumericUpDown>("ClipLengthInput").Value = 3;
+            Type("echoUpDown", 2, 1);
+            Type("ClipLengthInput", 5, 3);
             Assert.Equal(".mp4 audio:2.0 video:2.0 320x240", Process());
             Get<ComboBox>("MediaTypeBox").SelectedIndex = 15;
             Pick("moveUpButton", Clip);

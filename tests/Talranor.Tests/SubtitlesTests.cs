@@ -214,6 +214,15 @@ namespace Talranor.Tests
             Assert.Equal("你好 世界 ", row.Cells["原文"].Value);
         }
 
+        // A click on a cell: it opens the cell's editor (EditOnEnter), which takes the next click and what is typed.
+        private Control ClickCell(string column, DataGridViewRow row)
+        {
+            Rectangle cell = Grid.GetCellDisplayRectangle(Grid.Columns[column].Index, row.Index, false);
+            Raise(Grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
+            Raise(Grid, "OnCellClick", Cell(column, row));
+            return Grid.EditingControl;
+        }
+
         [Fact]
         public void DoubleClickTakesThePlayersPositionIntoTheTime()
         {
@@ -222,12 +231,24 @@ namespace Talranor.Tests
             player.stop(); // played again from the start, as with the player's buttons
             player.play();
             System.Threading.Thread.Sleep(1500);
-            // the first click opens the cell's editor (EditOnEnter), which would take the second click
-            Rectangle cell = Grid.GetCellDisplayRectangle(Grid.Columns["结束时间"].Index, row.Index, false);
-            Raise(Grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
-            Assert.False(Grid.IsCurrentCellInEditMode);
-            Raise(Grid, "OnCellDoubleClick", Cell("结束时间", row));
+            Raise(ClickCell("结束时间", row), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
             Assert.Equal("00:00:01.000", row.Cells["结束时间"].Value);
+        }
+
+        [Fact]
+        public void ClickedCellsKeepTheirTimeAndTakeWhatIsTyped()
+        {
+            DataGridViewRow row = Grid.Rows[2];
+            object end = row.Cells["结束时间"].Value;
+            Control time = ClickCell("结束时间", row);
+            Assert.True(time.Focused);
+            Grid.EndEdit();
+            Assert.Equal(end, row.Cells["结束时间"].Value);  // not the first entry of the cell's list
+            ClickCell("原文", row).Text = "hello world";
+            ClickCell("结束时间", row).Text = "00:00:02";
+            Grid.EndEdit();
+            Assert.Equal("hello world", row.Cells["原文"].Value);
+            Assert.Equal("00:00:02", row.Cells["结束时间"].Value);
         }
 
         [Fact]

@@ -197,17 +197,34 @@ namespace Talranor.UI
 
 		private void OnCellMouseIdle(object sender, DataGridViewCellMouseEventArgs e)
 		{
-			// The editor that EditOnEnter opens on a click (under Mono with a time cell's list dropped down) would take the
-			// second click of a double-click: it is closed again on the cells whose double-click has a job (OnGridCellClick)
-			if (e.RowIndex < 0 || Array.IndexOf(new[] { "开始时间", "结束时间", "原文", "底色", "边框", "荧光" }, dataGrid.Columns[e.ColumnIndex].Name) < 0)
+			if (sender == dataGrid && dataGrid.EditingControl is ComboBox list)
+			{
+				list.Focus(); // Mono gives the time cell's editor that this click opened no focus: what is typed would be lost
+			}
+		}
+
+		// The editor that EditOnEnter opens on a click takes the second click of a double-click (OnEditorMouseDown):
+		// it is timed from the end of the first click, whose own job (a preview) may take a while
+		private DateTime cellClickTime;
+
+		private DataGridViewCell clickedCell;
+
+		private void OnCellClickEnded(object sender, DataGridViewCellEventArgs e)
+		{
+			clickedCell = e.RowIndex < 0 || e.ColumnIndex < 0 ? null : dataGrid[e.ColumnIndex, e.RowIndex];
+			cellClickTime = DateTime.Now;
+		}
+
+		private void OnEditorMouseDown(object sender, MouseEventArgs e)
+		{
+			DataGridViewCell cell = dataGrid.CurrentCell;
+			if (cell != clickedCell || (DateTime.Now - cellClickTime).TotalMilliseconds > SystemInformation.DoubleClickTime
+				|| Array.IndexOf(new[] { "开始时间", "结束时间", "原文", "底色", "边框", "荧光" }, cell.OwningColumn.Name) < 0)
 			{
 				return;
 			}
-			if (dataGrid.EditingControl is ComboBox list)
-			{
-				list.DroppedDown = false;
-			}
-			dataGrid.CancelEdit();
+			dataGrid.EndEdit(); // the editor would write its text back over what the double-click sets
+			OnGridCellClick(dataGrid, new DataGridViewCellEventArgs(cell.ColumnIndex, cell.RowIndex));
 		}
 
 		private void UpdateCellSize(string fileName, int rowindex)
