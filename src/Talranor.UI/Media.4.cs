@@ -25,6 +25,7 @@ namespace Talranor.UI
                 TextBox tb = (TextBox)e.Control;
                 if (tb != null)
                 {
+                    tb.Text = Convert.ToString(dataGrid.CurrentCell.Value); // Mono writes the editor's text back on leaving, and its "0.0" is no Int32
                     tb.SelectionStart = tb.Text.Length;
                     tb.Select(tb.TextLength, 0);
                     tb.ScrollToCaret();

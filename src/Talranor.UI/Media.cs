@@ -299,13 +299,18 @@ namespace Talranor.UI
         public Media()
         {
             InitializeComponent();
-            if (Type.GetType("Mono.Runtime") != null) MendNumbers(this);
+            MendNumbers(this);
         }
 
         // Mono draws a right-aligned NumericUpDown's digits under its arrows, and leaves the mark of its own last change of
-        // the text set when that text stayed the same: the next typed number is then taken for its own, and Value keeps the old one
-        private static void MendNumbers(Control parent)
+        // the text set when that text stayed the same: the next typed number is then taken for its own, and Value keeps the old one.
+        // Each window with number boxes calls this (their double-click is mended in Program.MonoClicks).
+        internal static void MendNumbers(Control parent)
         {
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                return;
+            }
             foreach (Control c in parent.Controls)
             {
                 if (c is NumericUpDown box)

@@ -68,6 +68,7 @@ namespace Talranor.UI
 		public Captions()
 		{
 			this.InitializeComponent();
+			Media.MendNumbers(this);
 		}
 
 		private void Captions_Load(object a, EventArgs b)

@@ -124,6 +124,7 @@ namespace Talranor.Tests
         [Fact]
         public void RecognitionFillsTheGridAndTranslatesIt()
         {
+            ModesTests.Type(Field<NumericUpDown>("numSegmentSilence"), 300, 200);
             Recognise(Video, 5);
             Assert.Equal(2, Captions.Rows.Count);
             Assert.StartsWith("00:00:00.", Captions.Rows[0][0].ToString());

@@ -288,8 +288,8 @@ namespace Talranor.Tests
             Assert.Equal(new[] { Path.Combine(dir, "a.png") }, Get<DataTable>("table").Rows.Cast<DataRow>().Select(r => r[0]));
             Get<TextBox>("txt目标目录").Text = folder;
             Get<ComboBox>("cmbThumb").SelectedIndex = 2;
-            Get<NumericUpDown>("numThumbWidth").Value = 64;
-            Get<NumericUpDown>("numThumbHeigth").Value = 48;
+            ModesTests.Type(Get<NumericUpDown>("numThumbWidth"), 40, 64);
+            ModesTests.Type(Get<NumericUpDown>("numThumbHeigth"), 30, 48);
             var format = Get<ComboBox>("cmb目标格式");
             string[] magic = { "FF-D8", "FF-D8", "42-4D", "89-50", "47-49", "49-49", "", "00-00" };
             foreach (int i in new[] { 0, 2, 3, 4, 5, 7 })

@@ -104,12 +104,13 @@ namespace Talranor.Tests
         }
 
         // Numbers typed over a box's value in turn, as a user types each: its key, then the text it makes, which is the value
-        void Type(string box, params int[] numbers)
+        void Type(string box, params int[] numbers) => Type(Get<NumericUpDown>(box), numbers);
+
+        internal static void Type(NumericUpDown input, params int[] numbers)
         {
-            var input = Get<NumericUpDown>(box);
             foreach (int number in numbers)
             {
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(input, new object[] { new KeyEventArgs(Keys.D0 + number) });
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(input, new object[] { new KeyEventArgs(Keys.D0 + number % 10) });
                 input.Text = number.ToString();
                 Assert.Equal(number, input.Value);
             }
@@ -154,6 +155,9 @@ namespace Talranor.Tests
             Assert.Equal(new object[] { Clip, 320, 240, 2m }, Clips.Rows[0].ItemArray.Skip(2).Take(4));
             Assert.Equal(new object[] { Wav, 0, 0, 3m }, Clips.Rows[1].ItemArray.Skip(2).Take(4));
             DataGridView grid = Get<DataGridView>("fileGrid2");
+            var click = Message.Create(grid.Handle, 0x201, IntPtr.Zero, IntPtr.Zero); // WM_LBUTTONDOWN, after the file dialogs closed
+            Application.FilterMessage(ref click);
+            Assert.True(media.ContainsFocus); // where typed keys go
             System.Threading.Thread.Sleep(1200);
             grid.CurrentCell = grid.Rows[0].Cells[0];
             grid.BeginEdit(false); // under Mono the double-click's second click opens the cell's editor
@@ -274,6 +278,11 @@ namespace Talranor.Tests
             Assert.Equal(".flv audio:6.0 video:6.0 320x240", Process());
             Get<ComboBox>("MediaTypeBox").SelectedIndex = 16;
             Type("echoUpDown", 2, 1);
+            var end = Get<NumericUpDown>("ClipLengthInput");
+            var text = end.Controls.OfType<TextBox>().Single();
+            var doubleClick = Message.Create(text.Handle, 0x203, IntPtr.Zero, IntPtr.Zero); // WM_LBUTTONDBLCLK, as the message loop hands it on
+            Assert.True(Application.FilterMessage(ref doubleClick));
+            Assert.Equal(end.Text.Length, text.SelectionLength);
             Type("ClipLengthInput", 5, 3);
             Assert.Equal(".mp4 audio:2.0 video:2.0 320x240", Process());
             Get<ComboBox>("MediaTypeBox").SelectedIndex = 15;

@@ -28,7 +28,8 @@ namespace Talranor.Tests
             // A window would take the test's thread for its own context, and the runner's continuations
             // posted there would never run once the test ends; a test that needs one sets it.
             WindowsFormsSynchronizationContext.AutoInstall = false;
-            typeof(Talranor.UI.Media).Assembly.GetType("Talranor.Program").GetMethod("LoadOpenCv", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null); // as Program.Main does
+            foreach (string start in new[] { "LoadOpenCv", "MendClicks" }) // as Program.Main does
+                typeof(Talranor.UI.Media).Assembly.GetType("Talranor.Program").GetMethod(start, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
             string from = AppDomain.CurrentDomain.BaseDirectory;
             string to = Application.StartupPath;
             File.Copy(Path.Combine(from, "Param.ini"), Path.Combine(to, "Param.ini"), true);

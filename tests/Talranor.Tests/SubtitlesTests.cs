@@ -249,6 +249,12 @@ namespace Talranor.Tests
             Grid.EndEdit();
             Assert.Equal("hello world", row.Cells["原文"].Value);
             Assert.Equal("00:00:02", row.Cells["结束时间"].Value);
+            ClickCell("x", row);
+            Assert.True(Grid.EndEdit()); // left unchanged: shown "0.0", an Int32
+            ClickCell("x", row).Text = "160";
+            ClickCell("y", row).Text = "120";
+            Grid.EndEdit();
+            Assert.Equal(new object[] { 160, 120 }, new[] { row.Cells["x"].Value, row.Cells["y"].Value });
         }
 
         [Fact]
@@ -259,6 +265,7 @@ namespace Talranor.Tests
             {
                 if (!(f is AssEditor)) return false;
                 onForm = g => false;
+                ModesTests.Type((NumericUpDown)typeof(AssEditor).GetField("timeSlot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f), 40, 50);
                 ((RichTextBox)typeof(AssEditor).GetField("richText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).SelectAll();
                 f.BeginInvoke((Action)All(f).OfType<Button>().First(b => b.Name == "BtnColor").PerformClick);
                 return true;

@@ -28,6 +28,7 @@ namespace Talranor.UI
         public ImageForm()
         {
             InitializeComponent();
+            Media.MendNumbers(this);
         }
 
         private void ImageForm_Load(object sender, EventArgs e)

@@ -59,6 +59,7 @@ namespace Talranor.UI
         public AssEditor()
         {
             this.InitializeComponent();
+            Media.MendNumbers(this);
         }
         /// <summary>
         /// 窗体实例化时要传入的DataGridViewRow
