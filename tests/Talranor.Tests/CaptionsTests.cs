@@ -181,6 +181,12 @@ namespace Talranor.Tests
             Answer(FileName(text), Field<Button>("btnImportText").PerformClick);
             Assert.Equal(new[] { "第一行", "第二行" }, Captions.Rows.Cast<DataRow>().Select(r => r[2]));
             Assert.Equal("", Captions.Rows[1][0]);
+            Field<Button>("btnToggleGrid").PerformClick();
+            var grid = Field<DataGridView>("gridCaptions");
+            grid.Focus(); // as a click below the rows, or Tab, gives it
+            var enter = Message.Create(grid.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero); // WM_KEYDOWN
+            grid.PreProcessMessage(ref enter); // with no current cell this ended the program
+            Application.DoEvents();
 
             Field<TextBox>("txtOutputFolder").Text = Dir;
             Assert.Equal(1, Answer(d => { }, Field<Button>("btnBurnSubtitles").PerformClick));

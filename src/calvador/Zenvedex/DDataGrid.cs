@@ -367,6 +367,12 @@ public class DDataGrid : DataGridView
         get;
         set;
     } = true;
+    protected override void OnEnter(EventArgs e)
+    {
+        base.OnEnter(e);
+        if (this.CurrentCell == null && this.Rows.Count > 0) // as on Windows, the grid taking the focus makes its first cell current; Mono's leaves none
+            this.CurrentCell = this.Rows[0].Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible);
+    }
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
         if (this.Rows.Count == 0)
