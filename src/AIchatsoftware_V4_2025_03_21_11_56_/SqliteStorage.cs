@@ -136,6 +136,7 @@ namespace SqliteStorage
 				foreach (DataRow row in dt.Rows)
 				{
 					sQLiteCommand.CommandText = text;
+					sQLiteCommand.Parameters.Clear();
 					foreach (DataColumn item in dt.Columns)
 					{
 						if (item.ColumnName.Trim().ToUpper() == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399572417))
@@ -227,6 +228,7 @@ namespace SqliteStorage
 				foreach (DataRow row in dt.Rows)
 				{
 					sQLiteCommand.CommandText = text;
+					sQLiteCommand.Parameters.Clear();
 					foreach (DataColumn item in dt.Columns)
 					{
 						string text3 = item.DataType.Name;
@@ -321,6 +323,7 @@ namespace SqliteStorage
 				foreach (DataRow row in dt.Rows)
 				{
 					sQLiteCommand.CommandText = text;
+					sQLiteCommand.Parameters.Clear();
 					foreach (DataColumn item in dt.Columns)
 					{
 						string text2 = item.DataType.Name.Trim();
