@@ -62,6 +62,7 @@ namespace Talranor.UI
 				while (resultTable.Rows.Count == 0)
 				{
 					Thread.Sleep(1000);
+					resultTable = cacheManager.GetResultTable().Copy();
 					if (waitCount > 3)
 					{
 						break;
