@@ -11,7 +11,7 @@ namespace AppStartup
 
 		public void LoadParameterFile()
 		{
-			string path = Application.StartupPath + @"\Param.ini";
+			string path = Path.Combine(Application.StartupPath, "Param.ini");
 			if (!File.Exists(path))
 			{
 				return;
