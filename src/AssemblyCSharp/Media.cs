@@ -42,6 +42,7 @@ namespace Talranor.UI
                 {
                     videoWriter.Write(mat);
                 }
+                mat.Dispose();
             }
             videoCapture.Release();
             videoCapture.Dispose();
