@@ -299,6 +299,10 @@ namespace Talranor.UI
 
                         }
                         Bitmap tempImage = (Bitmap)second_Bitmap.Clone();
+                        if (maxSaveImageIndex >= 0 && maxSaveImageIndex < SaveImage.Count - 1)
+                        {
+                            SaveImage.RemoveRange(maxSaveImageIndex + 1, SaveImage.Count - maxSaveImageIndex - 1);
+                        }
                         SaveImage.Add(tempImage);
                         maxSaveImageIndex = SaveImage.Count - 1;
                         ShowImage();
@@ -1039,6 +1043,10 @@ namespace Talranor.UI
                 }
             }
             temp = (Bitmap)second_Bitmap.Clone();
+            if (maxSaveImageIndex >= 0 && maxSaveImageIndex < SaveImage.Count - 1)
+            {
+                SaveImage.RemoveRange(maxSaveImageIndex + 1, SaveImage.Count - maxSaveImageIndex - 1);
+            }
             SaveImage.Add(temp);
             maxSaveImageIndex = SaveImage.Count - 1;
             ShowImage();
@@ -1111,6 +1119,10 @@ namespace Talranor.UI
         {
 
             Bitmap temp = (Bitmap)second_Bitmap.Clone();
+            if (maxSaveImageIndex >= 0 && maxSaveImageIndex < SaveImage.Count - 1)
+            {
+                SaveImage.RemoveRange(maxSaveImageIndex + 1, SaveImage.Count - maxSaveImageIndex - 1);
+            }
             SaveImage.Add(temp);
             maxSaveImageIndex = SaveImage.Count - 1;
             ShowImage();
@@ -1133,7 +1145,7 @@ namespace Talranor.UI
             nWidth = (int)(second_Bitmap.Width * yr);
             nHeight = (int)(second_Bitmap.Height * yr);
 
-            second_Bitmap = new Bitmap(SaveImage[SaveImage.Count - 1], nWidth, nHeight);
+            second_Bitmap = new Bitmap(SaveImage[maxSaveImageIndex], nWidth, nHeight);
             ShowImage();
             Yrate *= yr;
         }
@@ -1234,7 +1246,7 @@ namespace Talranor.UI
             Cv2.Dilate(mask, mask, kernel, new OpenCvSharp.Point(-1, -1), 2);
             Cv2.Erode(mask, mask, kernel, new OpenCvSharp.Point(-1, -1), 2);
             //根据mask获得result(前景)
-            Mat result = (Mat)image.BitwiseAnd(mask);
+            Mat result = (Mat)image.BitwiseAnd(mask.CvtColor(ColorConversionCodes.GRAY2BGR));
             Cv2.ImShow("res", result);
             return result;
         }
@@ -1613,8 +1625,10 @@ namespace Talranor.UI
                    break;
 
             }
-			dragStartPoint.X=e.X;
-			dragStartPoint.Y=e.Y;
+			if (currentHitZone == HitZone.Right || currentHitZone == HitZone.BottomRight || currentHitZone == HitZone.TopRight)
+				dragStartPoint.X=e.X;
+			if (currentHitZone == HitZone.Bottom || currentHitZone == HitZone.BottomRight || currentHitZone == HitZone.BottomLeft)
+				dragStartPoint.Y=e.Y;
             this.Invalidate();
         }
 
