@@ -20,7 +20,7 @@ namespace Talranor.UI
             if (MessageBox.Show("请复制配音素材原话文稿，点击:【Yes】粘贴并开始生成重排"
                 , "生成索引字幕SRT", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 return;
-            if (MessageBox.Show("点击:【Yes】附加素材和重排，点击:【No】清除后再合成", "文稿生成重排字幕切片列表", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+            if (MessageBox.Show("点击:【Yes】附加素材和重排，点击:【No】清除后再合成", "文稿生成重排字幕切片列表", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
             {
                 dataTable.Rows.Clear();
                 clearButton.Tag = "";

@@ -173,9 +173,18 @@ namespace Talranor.Tests
         public void CtrlVPastesTheScriptIntoRows()
         {
             Clipboard.SetText("第一句~第二句");
+            int rows = Table.Rows.Count;
+            Raise(Grid, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V)); // Yes (OK): added after the rows
+            Assert.Equal(new[] { "第一句", "第二句" }, Table.Rows.Cast<DataRow>().Skip(rows).Select(r => r["原文"]));
+            Assert.Equal("字幕", Table.Rows[rows + 1]["ms"]);
+            onForm = f =>
+            {
+                if (f.Text != "文稿生成重排字幕切片列表") return false;
+                All(f).OfType<Button>().First(b => b.Text == "Cancel").PerformClick(); // No: cleared first
+                return true;
+            };
             Raise(Grid, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
             Assert.Equal(new[] { "第一句", "第二句" }, Table.Rows.Cast<DataRow>().Select(r => r["原文"]));
-            Assert.Equal("字幕", Table.Rows[1]["ms"]);
         }
 
         [Fact]
