@@ -35,7 +35,7 @@ namespace Talranor.UI
                 {
                     text = text.Insert(charsPerLine * i + (i - 1), flatSymbol.ToString());
                 }
-                if (text.Substring(text.Length - 1, 1) == flatSymbol.ToString())
+                if (text.Length > 0 && text.Substring(text.Length - 1, 1) == flatSymbol.ToString())
                 {
                     text = text.Substring(0, text.Length - 1);
                 }
@@ -97,6 +97,7 @@ namespace Talranor.UI
                 {
                     continue;
                 }
+                charStep = (float)measure.MeasureString(text, font).Width / (float)text.Length;
                 float left = 0f;
                 float top = lineIndex * lineHeight;
                 if (lineIndex > 0)
