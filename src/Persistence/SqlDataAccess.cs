@@ -385,7 +385,7 @@ namespace Persistence
 								else if (typeName == StringLookup.GetString(49855292 << 6 ^ -1104254948))
 									command.Parameters.Add(StringLookup.GetString(547721137 ^ 547695783) + column.ColumnName.Trim(), SqlDbType.Int, column.MaxLength).Value = row[column.ColumnName];
 								else if (typeName == StringLookup.GetString(-1037144480 ^ -1037129164))
-									command.Parameters.Add(StringLookup.GetString(-415644140 ^ -415668990) + column.ColumnName.Trim(), SqlDbType.Image, column.MaxLength).Value = row[column.ColumnName].ToString().Trim();
+									command.Parameters.Add(StringLookup.GetString(-415644140 ^ -415668990) + column.ColumnName.Trim(), SqlDbType.Image, column.MaxLength).Value = row[column.ColumnName];
 								else if (typeName == StringLookup.GetString(1996421492 ^ 1996380918))
 									command.Parameters.Add(StringLookup.GetString(-180937371 ^ 2069418721 ^ -1905300334) + column.ColumnName.Trim(), SqlDbType.Bit, column.MaxLength).Value = row[column.ColumnName].Equals(true);
 								else
