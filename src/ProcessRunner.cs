@@ -2,7 +2,9 @@ using System;
 using System.Diagnostics;
 using System.Text;
 using System.Collections.Generic;
+using System.IO;
 using System.Management;
+using System.Threading.Tasks;
 
 namespace App.Processes
 {
@@ -35,6 +37,7 @@ namespace App.Processes
 					process.StartInfo.StandardErrorEncoding = encoding;
 				}
 				process.Start();
+				Task<string> errorTask = redirectError ? process.StandardError.ReadToEndAsync() : null;
 				if (readOutput && redirectOutput)
 				{
 					while (!process.StandardOutput.EndOfStream)
@@ -46,11 +49,17 @@ namespace App.Processes
 						}
 					}
 				}
+				else if (redirectOutput)
+				{
+					process.StandardOutput.ReadToEnd();
+				}
+				string errorText = errorTask != null ? errorTask.Result : null;
 				if (readError && redirectError)
 				{
-					while (!process.StandardError.EndOfStream)
+					StringReader errorReader = new StringReader(errorText);
+					string text2;
+					while ((text2 = errorReader.ReadLine()) != null)
 					{
-						string text2 = process.StandardError.ReadLine();
 						if (!string.IsNullOrWhiteSpace(text2))
 						{
 							list.Add(text2);
