@@ -220,7 +220,7 @@ namespace ScreenRecorder
                 return;
             }
 
-            if (SelectedCameraIndex < 0 || SelectedCameraIndex >= GetCameras().Count)
+            if (!RecordScreen && (SelectedCameraIndex < 0 || SelectedCameraIndex >= GetCameras().Count))
             {
                 MessageBox.Show("请选择摄像头。");
                 return;
@@ -232,15 +232,15 @@ namespace ScreenRecorder
                 return;
             }
 
-            if (SelectedVideoOptionIndex < 0 || SelectedVideoOptionIndex >= GetVideoOptions().Count)
+            if (!RecordScreen && (SelectedVideoOptionIndex < 0 || SelectedVideoOptionIndex >= GetVideoOptions().Count))
             {
                 MessageBox.Show("请选择视频录制参数。");
                 return;
             }
 
-            var cameraName = GetCameras()[SelectedCameraIndex];
+            var cameraName = RecordScreen ? string.Empty : GetCameras()[SelectedCameraIndex];
             var mic = GetMicrophones()[SelectedMicIndex];
-            var videoSize = GetVideoOptions()[SelectedVideoOptionIndex].DimensionText ?? string.Empty;
+            var videoSize = RecordScreen ? string.Empty : (GetVideoOptions()[SelectedVideoOptionIndex].DimensionText ?? string.Empty);
             var encoder = SelectedEncoderIndex >= 0 ? GetEncoders()[SelectedEncoderIndex] : string.Empty;
             var savePath = VideoPath ?? string.Empty;
             int fps = 15;
