@@ -180,8 +180,7 @@ namespace VideoCapture
 
             arguments = arguments + StringLookup.m7NilGmMVs(unchecked(-1170216127 + 888040294) ^ -282174557) + VideoPath;
 
-            Clipboard.SetDataObject(arguments);
-            MessageBox.Show(arguments);
+            Debug.WriteLine(arguments);
             return StartProcess(toolPath, outputFolder, arguments);
         }
 
