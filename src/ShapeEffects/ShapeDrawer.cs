@@ -20,7 +20,7 @@ namespace ShapeEffects
             {
                 stop = (int)(0.4 * pi) + 1;
             }
-            for (int i = (int)(0.4 * pi); i < stop; i += (int)(0.2 * pi))
+            for (int i = (int)(0.4 * pi); i < stop; i += Math.Max(1, (int)(0.2 * pi)))
             {
                 for (int j = 0; j < 1024; j++)
                 {
@@ -31,6 +31,7 @@ namespace ShapeEffects
                     points.Add(new Point(x + dx, y + dy * 2));
                 }
             }
+            if (points.Count == 0) return;
             GraphicsPath graphicsPath = new GraphicsPath();
             for (int i = 0; i < points.Count - 1; i++)
             {
@@ -135,14 +136,16 @@ namespace ShapeEffects
             g.SmoothingMode = SmoothingMode.AntiAlias;
             double a = 0.5 * Math.Min(w, h);
             double n = 0.625d;
+            SolidBrush brush = new SolidBrush(Color.FromArgb(tran1, color1));
             for (double k = 0; k < Math.PI * 2; k += 0.01)
             {
                 double len = a * Math.Sin(n * k);
                 int rx = (int)(x + len * Math.Cos(k));
                 int ry = (int)(y + len * Math.Sin(k));
-                g.FillEllipse(new SolidBrush(Color.FromArgb(tran1, color1)), rx, ry, 4, 4);
-                g.FillEllipse(new SolidBrush(Color.FromArgb(tran1, color1)), rx, ry, 4, 4);
+                g.FillEllipse(brush, rx, ry, 4, 4);
+                g.FillEllipse(brush, rx, ry, 4, 4);
             }
+            brush.Dispose();
         }
     }
 }
