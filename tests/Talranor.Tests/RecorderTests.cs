@@ -140,14 +140,15 @@ namespace Talranor.Tests
             Assert.InRange(Seconds(probe), 2, 10);
         }
 
-        // NAudio's capture needs Windows' winmm: here the recording never starts, its WAV file is made, empty,
-        // and the button still toggles.
+        // NAudio's capture needs Windows' winmm: here the recording never starts (its error is shown), its WAV
+        // file is made, empty, and the button still toggles.
         [Fact]
         public void MicrophoneRecordingStartsAndStopsOnTheProcessButton()
         {
             Media media = MainWindow(18, out string folder);
             Button process = Field<Button>(media, "ProcessButton");
-            process.PerformClick();
+            using (CloseMessageBoxes())
+                process.PerformClick();
             Assert.Equal("Stop", process.Text);
             Assert.True(File.Exists(Path.Combine(folder, Field<TextBox>(media, "albumBox").Text)));
             process.PerformClick();

@@ -101,7 +101,7 @@ namespace Talranor.UI
                 }
                 if (Path.GetExtension(file1).ToLower() == ".wav" && Path.GetExtension(file2).ToLower() == ".flac")
                 {
-                    LaunchHiddenProcess("-i " + QuotePath(currentPath) + " " + QuotePath(file2));
+                    LaunchHiddenProcess("-i " + QuotePath(file1) + " " + QuotePath(file2));
                 }
                 if (Path.GetExtension(file1).ToLower() == ".wav" && Path.GetExtension(file2).ToLower() == ".mp3")
                 {
@@ -156,10 +156,6 @@ namespace Talranor.UI
 
         private void OnPathTextChanged(object sender, EventArgs e)
         {
-            if (Path.GetExtension(currentPath).ToLower() == ".mp3" || Path.GetExtension(currentPath).ToLower() == ".wav")
-            {
-                PlayWithExternalPlayer(pathTextBox.Text.Trim());
-            }
             PlayWithExternalPlayer(pathTextBox.Text.Trim());
         }
 
@@ -205,14 +201,29 @@ namespace Talranor.UI
                     loopbackCapture.StartRecording();
                 }
             }
-            catch { }
+            catch (System.Exception ex)
+            {
+                if (audioWriter != null)
+                {
+                    audioWriter.Dispose();
+                    audioWriter = null;
+                }
+                if (recordSource == RecordType.microphone)
+                    micCapture = null;
+                else
+                    loopbackCapture = null;
+                MessageBox.Show(ex.Message);
+            }
         }
 
         public void StopRecordAudio()
         {
             if (recordSource == RecordType.microphone)
-                micCapture.StopRecording();
-            else
+            {
+                if (micCapture != null)
+                    micCapture.StopRecording();
+            }
+            else if (loopbackCapture != null)
                 loopbackCapture.StopRecording();
         }
 
