@@ -160,7 +160,7 @@ namespace Talranor.UI
                 {
                     imageFormat = ImageFormat.Icon;
                     if (cmbThumb.SelectedIndex == 0)
-                    { PictureToIcon(sourcePath, descPath, bitmap.Size);  }
+                    { if (!PictureToIcon(sourcePath, descPath, bitmap.Size)) { MessageBox.Show("图标尺寸宽高最大为255，以下图片未转换：" + sourcePath, "提示"); } }
                     if (cmbThumb.SelectedIndex == 1)
                     { PictureToIcon(sourcePath, descPath, new Size((int)((decimal)bitmap.Width * numThumbMultiple.Value), (int)((decimal)bitmap.Height * numThumbMultiple.Value)));  }
                     if (cmbThumb.SelectedIndex == 2)
