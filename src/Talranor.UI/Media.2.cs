@@ -57,7 +57,7 @@ namespace Talranor.UI
 				string sentence = dataRow["原文"].ToString().Trim();
 				for (int j = 0; j < this.formatNames.Length; j++)
 				{
-					if (sentence.LastIndexOf(this.formatNames[j]) == sentence.Length - 1)
+					if (sentence.Length > 0 && sentence.LastIndexOf(this.formatNames[j]) == sentence.Length - 1)
 					{
 						//去掉最后一个标点符号
 						sentence = sentence.Substring(0, sentence.Length - 1);
@@ -170,7 +170,7 @@ namespace Talranor.UI
 					}
 					string[] pieces = pieceText.Split(new char[]
 					{
-						'，'
+						'△'
 					});
 					if (pieces.Length > 1)
 					{
