@@ -183,7 +183,7 @@ namespace Talranor.UI
                 foreach (DataGridViewRow dr in dataGrid.SelectedRows)
                 {
 
-                    if (dr.IsNewRow) return;
+                    if (dr.IsNewRow) continue;
                     String strA = dr.Cells[StringLookup.Get(36430)].Value.ToString();
                     String strD = "";
                     int j = 0;
