@@ -105,7 +105,13 @@ namespace Talranor.UI
                     await writer.Recognizer.startAsync(new Talranor.BLL.ASRController.DataSource(writer.WriteAudioAsync), new Talranor.BLL.ASRController.MessageHandler(writer.ProcessLineAsync));
                     await writer.Recognizer.waitAsync();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    writer.AudioFile.Close();
+                    writer.AudioFile.Dispose();
+                    MessageBox.Show("识别文件" + tmpfiles[context.Index] + "失败：" + ex.Message, "提示");
+                    return false;
+                }
                 writer.AudioFile.Close();
                 writer.AudioFile.Dispose();
 
