@@ -89,8 +89,8 @@ namespace Talranor.UI
         // mixes the row's audio into the video from its start time, fading out until its end time
         private void MixFade(DataRow row, string outputPath)
         {
-            double start = TimeSpan.Parse(Convert.ToDateTime(row["开始时间"]).ToString("HH:mm:ss")).TotalSeconds;
-            double length = TimeSpan.Parse(Convert.ToDateTime(row["结束时间"]).ToString("HH:mm:ss")).TotalSeconds - start;
+            double start = Convert.ToDateTime(row["开始时间"]).TimeOfDay.TotalSeconds;
+            double length = Convert.ToDateTime(row["结束时间"]).TimeOfDay.TotalSeconds - start;
             string delay = ((int)(start * 1000)).ToString();
             LaunchHiddenProcess("-y -i \"" + currentPath + "\" -i \"" + row[2].ToString() + "\" -filter_complex \"[1:a]atrim=0:" + length
                 + ",afade=t=out:st=0:d=" + length + ",adelay=" + delay + "|" + delay + "[a1];[0:a][a1]amix=inputs=2:duration=first[a]\" -map 0:v -map \"[a]\" -c:v copy \"" + outputPath + "\"");
