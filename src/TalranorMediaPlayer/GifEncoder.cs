@@ -91,7 +91,7 @@ namespace Talranor.BLL
             // 全局颜色列表
             WriteGlobaPalette(ms);
             // 添加Netscape循环标志为0确保循环
-            WriteWord(0x21FF); // 标识扩展块Extension.
+            WriteWord(0xFF21); // 标识扩展块Extension.
             WriteByte(0x0B); // Size of app block. 该块长11字节.
             WriteString("NETSCAPE2.0");
             WriteByte(3);
