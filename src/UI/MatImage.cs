@@ -186,6 +186,10 @@ namespace Talranor.UI
                         }
                     }
                     Bitmap image = (Bitmap)TempBitmap.Clone();
+                    if (lishicurrentIndex >= 0 && lishicurrentIndex < lishialbe.Count - 1)
+                    {
+                        lishialbe.RemoveRange(lishicurrentIndex + 1, lishialbe.Count - lishicurrentIndex - 1);
+                    }
                     lishialbe.Add(image);
                     lishicurrentIndex = lishialbe.Count - 1;
                     ShowImage();
@@ -884,6 +888,10 @@ namespace Talranor.UI
                 }
             }
             Bitmap _bmp = (Bitmap)TempBitmap.Clone();
+            if (lishicurrentIndex >= 0 && lishicurrentIndex < lishialbe.Count - 1)
+            {
+                lishialbe.RemoveRange(lishicurrentIndex + 1, lishialbe.Count - lishicurrentIndex - 1);
+            }
             lishialbe.Add(_bmp); //方便后退一步时的重绘
             lishicurrentIndex = lishialbe.Count - 1;
             ShowImage();
@@ -954,6 +962,10 @@ namespace Talranor.UI
         private void UpdateHisory()
         {
             Bitmap image = (Bitmap)TempBitmap.Clone();
+            if (lishicurrentIndex >= 0 && lishicurrentIndex < lishialbe.Count - 1)
+            {
+                lishialbe.RemoveRange(lishicurrentIndex + 1, lishialbe.Count - lishicurrentIndex - 1);
+            }
             lishialbe.Add(image);
             lishicurrentIndex = lishialbe.Count - 1;
             ShowImage();
@@ -974,7 +986,7 @@ namespace Talranor.UI
         {
             int newWidth = (int)(TempBitmap.Width * scaleFactor);
             int newHeight = (int)(TempBitmap.Height * scaleFactor);
-            TempBitmap = new Bitmap(lishialbe[lishialbe.Count - 1], newWidth, newHeight);
+            TempBitmap = new Bitmap(lishialbe[lishicurrentIndex], newWidth, newHeight);
             ShowImage();
             ZoomRate = ZoomRate * scaleFactor;
         }
@@ -1089,7 +1101,7 @@ namespace Talranor.UI
             Mat kernel = Cv2.GetStructuringElement(MorphShapes.Rect, new OpenCvSharp.Size(3, 3), new OpenCvSharp.Point(-1, -1));
             Cv2.Dilate(dilatedImage, dilatedImage, kernel, new OpenCvSharp.Point(-1, -1), 2);
             Cv2.Erode(dilatedImage, dilatedImage, kernel, new OpenCvSharp.Point(-1, -1), 2);
-            Mat extractedImage = (Mat)image.BitwiseAnd(dilatedImage);
+            Mat extractedImage = (Mat)image.BitwiseAnd(dilatedImage.CvtColor(ColorConversionCodes.GRAY2BGR));
             Cv2.ImShow("去除背景", extractedImage);
             return extractedImage;
         }
@@ -1428,8 +1440,10 @@ namespace Talranor.UI
                     pic.Height = pic.Height - (e.Y - mousePoin.Y);
                     break;
             }
-            mousePoin.X = e.X;
-            mousePoin.Y = e.Y;
+            if (SpeCursorModle == ResizeHandle.Right || SpeCursorModle == ResizeHandle.RightButtom || SpeCursorModle == ResizeHandle.RightTop)
+                mousePoin.X = e.X;
+            if (SpeCursorModle == ResizeHandle.Buttom || SpeCursorModle == ResizeHandle.RightButtom || SpeCursorModle == ResizeHandle.LeftButtom)
+                mousePoin.Y = e.Y;
             this.Invalidate();
         }
 
