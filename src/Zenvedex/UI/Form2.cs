@@ -57,6 +57,10 @@ namespace Talranor.UI
         {
             counterLabel.Text = "" + frame + "";
 
+            if (ClientSize.Width <= 50 || ClientSize.Height <= 50)
+            {
+                return;
+            }
             Bitmap bitmap = new Bitmap(ClientSize.Width - 50, ClientSize.Height - 50);
             var bitmapGraphics = System.Drawing.Graphics.FromImage(bitmap);
             bitmapGraphics.SmoothingMode = SmoothingMode.AntiAlias;
@@ -89,7 +93,11 @@ namespace Talranor.UI
                 bitmapGraphics.DrawLine(linePen, points[i - 1], points[i]);
             }
 
+            linePen.Dispose();
+            bitmapGraphics.Dispose();
+            Image oldImage = this.BackgroundImage;
             this.BackgroundImage = bitmap;
+            oldImage?.Dispose();
 
             frame += 3;
             if (frame > 400)
