@@ -95,7 +95,7 @@ namespace VoiceTranscription
                                 endTime = TimeSpan.FromMilliseconds((double)(e.Result.OffsetInTicks / 10000L + e.Result.Duration.Ticks / 10000L)).ToString(StringLookup.GetString(3242));
                                 transcriptBuilder.Append(segmentIndex.ToString() + StringLookup.GetString(258) + startTime + StringLookup.GetString(3468) + endTime + StringLookup.GetString(258) + e.Result.Text + StringLookup.GetString(258));
                                 segmentText = e.Result.Text;
-                                if (segmentText[segmentText.Length - 1].ToString() == StringLookup.GetString(12442) || segmentText[segmentText.Length - 1].ToString() == StringLookup.GetString(12448) || segmentText[segmentText.Length - 1].ToString() == StringLookup.GetString(11190) || segmentText[segmentText.Length - 1].ToString() == StringLookup.GetString(7622))
+                                if (segmentText.Length > 0 && (segmentText[segmentText.Length - 1].ToString() == StringLookup.GetString(12442) || segmentText[segmentText.Length - 1].ToString() == StringLookup.GetString(12448) || segmentText[segmentText.Length - 1].ToString() == StringLookup.GetString(11190) || segmentText[segmentText.Length - 1].ToString() == StringLookup.GetString(7622)))
                                 {
                                     segmentText = segmentText.Substring(0, segmentText.Length - 1);
                                 }
@@ -405,7 +405,10 @@ namespace VoiceTranscription
 
         public async Task<string> RecognizeWithDevPidAsync(string wavfile, string dev_pid)
         {
-            dev_pid = StringLookup.GetString(54810);
+            if (string.IsNullOrEmpty(dev_pid))
+            {
+                dev_pid = StringLookup.GetString(54810);
+            }
             accessToken = GetAccessToken();
             using (HttpClient client = new HttpClient())
             {
@@ -422,7 +425,7 @@ namespace VoiceTranscription
                     string prefix = result[StringLookup.GetString(61912)].ToString();
                     return prefix + StringLookup.GetString(61940) + text;
                 }
-                return result[StringLookup.GetString(7118)].ToString();
+                return result.ToString();
             }
         }
 
