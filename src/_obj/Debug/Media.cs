@@ -187,8 +187,8 @@ namespace Talranor.UI
                     b.StartInfo.Arguments = ResourceStrings.StringLookup.m7NilGmMVs(1859282575 ^ 1859283851) + a;
                     b.StartInfo.UseShellExecute = false;
                     b.StartInfo.RedirectStandardInput = true;
-                    b.StartInfo.RedirectStandardOutput = true;
-                    b.StartInfo.RedirectStandardError = true;
+                    b.StartInfo.RedirectStandardOutput = false;
+                    b.StartInfo.RedirectStandardError = false;
                     b.StartInfo.CreateNoWindow = false;
                     b.Start();
                     b.WaitForExit();
