@@ -15,6 +15,7 @@ public class DDataGrid : DataGridView
     private int _myColHeaderHight;
     private IList<TreeNode> myL = new List<TreeNode>();
     public DataGridView FootGrid = null;
+    private bool _sendingEnter;
     /// <summary>
     /// 表尾 可见性
     /// </summary>
@@ -384,7 +385,12 @@ public class DDataGrid : DataGridView
         {
             if (this.CurrentCell.RowIndex == this.Rows.Count - 1)
             {
-                SendKeys.Send("{ENTER}");
+                if (!_sendingEnter)
+                {
+                    _sendingEnter = true;
+                    try { SendKeys.SendWait("{ENTER}"); }
+                    finally { _sendingEnter = false; }
+                }
                 return base.ProcessCmdKey(ref msg, keyData);
             }
             else
@@ -430,7 +436,7 @@ public class DDataGrid : DataGridView
 
         if (FootGrid == null)
         { SetFootStyle(); }
-        foreach (DataGridViewColumn col in Columns)
+        foreach (DataGridViewColumn col in FootGrid.Columns)
         {
             col.HeaderText = Convert.ToString(Rows[Rows.Count - 1].Cells[col.Index].Value).Trim();
             if (col.HeaderText.ToString().Trim() == "")
@@ -454,7 +460,7 @@ public class DDataGrid : DataGridView
             {
                 if (columnText[x] != "")
                 {
-                    FootGrid.Columns[x].HeaderText = RowCount == 0 ? (columnText[x] == "(求和)" ? "没有数据" : columnText[x] + "") : (columnText[x] == "(求和)" ? Convert.ToSingle((DataSource as DataTable).Compute("SUM(" + Columns[x].Name + ")", "")).ToString(Columns[x].DefaultCellStyle.Format) : columnText[x]);
+                    FootGrid.Columns[x].HeaderText = RowCount == 0 ? (columnText[x] == "(求和)" ? "没有数据" : columnText[x] + "") : (columnText[x] == "(求和)" ? Convert.ToDecimal((DataSource as DataTable).Compute("SUM(" + Columns[x].Name + ")", "")).ToString(Columns[x].DefaultCellStyle.Format) : columnText[x]);
                 }
 
                 if (FootGrid.Columns[x].HeaderText.ToString().Trim() == "")
@@ -558,7 +564,7 @@ public class DDataGrid : DataGridView
 
     public void ReBind()
     {
-        if (this.DataSource == null)  { return; }
+        if (this.DataSource == null || FootGrid == null)  { return; }
         if (RowCount == 0)
         {  return;  }
         if (FootGrid.ColumnCount != ColumnCount)
@@ -614,7 +620,7 @@ public class DDataGrid : DataGridView
 
     private void this_Scroll(object sender, ScrollEventArgs e)
     {
-        if (e.ScrollOrientation == ScrollOrientation.HorizontalScroll)
+        if (FootGrid != null && e.ScrollOrientation == ScrollOrientation.HorizontalScroll)
         {
             FootGrid.HorizontalScrollingOffset = HorizontalScrollingOffset;
         }
@@ -625,6 +631,8 @@ public class DDataGrid : DataGridView
     }
     private void this_RowHeadersWidthChanged(object sender, EventArgs e)
     {
+        if (FootGrid == null)
+        { return; }
         FootGrid.RowHeadersWidth = RowHeadersWidth;
         FootSize();
     }
@@ -652,7 +660,7 @@ public class DDataGrid : DataGridView
 
     private void this_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
     {
-        if (FootGrid.Visible && FootGrid.ColumnCount > 0)
+        if (FootGrid != null && FootGrid.Visible && FootGrid.ColumnCount > 0)
         {
             FootGrid.HorizontalScrollingOffset = HorizontalScrollingOffset;
             FootGrid.Columns[e.Column.Index].Width = e.Column.Width;
@@ -887,7 +895,7 @@ public class DDataGrid : DataGridView
         int rowCountX = (Height - ColumnHeadersHeight) / height;
         if (RowCount > 0)
         { rowCountX = (Height - ColumnHeadersHeight - Rows.Count * height) / height; }
-        g.FillRectangle(new SolidBrush(Color.White), new Rectangle(4, (y), Width - RowHeadersWidth, (y + rowCountX * height)));
+        g.FillRectangle(Brushes.White, new Rectangle(4, (y), Width - RowHeadersWidth, (y + rowCountX * height)));
 
         int x = rowCountX;
 
@@ -946,6 +954,12 @@ public class DDataGrid : DataGridView
             x2 = new Point(VisibleWidth, rows);
         }
         g.DrawLine(pen, x1, x2);
+        pen.Dispose();
+        brush.Dispose();
+        if (e == null)
+        {
+            g.Dispose();
+        }
 
     }
 
