@@ -457,7 +457,7 @@ namespace Talranor.UI
 			Label label = new Label();
 			label.Font = this.btnFont.Font;
 			Graphics graphics = label.CreateGraphics();
-			this.numLineLength.Value = (decimal)((this.videoWidth - 40) / (2 * (int)graphics.MeasureString(StringLookup.m7NilGmMVs(-843589129 >> 4 ^ -52726099), label.Font).Width));
+			this.numLineLength.Value = Math.Max(this.numLineLength.Minimum, Math.Min(this.numLineLength.Maximum, (decimal)((this.videoWidth - 40) / (2 * (int)graphics.MeasureString(StringLookup.m7NilGmMVs(-843589129 >> 4 ^ -52726099), label.Font).Width))));
 		}
 
 		public int[] GetVideoSize(string videoPath)

@@ -119,6 +119,10 @@ namespace Talranor.Tests
             Answer(FileName(Video), Field<Button>("btnOpenVideo").PerformClick);
             Assert.Equal(Video, Field<TextBox>("txtVideoFile").Text);
             Assert.Equal("640*360*6", Field<Label>("lblVideoInfo").Text);
+            string narrow = Path.Combine(Dir, "narrow.mp4"); // too narrow for the fewest characters a line
+            Run("ffmpeg", "-v error -y -f lavfi -i color=c=blue:s=160x120:d=1 \"" + narrow + "\"");
+            Answer(FileName(narrow), Field<Button>("btnOpenVideo").PerformClick);
+            Assert.Equal(10, Field<NumericUpDown>("numLineLength").Value);
         }
 
         [Fact]
