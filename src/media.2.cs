@@ -384,7 +384,7 @@ namespace Talranor.UI
                                 {
                                     for (int uq = n.Length / s, ur = 1; ur <= uq; ur++)
                                     {
-                                        n = n.Insert(s * ur + (ur - 2), "\\N");
+                                        n = n.Insert(s * ur + (ur - 1) * 2, "\\N");
                                     }
                                 }
                                 int un = 0;
@@ -409,7 +409,7 @@ namespace Talranor.UI
                                 if (ux > 0)
                                 {
                                     uw = dataStore.RemoveBetweenMarkers(n, "{\\", "}");
-                                    uw = n.Replace("\\N", "♭");
+                                    uw = uw.Replace("\\N", "♭");
                                     string[] vb = uw.Split('♭');
                                     WordSize(a.Cells["原文"].Style.Font, vb[0], ref uu, ref uv);
                                     uv += ux * uv * 2;
@@ -485,7 +485,7 @@ namespace Talranor.UI
                                 h = h.Replace(flatSymbol.ToString(), ResourceStrings.StringLookup.m7NilGmMVs(547721137 ^ 547747601));
                                 h = h + "\r\n";
                             }
-                            else if (a.Cells["ms"].Value.ToString().IndexOf("透明度闪烁") > 0)
+                            else if (a.Cells["ms"].Value.ToString().IndexOf("透明度闪烁") >= 0)
                             {
                                 h = h + r;
                                 if (a.Cells["external"].Value.ToString() == "渐入")
