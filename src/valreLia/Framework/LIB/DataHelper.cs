@@ -1198,7 +1198,7 @@ namespace Gradients
             {
                 foreach (DataGridViewRow dr in grid.SelectedRows)
                 {
-                    if (dr.IsNewRow) { return; }
+                    if (dr.IsNewRow) { continue; }
                     if (dr.DataBoundItem is DataRowView drv) { drv.Row.Table.Rows.Remove(drv.Row); } else grid.Rows.Remove(dr); // Mono removes only the grid row of a bound row
                 }
             }
@@ -1727,7 +1727,7 @@ namespace Gradients
                     {
                         if (_dataGridView.Columns[col].Visible)
                         {
-                            line.Append(_dataGridView.Rows[row].Cells[col].Value.ToString() + separator);
+                            line.Append(Convert.ToString(_dataGridView.Rows[row].Cells[col].Value) + separator);
                         }
                     }
                     sw.WriteLine(line.ToString());
@@ -1772,7 +1772,7 @@ namespace Gradients
                     {
                         if (_dataGridView.Columns[col].Visible)
                         {
-                            path = path + _dataGridView.Rows[row].Cells[col].Value.ToString() + separator;
+                            path = path + Convert.ToString(_dataGridView.Rows[row].Cells[col].Value) + separator;
                         }
                     }
                     path = path + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1631185164)) ^ -1631184906);
@@ -1794,7 +1794,7 @@ namespace Gradients
             conn.Open();
             try
             {
-                if (File.Exists(syTable)) { System.IO.File.Delete(syTable); }
+                try { new OleDbCommand("DROP TABLE " + syTable, conn).ExecuteNonQuery(); } catch (OleDbException) { }
                 //创建mbTable表，表结构与clName相同
                 OleDbCommand cout;
 
@@ -2039,11 +2039,11 @@ namespace Gradients
             _yPartsNum = Math.Ceiling(srcImage.Width / _xPartsNum);
 
             Bitmap Picture;
-            Size rSize1 = new Size(rSize.Width, rSize.Height);
+            Size rSize1 = new Size((int)_yPartsNum, (int)Parts);
 
             Picture = new Bitmap(rSize.Width, rSize.Height);
             x = (rSize.Width - rSize1.Width) / 2;
-            y = rSize.Height - rSize1.Height;
+            y = (rSize.Height - rSize1.Height) / 2;
             Graphics Myg = Graphics.FromImage(Picture);
             Myg.SmoothingMode = SmoothingMode.HighQuality;
             Myg.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
