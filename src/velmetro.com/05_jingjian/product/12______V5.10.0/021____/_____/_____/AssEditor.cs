@@ -186,7 +186,7 @@ namespace Talranor.UI
                 }
                 if (this.fileType == "LRC动态颜色")
                 {
-                    if (Convert.ToInt32(this.row_.Cells["特效"].Value) < 0 || Convert.ToInt32(this.row_.Cells["特效"].Value) > 11)
+                    if (Convert.ToInt32(this.row_.Cells["特效"].Value) < 0 || Convert.ToInt32(this.row_.Cells["特效"].Value) > 9)
                     {
                         this.row_.Cells["特效"].Value = 0;
                     }
@@ -243,6 +243,10 @@ namespace Talranor.UI
         private void BtnOk_Click(object sender, EventArgs e)
         {
             this.row_.Cells["原文"].Value = this.richText.Text.Trim();
+            if (this.fileType == "水印")
+            {
+                this.row_.Cells["w"].Value = this.timeSlot.Value;
+            }
             base.Close();
         }
         /// <summary>
@@ -410,7 +414,7 @@ namespace Talranor.UI
                 }
                 if (fontDialog.Font.Bold && text2.IndexOf("b1") < 0)
                 {
-                    text2 = text2.Replace("{\\fn", "{\\fn\\b1");
+                    text2 = text2.Replace("{\\fn", "{\\b1\\fn");
                 }
                 else
                 {
@@ -418,7 +422,7 @@ namespace Talranor.UI
                 }
                 if (fontDialog.Font.Italic && text2.IndexOf("i1") < 0)
                 {
-                    text2 = text2.Replace("{\\fn", "{\\fn\\i1");
+                    text2 = text2.Replace("{\\fn", "{\\i1\\fn");
                 }
                 else
                 {
@@ -426,7 +430,7 @@ namespace Talranor.UI
                 }
                 if (fontDialog.Font.Underline && text2.IndexOf("u1") < 0)
                 {
-                    text2 = text2.Replace("{\\fn", "{\\fn\\u1");
+                    text2 = text2.Replace("{\\fn", "{\\u1\\fn");
                 }
                 else
                 {
@@ -434,7 +438,7 @@ namespace Talranor.UI
                 }
                 if (fontDialog.Font.Strikeout && text2.IndexOf("s1") < 0)
                 {
-                    text2 = text2.Replace("{\\fn", "{\\fn\\s1");
+                    text2 = text2.Replace("{\\fn", "{\\s1\\fn");
                 }
                 else
                 {
@@ -479,7 +483,7 @@ namespace Talranor.UI
                 {
                     if (num3 >= 0)
                     {
-                        text2 = text2.Replace(str, "\\c&H" + this.ToAssColor(colorDialog.Color));
+                        text2 = text2.Replace(str, str + "\\c&H" + this.ToAssColor(colorDialog.Color));
                     }
                     else
                     {
@@ -490,7 +494,7 @@ namespace Talranor.UI
                 {
                     if (num3 >= 0)
                     {
-                        text2 = text2.Replace(str, "\\c&H" + this.ToAssColor(colorDialog.Color));
+                        text2 = text2.Replace(str, str + "\\c&H" + this.ToAssColor(colorDialog.Color));
                     }
                     else
                     {
