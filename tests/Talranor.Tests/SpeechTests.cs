@@ -26,7 +26,7 @@ namespace Talranor.Tests
         public SpeechTests()
         {
             media.Show();
-            Open(Video); // the grid's cells ask for an opened video (Form7's OnCellClick)
+            Open(Video); // the grid's cells ask for an opened video (OnCellClick)
         }
 
         void Open(string file)
