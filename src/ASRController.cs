@@ -23,7 +23,7 @@ namespace Talranor.UI
 				chunkFiles = new string[(totalSeconds + (remainder == 0 ? 0 : chunkLength - remainder)) / chunkLength];
 				for (int chunkIndex = 0; chunkIndex < chunkFiles.Length; chunkIndex++)
 				{
-					chunkFiles[chunkIndex] = StringLookup.m7NilGmMVs(~-1231043404 ^ 1231042367) + chunkIndex.ToString() + StringLookup.m7NilGmMVs(-(1631185164) ^ -1631184154);
+					chunkFiles[chunkIndex] = StringLookup.GetString(~-1231043404 ^ 1231042367) + chunkIndex.ToString() + StringLookup.GetString(-(1631185164) ^ -1631184154);
 				}
 				for (int splitIndex = 0; splitIndex < chunkFiles.Length; splitIndex++)
 				{
@@ -43,7 +43,7 @@ namespace Talranor.UI
 				{
 					continue;
 				}
-				cacheManager.StartConversationTranscription(chunkFiles[fileIndex], StringLookup.m7NilGmMVs(-1255225231 ^ -1255268141), formatCombo.SelectedValue.ToString(), 0);
+				cacheManager.StartConversationTranscription(chunkFiles[fileIndex], StringLookup.GetString(-1255225231 ^ -1255268141), formatCombo.SelectedValue.ToString(), 0);
 				int waitCount = 0;
 				while (cacheManager.GetRecognitionState() == 0)
 				{
@@ -52,7 +52,7 @@ namespace Talranor.UI
 					{
 						busyLabel.Visible = false;
 						SetControlsEnabled(true);
-						MessageBox.Show(StringLookup.m7NilGmMVs(1381588040 ^ 1381585118), StringLookup.m7NilGmMVs(~-1231043404 ^ 1231042979));
+						MessageBox.Show(StringLookup.GetString(1381588040 ^ 1381585118), StringLookup.GetString(~-1231043404 ^ 1231042979));
 						return;
 					}
 					waitCount++;
@@ -73,7 +73,7 @@ namespace Talranor.UI
 				{
 					busyLabel.Visible = false;
 					SetControlsEnabled(true);
-					MessageBox.Show(StringLookup.m7NilGmMVs(-(1717301458) ^ -1717304392), StringLookup.m7NilGmMVs(-(-327853146) ^ 327853746));
+					MessageBox.Show(StringLookup.GetString(-(1717301458) ^ -1717304392), StringLookup.GetString(-(-327853146) ^ 327853746));
 					return;
 				}
 				dataStore.CopyMatchingRows(dataTable, resultTable);
@@ -97,7 +97,7 @@ namespace Talranor.UI
 		{
 			if (string.IsNullOrEmpty(pathTextBox.Text))
 			{
-				MessageBox.Show(StringLookup.m7NilGmMVs(1439861937 ^ 1439860509), StringLookup.m7NilGmMVs(-1687297609 ^ -1687297185));
+				MessageBox.Show(StringLookup.GetString(1439861937 ^ 1439860509), StringLookup.GetString(-1687297609 ^ -1687297185));
 				return;
 			}
 			mediaPlayer.Ctlcontrols.stop();
@@ -109,11 +109,11 @@ namespace Talranor.UI
 				if (balanceAmount == decimal.Zero)
 				{
 					string accountKey = (Convert.ToString(apiClient.GetSpeechKey()) ?? string.Empty).Replace("'", "''");
-					DataTable priceTable = new SqlDataAccess().QueryDataTable(StringLookup.m7NilGmMVs(-116705510 >> 3 ^ -14578097) + accountKey + StringLookup.m7NilGmMVs(~1485116132 ^ -1485121805));
+					DataTable priceTable = new SqlDataAccess().QueryDataTable(StringLookup.GetString(-116705510 >> 3 ^ -14578097) + accountKey + StringLookup.GetString(~1485116132 ^ -1485121805));
 					if (priceTable.Rows.Count > 0)
 					{
-						balanceAmount = Convert.ToDecimal(priceTable.Rows[0][StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444597732)]);
-						feeAmount = Convert.ToDecimal(priceTable.Rows[0][StringLookup.m7NilGmMVs(-(-894236914) ^ 894177750)]);
+						balanceAmount = Convert.ToDecimal(priceTable.Rows[0][StringLookup.GetString(1958951015 ^ 584654481 ^ 1444597732)]);
+						feeAmount = Convert.ToDecimal(priceTable.Rows[0][StringLookup.GetString(-(-894236914) ^ 894177750)]);
 					}
 					else
 					{
@@ -125,13 +125,13 @@ namespace Talranor.UI
 				decimal cost = Math.Round(balanceAmount * ((decimal)videoDuration / 3600m), 2);
 				paymentClient.Text = string.Concat(new string[]
 				{
-					StringLookup.m7NilGmMVs(1901393228 + 159111818 ^ 2060461792),
-					balanceAmount.ToString(StringLookup.m7NilGmMVs(-180937371 ^ 2069418721 ^ -1905275024)),
-					StringLookup.m7NilGmMVs(-1941087447 ^ -1941065105),
-					feeAmount.ToString(StringLookup.m7NilGmMVs(-(869891733) ^ -869874235)),
-					StringLookup.m7NilGmMVs(1381588040 ^ 1381610768),
+					StringLookup.GetString(1901393228 + 159111818 ^ 2060461792),
+					balanceAmount.ToString(StringLookup.GetString(-180937371 ^ 2069418721 ^ -1905275024)),
+					StringLookup.GetString(-1941087447 ^ -1941065105),
+					feeAmount.ToString(StringLookup.GetString(-(869891733) ^ -869874235)),
+					StringLookup.GetString(1381588040 ^ 1381610768),
 					videoDuration.ToString(),
-					StringLookup.m7NilGmMVs(369356511 >> 5 ^ 11539610)
+					StringLookup.GetString(369356511 >> 5 ^ 11539610)
 				});
 				paymentClient.TotalAmount = cost < feeAmount ? feeAmount : cost;
 				paymentClient.ShowDialog();
@@ -144,20 +144,20 @@ namespace Talranor.UI
 			busyLabel.BringToFront();
 			busyLabel.Visible = true;
 			Application.DoEvents();
-			string outputPath = Application.StartupPath + StringLookup.m7NilGmMVs(unchecked(-727666884 - -1387466982) ^ 659803576) + DateTime.Now.ToString(StringLookup.m7NilGmMVs(-461661875 ^ -461663553)) + StringLookup.m7NilGmMVs(-143862685 ^ -143861647);
+			string outputPath = Application.StartupPath + StringLookup.GetString(unchecked(-727666884 - -1387466982) ^ 659803576) + DateTime.Now.ToString(StringLookup.GetString(-461661875 ^ -461663553)) + StringLookup.GetString(-143862685 ^ -143861647);
 			string extension = Path.GetExtension(currentPath).ToLower();
-			if (extension == StringLookup.m7NilGmMVs(-657633544 ^ -657636348)
-				|| extension == StringLookup.m7NilGmMVs(~181498274 ^ -181500587)
-				|| extension == StringLookup.m7NilGmMVs(49855292 << 6 ^ -1104231392)
-				|| extension == StringLookup.m7NilGmMVs(-1642167773 ^ -1642165961))
+			if (extension == StringLookup.GetString(-657633544 ^ -657636348)
+				|| extension == StringLookup.GetString(~181498274 ^ -181500587)
+				|| extension == StringLookup.GetString(49855292 << 6 ^ -1104231392)
+				|| extension == StringLookup.GetString(-1642167773 ^ -1642165961))
 			{
 				LaunchHiddenProcess(string.Concat(new string[]
 				{
-					StringLookup.m7NilGmMVs(-(869891733) ^ -869888651),
+					StringLookup.GetString(-(869891733) ^ -869888651),
 					currentPath,
-					StringLookup.m7NilGmMVs(1144559951 ^ 1144549417),
+					StringLookup.GetString(1144559951 ^ 1144549417),
 					outputPath,
-					StringLookup.m7NilGmMVs(-2014577752 ^ -2014580500)
+					StringLookup.GetString(-2014577752 ^ -2014580500)
 				}));
 				int pollCount = 1;
 				while (!File.Exists(outputPath))
@@ -165,7 +165,7 @@ namespace Talranor.UI
 					Thread.Sleep(1000);
 					if (pollCount > 20)
 					{
-						MessageBox.Show(StringLookup.m7NilGmMVs(~650945206 ^ -650922805), StringLookup.m7NilGmMVs(1957266983 ^ 1957266639));
+						MessageBox.Show(StringLookup.GetString(~650945206 ^ -650922805), StringLookup.GetString(1957266983 ^ 1957266639));
 						busyLabel.Visible = false;
 						SetControlsEnabled(true);
 						return;
@@ -192,8 +192,8 @@ namespace Talranor.UI
 			{
 				foreach (DataRow row in dataTable.Rows)
 				{
-					row[StringLookup.m7NilGmMVs(unchecked(1892787074 + -815267202) ^ 1077511538)] = StringLookup.m7NilGmMVs(472286411 ^ 472280405);
-					row[StringLookup.m7NilGmMVs(2073619321 ^ 2073608559)] = 1;
+					row[StringLookup.GetString(unchecked(1892787074 + -815267202) ^ 1077511538)] = StringLookup.GetString(472286411 ^ 472280405);
+					row[StringLookup.GetString(2073619321 ^ 2073608559)] = 1;
 				}
 			}
 			dataGrid.Refresh();

@@ -130,7 +130,7 @@ namespace Talranor.UI
                 h = h + "Dialogue: 0," + o + "," + q + ",Def,0,,{\\fn" + a.Cells["原文"].Style.Font.Name + "\\fs" + (a.Cells["原文"].Style.Font.Size * 0.75).ToString("#0.0#") + "\\c&H" + ColorToBgrText(toolbarComboBox.ForeColor) + "&\\move(" + (rf - re / 2d).ToString("#0.0#") + "," + rh + "," + (rc - re / 2d).ToString("#0.0#") + "," + rh + ")}" + toolbarComboBox.Text.Trim() + "\r\n";
                 for (int rp = 0; rp < n.Length; rp++)
                 {
-                    h = h + "Dialogue: 0," + o + "," + q + ",Def,0,," + r + ResourceStrings.StringLookup.m7NilGmMVs(1767058813 ^ 1767068995) + (rf + rp * re).ToString("#0.0#") + "," + c + ")\\alpha&HFF&\\t(" + (2d * ri * rp).ToString("#0.0#") + "," + (2d * ri * rp + ri).ToString("#0.0#") + ",\\alpha&H00&)\\t(" + (2d * ri * rp + ri).ToString("#0.0#") + "," + (2d * ri * (rp + 1)).ToString("#0.0#") + ",\\alpha&HFF&)}" + n.Substring(rp, 1) + "\r\n";
+                    h = h + "Dialogue: 0," + o + "," + q + ",Def,0,," + r + ResourceStrings.StringLookup.GetString(1767058813 ^ 1767068995) + (rf + rp * re).ToString("#0.0#") + "," + c + ")\\alpha&HFF&\\t(" + (2d * ri * rp).ToString("#0.0#") + "," + (2d * ri * rp + ri).ToString("#0.0#") + ",\\alpha&H00&)\\t(" + (2d * ri * rp + ri).ToString("#0.0#") + "," + (2d * ri * (rp + 1)).ToString("#0.0#") + ",\\alpha&HFF&)}" + n.Substring(rp, 1) + "\r\n";
                 }
             }
             else
@@ -355,11 +355,11 @@ namespace Talranor.UI
                             h = h + r.Replace("" + a.Cells["原文"].Style.Font.Size.ToString() + "\\c&H" + ColorToBgrText(a.Cells["原文"].Style.ForeColor) + "&", "" + a.Cells["原文"].Style.Font.Size.ToString() + "\\c&H" + ColorToBgrText(tv[ug]) + "&");
                             if (a.Cells["speed"].Value.ToString() == "1")
                             {
-                                h = h + ResourceStrings.StringLookup.m7NilGmMVs(1557602951 ^ 1557618531) + to + "," + (tp + tu * ug).ToString(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399533233)) + "," + tq.ToString(ResourceStrings.StringLookup.m7NilGmMVs(2073619321 ^ 2073619341)) + "," + (tp + tu * (ug + 1)).ToString(ResourceStrings.StringLookup.m7NilGmMVs(369356511 >> 5 ^ 11561346)) + ResourceStrings.StringLookup.m7NilGmMVs(1228700439 ^ 1228670689);
+                                h = h + ResourceStrings.StringLookup.GetString(1557602951 ^ 1557618531) + to + "," + (tp + tu * ug).ToString(ResourceStrings.StringLookup.GetString(unchecked(-(-1399543877)) ^ 1399533233)) + "," + tq.ToString(ResourceStrings.StringLookup.GetString(2073619321 ^ 2073619341)) + "," + (tp + tu * (ug + 1)).ToString(ResourceStrings.StringLookup.GetString(369356511 >> 5 ^ 11561346)) + ResourceStrings.StringLookup.GetString(1228700439 ^ 1228670689);
                             }
                             else
                             {
-                                h = h + ResourceStrings.StringLookup.m7NilGmMVs(1698760291 ^ 1698790279) + (to + tt * ug).ToString(ResourceStrings.StringLookup.m7NilGmMVs(1232114486 ^ 1232135618)) + "," + tp.ToString(ResourceStrings.StringLookup.m7NilGmMVs(869883231 >> 5 ^ 27180062)) + "," + (to + tt * (ug + 1)).ToString(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(139422547 + 1951919930) ^ 2091330681)) + "," + tr.ToString(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399533233)) + ")}";
+                                h = h + ResourceStrings.StringLookup.GetString(1698760291 ^ 1698790279) + (to + tt * ug).ToString(ResourceStrings.StringLookup.GetString(1232114486 ^ 1232135618)) + "," + tp.ToString(ResourceStrings.StringLookup.GetString(869883231 >> 5 ^ 27180062)) + "," + (to + tt * (ug + 1)).ToString(ResourceStrings.StringLookup.GetString(unchecked(139422547 + 1951919930) ^ 2091330681)) + "," + tr.ToString(ResourceStrings.StringLookup.GetString(unchecked(-(-1399543877)) ^ 1399533233)) + ")}";
                             }
                             h = h + n + "\r\n";
                         }
@@ -368,7 +368,7 @@ namespace Talranor.UI
                     {
                         if (m == 1)
                         {
-                            g = g.Replace(o + " - " + q, ResourceStrings.StringLookup.m7NilGmMVs(1485480013 << 1 ^ -1324007786));
+                            g = g.Replace(o + " - " + q, ResourceStrings.StringLookup.GetString(1485480013 << 1 ^ -1324007786));
                         }
                         ReplaceColorNames(ref n);
 
@@ -443,7 +443,7 @@ namespace Talranor.UI
                             }
                             else if (a.Cells["ms"].Value.ToString() == "全屏单行")
                             {
-                                h = h + "{\\an7\\fad(" + (e / 2).ToString(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1340068760 - -2143500759) ^ -811397733)) + "," + (e / 2).ToString(ResourceStrings.StringLookup.m7NilGmMVs(49855292 << 6 ^ -1104228364)) + ")" + "\\t(0," + e.ToString(ResourceStrings.StringLookup.m7NilGmMVs(1232114486 ^ 1232114626)) + ",\\fsp3)}";
+                                h = h + "{\\an7\\fad(" + (e / 2).ToString(ResourceStrings.StringLookup.GetString(unchecked(1340068760 - -2143500759) ^ -811397733)) + "," + (e / 2).ToString(ResourceStrings.StringLookup.GetString(49855292 << 6 ^ -1104228364)) + ")" + "\\t(0," + e.ToString(ResourceStrings.StringLookup.GetString(1232114486 ^ 1232114626)) + ",\\fsp3)}";
                                 h = h + r;
                                 h = h + n + "\r\n";
                             }
@@ -452,19 +452,19 @@ namespace Talranor.UI
                                 h = h + r;
                                 if (Convert.ToBoolean(a.Cells["双色"].Value))
                                 {
-                                    h = h + "{\\3c&H" + ColorToBgrText(a.Cells["底色"].Style.ForeColor) + "&\\bord3\\t(0," + (e / 2).ToString() + ",\\3c&H" + ColorToBgrText(a.Cells["原文"].Style.BackColor) + ResourceStrings.StringLookup.m7NilGmMVs(-26233970 ^ -26227368) + (e / 2).ToString() + "," + e.ToString() + ",\\3c&H" + ColorToBgrText(a.Cells["双色"].Style.BackColor) + "&)}";
+                                    h = h + "{\\3c&H" + ColorToBgrText(a.Cells["底色"].Style.ForeColor) + "&\\bord3\\t(0," + (e / 2).ToString() + ",\\3c&H" + ColorToBgrText(a.Cells["原文"].Style.BackColor) + ResourceStrings.StringLookup.GetString(-26233970 ^ -26227368) + (e / 2).ToString() + "," + e.ToString() + ",\\3c&H" + ColorToBgrText(a.Cells["双色"].Style.BackColor) + "&)}";
                                 }
                                 else
                                 {
-                                    h = h + "{\\3c&H" + ColorToBgrText(a.Cells["底色"].Style.ForeColor) + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-547915729 + -886972478) ^ -1434900193) + ColorToBgrText(a.Cells["原文"].Style.BackColor) + ResourceStrings.StringLookup.m7NilGmMVs(103043497 ^ 103034541);
+                                    h = h + "{\\3c&H" + ColorToBgrText(a.Cells["底色"].Style.ForeColor) + ResourceStrings.StringLookup.GetString(unchecked(-547915729 + -886972478) ^ -1434900193) + ColorToBgrText(a.Cells["原文"].Style.BackColor) + ResourceStrings.StringLookup.GetString(103043497 ^ 103034541);
                                 }
                                 h = h + n + "\r\n";
                             }
-                            else if (a.Cells["ms"].Value.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(49855292 << 6 ^ -1104221296))
+                            else if (a.Cells["ms"].Value.ToString() == ResourceStrings.StringLookup.GetString(49855292 << 6 ^ -1104221296))
                             {
-                                n = dataStore.RemoveBetweenMarkers(n, "{\\", ResourceStrings.StringLookup.m7NilGmMVs(-897071285 << 2 ^ 706688956));
+                                n = dataStore.RemoveBetweenMarkers(n, "{\\", ResourceStrings.StringLookup.GetString(-897071285 << 2 ^ 706688956));
                                 string vk = n;
-                                vk = vk.Replace(ResourceStrings.StringLookup.m7NilGmMVs(547721137 ^ 547747601), flatSymbol.ToString());
+                                vk = vk.Replace(ResourceStrings.StringLookup.GetString(547721137 ^ 547747601), flatSymbol.ToString());
                                 Color[] vl = GetColors(a.Cells["原文"].Style.ForeColor, a.Cells["原文"].Style.BackColor, vk.Length);
                                 if (Convert.ToBoolean(a.Cells["双色"].Value))
                                 {
@@ -482,7 +482,7 @@ namespace Talranor.UI
                                         h = h + vk.Substring(vn, 1);
                                     }
                                 }
-                                h = h.Replace(flatSymbol.ToString(), ResourceStrings.StringLookup.m7NilGmMVs(547721137 ^ 547747601));
+                                h = h.Replace(flatSymbol.ToString(), ResourceStrings.StringLookup.GetString(547721137 ^ 547747601));
                                 h = h + "\r\n";
                             }
                             else if (a.Cells["ms"].Value.ToString().IndexOf("透明度闪烁") >= 0)
@@ -505,37 +505,37 @@ namespace Talranor.UI
                             else if (a.Cells["ms"].Value.ToString() == "直播抽奖公告滚字效果")
                             {
                                 h = h + r;
-                                if (Convert.ToInt32(a.Cells[ResourceStrings.StringLookup.m7NilGmMVs(1484654652 ^ 1484661290)].Value) == 0)
+                                if (Convert.ToInt32(a.Cells[ResourceStrings.StringLookup.GetString(1484654652 ^ 1484661290)].Value) == 0)
                                 {
-                                    a.Cells[ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-1170216127 + 888040294) ^ -282166095)].Value = 3;
+                                    a.Cells[ResourceStrings.StringLookup.GetString(unchecked(-1170216127 + 888040294) ^ -282166095)].Value = 3;
                                 }
-                                h = h + ResourceStrings.StringLookup.m7NilGmMVs(-894095651 >> 3 ^ -111748427) + e.ToString(ResourceStrings.StringLookup.m7NilGmMVs(-1281668720 ^ -1419162496 ^ 418514404)) + ResourceStrings.StringLookup.m7NilGmMVs(-894095651 >> 3 ^ -111748443) + a.Cells[ResourceStrings.StringLookup.m7NilGmMVs(unchecked(773894509 - -1514353041) ^ -2006726424)].Value.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(-765056961 ^ -765044815) + a.Cells[ResourceStrings.StringLookup.m7NilGmMVs(902862492 ^ 1721412449 ^ 1397364715)].Value.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(~-1105377592 ^ 1105381013) + n + "\r\n";
+                                h = h + ResourceStrings.StringLookup.GetString(-894095651 >> 3 ^ -111748427) + e.ToString(ResourceStrings.StringLookup.GetString(-1281668720 ^ -1419162496 ^ 418514404)) + ResourceStrings.StringLookup.GetString(-894095651 >> 3 ^ -111748443) + a.Cells[ResourceStrings.StringLookup.GetString(unchecked(773894509 - -1514353041) ^ -2006726424)].Value.ToString() + ResourceStrings.StringLookup.GetString(-765056961 ^ -765044815) + a.Cells[ResourceStrings.StringLookup.GetString(902862492 ^ 1721412449 ^ 1397364715)].Value.ToString() + ResourceStrings.StringLookup.GetString(~-1105377592 ^ 1105381013) + n + "\r\n";
                             }
                             else if (a.Cells["ms"].Value.ToString() == "上移")
                             {
                                 h = h + r;
-                                if (Convert.ToInt32(a.Cells[ResourceStrings.StringLookup.m7NilGmMVs(-1645210846 << 1 ^ 1004538962)].Value) == 0)
+                                if (Convert.ToInt32(a.Cells[ResourceStrings.StringLookup.GetString(-1645210846 << 1 ^ 1004538962)].Value) == 0)
                                 {
-                                    a.Cells[ResourceStrings.StringLookup.m7NilGmMVs(-2020528797 ^ -2020538507)].Value = 3;
+                                    a.Cells[ResourceStrings.StringLookup.GetString(-2020528797 ^ -2020538507)].Value = 3;
                                 }
-                                h = h + ResourceStrings.StringLookup.m7NilGmMVs(1428984116 << 4 ^ 1388932336) + a.Cells[ResourceStrings.StringLookup.m7NilGmMVs(869883231 >> 5 ^ 27189500)].Value.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(62866640 ^ -141428734 ^ -198261998) + a.Cells[ResourceStrings.StringLookup.m7NilGmMVs(-1281668720 ^ -1419162496 ^ 418524934)].Value.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(-398642867 ^ -640457948 ^ 837692863) + n + "\r\n";
+                                h = h + ResourceStrings.StringLookup.GetString(1428984116 << 4 ^ 1388932336) + a.Cells[ResourceStrings.StringLookup.GetString(869883231 >> 5 ^ 27189500)].Value.ToString() + ResourceStrings.StringLookup.GetString(62866640 ^ -141428734 ^ -198261998) + a.Cells[ResourceStrings.StringLookup.GetString(-1281668720 ^ -1419162496 ^ 418524934)].Value.ToString() + ResourceStrings.StringLookup.GetString(-398642867 ^ -640457948 ^ 837692863) + n + "\r\n";
                             }
-                            else if (a.Cells["ms"].Value.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(-180937371 ^ 2069418721 ^ -1905263938))
+                            else if (a.Cells["ms"].Value.ToString() == ResourceStrings.StringLookup.GetString(-180937371 ^ 2069418721 ^ -1905263938))
                             {
-                                if (n.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(-461661875 ^ -461694635)) < 0 && n.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(~-1725528795 ^ 1725561596)) < 0 && n.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-1170216127 + 888040294) ^ -282143087)) < 0 && n.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(1103119529 ^ -896799928 ^ -1958006873)) < 0)
+                                if (n.IndexOf(ResourceStrings.StringLookup.GetString(-461661875 ^ -461694635)) < 0 && n.IndexOf(ResourceStrings.StringLookup.GetString(~-1725528795 ^ 1725561596)) < 0 && n.IndexOf(ResourceStrings.StringLookup.GetString(unchecked(-1170216127 + 888040294) ^ -282143087)) < 0 && n.IndexOf(ResourceStrings.StringLookup.GetString(1103119529 ^ -896799928 ^ -1958006873)) < 0)
                                 {
-                                    h = h + ResourceStrings.StringLookup.m7NilGmMVs(-180937371 ^ 2069418721 ^ -1905281094) + b + ResourceStrings.StringLookup.m7NilGmMVs(49855292 << 6 ^ -1104223050) + c + ResourceStrings.StringLookup.m7NilGmMVs(-1897745286 ^ -1897739212);
+                                    h = h + ResourceStrings.StringLookup.GetString(-180937371 ^ 2069418721 ^ -1905281094) + b + ResourceStrings.StringLookup.GetString(49855292 << 6 ^ -1104223050) + c + ResourceStrings.StringLookup.GetString(-1897745286 ^ -1897739212);
                                 }
                                 r = "";
-                                if (n.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(-613091529 ^ -613098377)) < 0)
+                                if (n.IndexOf(ResourceStrings.StringLookup.GetString(-613091529 ^ -613098377)) < 0)
                                 {
-                                    r = r + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-547915729 + -886972478) ^ -1434878799) + a.Cells["原文"].Style.Font.Name;
+                                    r = r + ResourceStrings.StringLookup.GetString(unchecked(-547915729 + -886972478) ^ -1434878799) + a.Cells["原文"].Style.Font.Name;
                                 }
                                 if (n.IndexOf("\\fs") < 0)
                                 {
                                     r = r + "\\fs" + a.Cells["原文"].Style.Font.Size.ToString();
                                 }
-                                if (n.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(948348110 ^ 948342660)) < 0)
+                                if (n.IndexOf(ResourceStrings.StringLookup.GetString(948348110 ^ 948342660)) < 0)
                                 {
                                     r = r + "\\c&H" + ColorToBgrText(a.Cells["原文"].Style.ForeColor) + "&";
                                 }
@@ -565,12 +565,12 @@ namespace Talranor.UI
                                 }
                                 if (r != "")
                                 {
-                                    r = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399550739) + r + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1717301458)) ^ -1717295682);
+                                    r = ResourceStrings.StringLookup.GetString(unchecked(-(-1399543877)) ^ 1399550739) + r + ResourceStrings.StringLookup.GetString(unchecked(-(1717301458)) ^ -1717295682);
                                 }
                                 h = h + r;
-                                if (n.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(778015568 + -1595833200) ^ -817784904)) >= 0)
+                                if (n.IndexOf(ResourceStrings.StringLookup.GetString(unchecked(778015568 + -1595833200) ^ -817784904)) >= 0)
                                 {
-                                    h = h.Replace(ResourceStrings.StringLookup.m7NilGmMVs(-1642167773 ^ -1642138135) + ColorToBgrText(a.Cells["原文"].Style.ForeColor) + ResourceStrings.StringLookup.m7NilGmMVs(472286411 ^ 472297341), ResourceStrings.StringLookup.m7NilGmMVs(1957266983 ^ 1957294573) + ColorToBgrText(a.Cells["原文"].Style.ForeColor) + ResourceStrings.StringLookup.m7NilGmMVs(~1727085830 ^ -1727089357) + ColorToBgrText(a.Cells["原文"].Style.BackColor));
+                                    h = h.Replace(ResourceStrings.StringLookup.GetString(-1642167773 ^ -1642138135) + ColorToBgrText(a.Cells["原文"].Style.ForeColor) + ResourceStrings.StringLookup.GetString(472286411 ^ 472297341), ResourceStrings.StringLookup.GetString(1957266983 ^ 1957294573) + ColorToBgrText(a.Cells["原文"].Style.ForeColor) + ResourceStrings.StringLookup.GetString(~1727085830 ^ -1727089357) + ColorToBgrText(a.Cells["原文"].Style.BackColor));
                                 }
                                 ReplaceColorNames(ref n);
                                 h = h + n + "\r\n";

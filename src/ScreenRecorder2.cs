@@ -31,19 +31,19 @@ namespace VideoCapture
             try
             {
                 var labels = result.Item2
-                    .Where(t => t.StartsWith(StringLookup.m7NilGmMVs(unchecked(-727666884 - -1387466982) ^ 659761810)) && (t.Contains(StringLookup.m7NilGmMVs(unchecked(-159671270 - 1025345620) ^ -1184958202)) || t.Contains(StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 755997133))))
+                    .Where(t => t.StartsWith(StringLookup.GetString(unchecked(-727666884 - -1387466982) ^ 659761810)) && (t.Contains(StringLookup.GetString(unchecked(-159671270 - 1025345620) ^ -1184958202)) || t.Contains(StringLookup.GetString(1511974463 >> 1 ^ 755997133))))
                     .Select(t =>
                     {
                         try
                         {
-                            var startMarker = StringLookup.m7NilGmMVs(-389299027 ^ -389337527);
-                            var endMarker = StringLookup.m7NilGmMVs(-1941031427 << 2 ^ 825769242);
+                            var startMarker = StringLookup.GetString(-389299027 ^ -389337527);
+                            var endMarker = StringLookup.GetString(-1941031427 << 2 ^ 825769242);
                             var start = t.IndexOf(startMarker, StringComparison.CurrentCulture) + startMarker.Length;
                             var end = t.IndexOf(endMarker, StringComparison.CurrentCulture);
                             var text = t.Substring(start, end - start);
-                            if (t.Contains(StringLookup.m7NilGmMVs(2073619321 ^ 2073559481)))
+                            if (t.Contains(StringLookup.GetString(2073619321 ^ 2073559481)))
                                 return new ModeLabel(DeviceType.Video, text);
-                            if (t.Contains(StringLookup.m7NilGmMVs(unchecked(-1170216127 + 888040294) ^ -282149771)))
+                            if (t.Contains(StringLookup.GetString(unchecked(-1170216127 + 888040294) ^ -282149771)))
                                 return new ModeLabel(DeviceType.Audio, text);
                         }
                         catch
@@ -80,26 +80,26 @@ namespace VideoCapture
             try
             {
                 var resolutions = result.Item2.Where(t =>
-                                              t.StartsWith(StringLookup.m7NilGmMVs(135369021 ^ 135363469))
-                                              && t.Contains(StringLookup.m7NilGmMVs(2013967417 ^ 2013945537))
+                                              t.StartsWith(StringLookup.GetString(135369021 ^ 135363469))
+                                              && t.Contains(StringLookup.GetString(2013967417 ^ 2013945537))
                                     )
                                    .Select(t =>
                                            {
                                                try
                                                {
-                                                   var key = StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399567037);
+                                                   var key = StringLookup.GetString(unchecked(-(-1399543877)) ^ 1399567037);
                                                    var index = t.IndexOf(key, StringComparison.CurrentCulture);
                                                    var rest = t.Substring(index + key.Length);
-                                                   index = rest.IndexOf(StringLookup.m7NilGmMVs(1376627474 >> 4 ^ 86038453), StringComparison.CurrentCulture);
+                                                   index = rest.IndexOf(StringLookup.GetString(1376627474 >> 4 ^ 86038453), StringComparison.CurrentCulture);
                                                    var label = rest.Substring(0, index).TrimEnd();
-                                                   key = StringLookup.m7NilGmMVs(1485480013 << 1 ^ -1323979892);
+                                                   key = StringLookup.GetString(1485480013 << 1 ^ -1323979892);
                                                    index = rest.IndexOf(key, StringComparison.CurrentCulture);
                                                    rest = rest.Substring(index + key.Length);
-                                                   index = rest.IndexOf(StringLookup.m7NilGmMVs(-286603341 ^ -286603591), StringComparison.CurrentCulture);
+                                                   index = rest.IndexOf(StringLookup.GetString(-286603341 ^ -286603591), StringComparison.CurrentCulture);
                                                    rest = rest.Substring(index + 1);
-                                                   index = rest.IndexOf(StringLookup.m7NilGmMVs(-657633544 ^ -657611300), StringComparison.CurrentCulture);
+                                                   index = rest.IndexOf(StringLookup.GetString(-657633544 ^ -657611300), StringComparison.CurrentCulture);
                                                    var dimensionText = rest.Substring(0, index).TrimStart().TrimEnd();
-                                                   index = rest.IndexOf(StringLookup.m7NilGmMVs(-1292912344 >> 3 ^ -161614289), StringComparison.CurrentCulture);
+                                                   index = rest.IndexOf(StringLookup.GetString(-1292912344 >> 3 ^ -161614289), StringComparison.CurrentCulture);
                                                    var numberText = rest.Substring(index + 1);
                                                    var number = int.Parse(numberText);
                                                    var resolution = new Resolution();
@@ -141,7 +141,7 @@ namespace VideoCapture
             try
             {
                 var lines = result.Item2.Select(t => t.Trim())
-                    .Where(t => t.StartsWith(StringLookup.m7NilGmMVs(-398642867 ^ -640457948 ^ 837702887)) && (t.Contains(StringLookup.m7NilGmMVs(-850085727 ^ -850111601)) || t.Contains(StringLookup.m7NilGmMVs(~-1231043404 ^ 1231081587)) || t.Contains(StringLookup.m7NilGmMVs(unchecked(1339617338 + 524807399) ^ 1864382051))))
+                    .Where(t => t.StartsWith(StringLookup.GetString(-398642867 ^ -640457948 ^ 837702887)) && (t.Contains(StringLookup.GetString(-850085727 ^ -850111601)) || t.Contains(StringLookup.GetString(~-1231043404 ^ 1231081587)) || t.Contains(StringLookup.GetString(unchecked(1339617338 + 524807399) ^ 1864382051))))
                     .Select(t =>
                             {
                                 var line = new LogLine();
@@ -170,15 +170,15 @@ namespace VideoCapture
             RecordAndCopy(string toolPath, string firstInput, string secondInput, string optionA, string optionB, string workspaceFolder, int compressionRate = 0)
         {
             var outputFolder = string.IsNullOrWhiteSpace(workspaceFolder) ? Path.GetDirectoryName(toolPath) ?? string.Empty : workspaceFolder;
-            VideoPath = Path.Combine(outputFolder, string.Format(StringLookup.m7NilGmMVs(~650945206 ^ -650928843), DateTime.Now));
-            var arguments = "-f dshow -i video=\"" + firstInput + StringLookup.m7NilGmMVs(~181498274 ^ -181514619) + secondInput + StringLookup.m7NilGmMVs(1975706706 ^ 1975709462);
-            if (!string.IsNullOrWhiteSpace(optionB)) arguments = arguments + StringLookup.m7NilGmMVs(~-202139236 ^ 202164903) + optionB;
+            VideoPath = Path.Combine(outputFolder, string.Format(StringLookup.GetString(~650945206 ^ -650928843), DateTime.Now));
+            var arguments = "-f dshow -i video=\"" + firstInput + StringLookup.GetString(~181498274 ^ -181514619) + secondInput + StringLookup.GetString(1975706706 ^ 1975709462);
+            if (!string.IsNullOrWhiteSpace(optionB)) arguments = arguments + StringLookup.GetString(~-202139236 ^ 202164903) + optionB;
 
-            if (!string.IsNullOrWhiteSpace(optionA)) arguments = arguments + StringLookup.m7NilGmMVs(-1941031427 << 2 ^ 825785120) + optionA;
+            if (!string.IsNullOrWhiteSpace(optionA)) arguments = arguments + StringLookup.GetString(-1941031427 << 2 ^ 825785120) + optionA;
 
-            if (compressionRate > 0) arguments = string.Format(StringLookup.m7NilGmMVs(unchecked(-547915729 + -886972478) ^ -1434872033), arguments, compressionRate);
+            if (compressionRate > 0) arguments = string.Format(StringLookup.GetString(unchecked(-547915729 + -886972478) ^ -1434872033), arguments, compressionRate);
 
-            arguments = arguments + StringLookup.m7NilGmMVs(unchecked(-1170216127 + 888040294) ^ -282174557) + VideoPath;
+            arguments = arguments + StringLookup.GetString(unchecked(-1170216127 + 888040294) ^ -282174557) + VideoPath;
 
             Debug.WriteLine(arguments);
             return StartProcess(toolPath, outputFolder, arguments);
@@ -189,13 +189,13 @@ namespace VideoCapture
             StartRecording(string toolPath, string input, string option, string workspaceFolder, int compressionRate = 0)
         {
             var outputFolder = string.IsNullOrWhiteSpace(workspaceFolder) ? Path.GetDirectoryName(toolPath) ?? string.Empty : workspaceFolder;
-            VideoPath = Path.Combine(outputFolder, string.Format(StringLookup.m7NilGmMVs(1560120181 ^ 1560103689), DateTime.Now));
-            var arguments = "-f dshow -i audio=\"" + input + StringLookup.m7NilGmMVs(-1964128796 ^ -1964178218);
-            if (!string.IsNullOrWhiteSpace(option)) arguments = arguments + StringLookup.m7NilGmMVs(unchecked(773894509 - -1514353041) ^ -2006757830) + option;
+            VideoPath = Path.Combine(outputFolder, string.Format(StringLookup.GetString(1560120181 ^ 1560103689), DateTime.Now));
+            var arguments = "-f dshow -i audio=\"" + input + StringLookup.GetString(-1964128796 ^ -1964178218);
+            if (!string.IsNullOrWhiteSpace(option)) arguments = arguments + StringLookup.GetString(unchecked(773894509 - -1514353041) ^ -2006757830) + option;
 
-            if (compressionRate > 0) arguments = string.Format(StringLookup.m7NilGmMVs(unchecked(-(1323542429)) ^ -1323526003), arguments, compressionRate);
+            if (compressionRate > 0) arguments = string.Format(StringLookup.GetString(unchecked(-(1323542429)) ^ -1323526003), arguments, compressionRate);
 
-            arguments = arguments + StringLookup.m7NilGmMVs(unchecked(2070619872 + 1216930986) ^ -1007417714) + VideoPath;
+            arguments = arguments + StringLookup.GetString(unchecked(2070619872 + 1216930986) ^ -1007417714) + VideoPath;
 
             return StartProcess(toolPath, outputFolder, arguments);
         }
@@ -235,7 +235,7 @@ namespace VideoCapture
         {
             if (recordingProcess != null && !recordingProcess.HasExited)
             {
-                recordingProcess.StandardInput.WriteLine(StringLookup.m7NilGmMVs(1975706706 ^ 1975667054));
+                recordingProcess.StandardInput.WriteLine(StringLookup.GetString(1975706706 ^ 1975667054));
                 recordingProcess.WaitForExit();
                 recordingProcess.Close();
             }

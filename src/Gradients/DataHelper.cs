@@ -46,7 +46,7 @@ namespace Gradients
                 }
                 catch
                 {
-                    MessageBox.Show(i.ToString(), ResourceStrings.StringLookup.m7NilGmMVs(2013967417 ^ 2013932381)); 
+                    MessageBox.Show(i.ToString(), ResourceStrings.StringLookup.GetString(2013967417 ^ 2013932381)); 
                 }
             }
            dgv1.ReadOnly = dgv.ReadOnly;
@@ -54,9 +54,9 @@ namespace Gradients
         }
         public void HideColumnByName(DataGridView grid)
         {
-            if (grid.Columns.Contains(ResourceStrings.StringLookup.m7NilGmMVs(-371641701 ^ -371610337)))
+            if (grid.Columns.Contains(ResourceStrings.StringLookup.GetString(-371641701 ^ -371610337)))
             {
-                grid.Columns[ResourceStrings.StringLookup.m7NilGmMVs(~-760027744 ^ 760055259)].Visible = false;
+                grid.Columns[ResourceStrings.StringLookup.GetString(~-760027744 ^ 760055259)].Visible = false;
             }
         }
         public void ApplyColumnSettingsFromTable(DataGridView grid, DataTable settings)
@@ -67,10 +67,10 @@ namespace Gradients
                 {
                     foreach (DataRow row in settings.Rows)
                     {
-                       if (column.Name.ToUpper() == row[ResourceStrings.StringLookup.m7NilGmMVs(1833002233 ^ 1833001485)].ToString().ToUpper())
+                       if (column.Name.ToUpper() == row[ResourceStrings.StringLookup.GetString(1833002233 ^ 1833001485)].ToString().ToUpper())
                        {
-                          column.HeaderText = row[ResourceStrings.StringLookup.m7NilGmMVs(1957266983 ^ 1957239221)].ToString();
-                          if (Convert.ToInt32(row[ResourceStrings.StringLookup.m7NilGmMVs(-1645210846 << 1 ^ 1004541070)]) == 0) { column.Width = column.MinimumWidth * 8; } else { column.Width = System.Convert.ToInt32(row[ResourceStrings.StringLookup.m7NilGmMVs(-807359981 ^ -807364391)]); }                
+                          column.HeaderText = row[ResourceStrings.StringLookup.GetString(1957266983 ^ 1957239221)].ToString();
+                          if (Convert.ToInt32(row[ResourceStrings.StringLookup.GetString(-1645210846 << 1 ^ 1004541070)]) == 0) { column.Width = column.MinimumWidth * 8; } else { column.Width = System.Convert.ToInt32(row[ResourceStrings.StringLookup.GetString(-807359981 ^ -807364391)]); }                
                        }
                     }
                 }
@@ -89,11 +89,11 @@ namespace Gradients
                 {
                     for (int i = 0; i < dataTable.Rows.Count; i++)
                     {
-                        if (dataGridView.Columns[j].Name.ToString().ToUpper() == dataTable.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-1130661606)) ^ 1130659858)].ToString().ToUpper())
+                        if (dataGridView.Columns[j].Name.ToString().ToUpper() == dataTable.Rows[i][ResourceStrings.StringLookup.GetString(unchecked(-(-1130661606)) ^ 1130659858)].ToString().ToUpper())
                         {
                             //参照列名
 
-                            dataGridView.Columns[j].HeaderText = dataTable.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(1112318318 << 3 ^ 308647138)].ToString();
+                            dataGridView.Columns[j].HeaderText = dataTable.Rows[i][ResourceStrings.StringLookup.GetString(1112318318 << 3 ^ 308647138)].ToString();
                         }
                     }
                 }
@@ -105,9 +105,9 @@ namespace Gradients
             {
                 for (int j = 0; j < dtXR.Columns.Count; j++)
                 {
-                    if (dtXR.Columns[j].ColumnName.ToString().ToUpper() == dtCS.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-1130661606)) ^ 1130659858)].ToString().ToUpper())
+                    if (dtXR.Columns[j].ColumnName.ToString().ToUpper() == dtCS.Rows[i][ResourceStrings.StringLookup.GetString(unchecked(-(-1130661606)) ^ 1130659858)].ToString().ToUpper())
                     {
-                        dtXR.Columns[j].ColumnName = dtCS.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(~650945206 ^ -650919205)].ToString();
+                        dtXR.Columns[j].ColumnName = dtCS.Rows[i][ResourceStrings.StringLookup.GetString(~650945206 ^ -650919205)].ToString();
                     }
                 }
             }
@@ -121,22 +121,22 @@ namespace Gradients
             int hasSecondSource = 0;
             for (int ai = 0; ai < dt.Columns.Count; ai++)
             {
-                if (dt.Columns[ai].ColumnName.Trim().ToUpper() == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-727666884 - -1387466982) ^ 659775360)) { addFirst = 0; }
-                if (dt.Columns[ai].ColumnName.Trim().ToUpper() == ResourceStrings.StringLookup.m7NilGmMVs(~1485116132 ^ -1485147473)) { hasFirstSource = 1; }
-                if (dt.Columns[ai].ColumnName.Trim().ToUpper() == ResourceStrings.StringLookup.m7NilGmMVs(-116705510 >> 3 ^ -14550749)) { addSecond = 0; }
-                if (dt.Columns[ai].ColumnName.Trim().ToUpper() == ResourceStrings.StringLookup.m7NilGmMVs(-1897745286 ^ -1897780312)) { hasSecondSource = 1; }
+                if (dt.Columns[ai].ColumnName.Trim().ToUpper() == ResourceStrings.StringLookup.GetString(unchecked(-727666884 - -1387466982) ^ 659775360)) { addFirst = 0; }
+                if (dt.Columns[ai].ColumnName.Trim().ToUpper() == ResourceStrings.StringLookup.GetString(~1485116132 ^ -1485147473)) { hasFirstSource = 1; }
+                if (dt.Columns[ai].ColumnName.Trim().ToUpper() == ResourceStrings.StringLookup.GetString(-116705510 >> 3 ^ -14550749)) { addSecond = 0; }
+                if (dt.Columns[ai].ColumnName.Trim().ToUpper() == ResourceStrings.StringLookup.GetString(-1897745286 ^ -1897780312)) { hasSecondSource = 1; }
             }
 
             if (addFirst + addSecond == 0) { return; }
 
-            if (addFirst == 1) { dt.Columns.Add(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(778015568 + -1595833200) ^ -817788862), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225))); }
-            if (addSecond == 1) { dt.Columns.Add(ResourceStrings.StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444591926), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225))); }
+            if (addFirst == 1) { dt.Columns.Add(ResourceStrings.StringLookup.GetString(unchecked(778015568 + -1595833200) ^ -817788862), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225))); }
+            if (addSecond == 1) { dt.Columns.Add(ResourceStrings.StringLookup.GetString(1958951015 ^ 584654481 ^ 1444591926), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225))); }
 
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                if (dt.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(-1037144480 ^ -1037110828)].ToString().Trim() != "")
-                    if (dt.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(1557602951 ^ 1557642547)].ToString().Trim() != "" && hasFirstSource==1) { dt.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(811053438 ^ 811019996)] = dt.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(-415644140 ^ -415671904)].ToString().Trim() + ResourceStrings.StringLookup.m7NilGmMVs(1957266983 ^ 1957239289) + dt.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-159671270 - 1025345620) ^ -1184986078)].ToString().Trim(); }
-                 if (dt.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(49855292 << 6 ^ -1104260910)].ToString().Trim() != "" && hasSecondSource==1) { dt.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(1718612772 ^ 1718578404)] = dt.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(436705053 << 1 ^ 873443816)].ToString().Trim() + ResourceStrings.StringLookup.m7NilGmMVs(1982243965 << 5 ^ -992735106) + dt.Rows[i][ResourceStrings.StringLookup.m7NilGmMVs(~-760027744 ^ 760055209)].ToString().Trim(); }
+                if (dt.Rows[i][ResourceStrings.StringLookup.GetString(-1037144480 ^ -1037110828)].ToString().Trim() != "")
+                    if (dt.Rows[i][ResourceStrings.StringLookup.GetString(1557602951 ^ 1557642547)].ToString().Trim() != "" && hasFirstSource==1) { dt.Rows[i][ResourceStrings.StringLookup.GetString(811053438 ^ 811019996)] = dt.Rows[i][ResourceStrings.StringLookup.GetString(-415644140 ^ -415671904)].ToString().Trim() + ResourceStrings.StringLookup.GetString(1957266983 ^ 1957239289) + dt.Rows[i][ResourceStrings.StringLookup.GetString(unchecked(-159671270 - 1025345620) ^ -1184986078)].ToString().Trim(); }
+                 if (dt.Rows[i][ResourceStrings.StringLookup.GetString(49855292 << 6 ^ -1104260910)].ToString().Trim() != "" && hasSecondSource==1) { dt.Rows[i][ResourceStrings.StringLookup.GetString(1718612772 ^ 1718578404)] = dt.Rows[i][ResourceStrings.StringLookup.GetString(436705053 << 1 ^ 873443816)].ToString().Trim() + ResourceStrings.StringLookup.GetString(1982243965 << 5 ^ -992735106) + dt.Rows[i][ResourceStrings.StringLookup.GetString(~-760027744 ^ 760055209)].ToString().Trim(); }
             }
         }
 
@@ -326,13 +326,13 @@ namespace Gradients
             for (int i = 0; i < dt.Columns.Count; i++)
             {
 
-                if (dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(-1589125145 << 4 ^ 343801574) || dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 756011799) || dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(-558377065 ^ -558377153) || dt.Columns[i].DataType.Name.ToString().Substring(0, 3) == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(2070619872 + 1216930986) ^ -1007416526))
+                if (dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.GetString(-1589125145 << 4 ^ 343801574) || dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.GetString(1511974463 >> 1 ^ 756011799) || dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.GetString(-558377065 ^ -558377153) || dt.Columns[i].DataType.Name.ToString().Substring(0, 3) == ResourceStrings.StringLookup.GetString(unchecked(2070619872 + 1216930986) ^ -1007416526))
                 {
-                    dr[dt.Columns[i].ColumnName.Trim()] = dt.Compute(funstr + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(537208697 + 1051527463) ^ 1588728610) + dt.Columns[i].ColumnName.ToString().Trim() + ResourceStrings.StringLookup.m7NilGmMVs(1898400519 ^ 1898400745), express);
-                    if (funstr.ToUpper() == ResourceStrings.StringLookup.m7NilGmMVs(1453936581 << 6 ^ -1437380262)) { try { dr[dt.Columns[i].ColumnName.ToString().Trim()] = System.Math.Round(Convert.ToDecimal(dr[dt.Columns[i].ColumnName.ToString().Trim()]), 3); } catch { } }
+                    dr[dt.Columns[i].ColumnName.Trim()] = dt.Compute(funstr + ResourceStrings.StringLookup.GetString(unchecked(537208697 + 1051527463) ^ 1588728610) + dt.Columns[i].ColumnName.ToString().Trim() + ResourceStrings.StringLookup.GetString(1898400519 ^ 1898400745), express);
+                    if (funstr.ToUpper() == ResourceStrings.StringLookup.GetString(1453936581 << 6 ^ -1437380262)) { try { dr[dt.Columns[i].ColumnName.ToString().Trim()] = System.Math.Round(Convert.ToDecimal(dr[dt.Columns[i].ColumnName.ToString().Trim()]), 3); } catch { } }
                 }
             }
-            dr[sign] = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(537208697 + 1051527463) ^ 1588760708);
+            dr[sign] = ResourceStrings.StringLookup.GetString(unchecked(537208697 + 1051527463) ^ 1588760708);
             dt.Rows.Add(dr);
         }
         public DataTable GroupAggregateTable(DataTable dt, string key, string sumFun, string[] val, string other, int str, int DefDt)
@@ -353,18 +353,18 @@ namespace Gradients
 
             for (int i = 0; i < values.Rows.Count; i++)
             {
-                if (other != "") { filter = other + ResourceStrings.StringLookup.m7NilGmMVs(1557602951 ^ 1557627561) + key + ResourceStrings.StringLookup.m7NilGmMVs(-180937371 ^ 2069418721 ^ -1905299528) + values.Rows[i][0].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(781496420 ^ 781486988); }
-                else { filter = key + ResourceStrings.StringLookup.m7NilGmMVs(781496420 ^ 781455448) + values.Rows[i][0].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(902862492 ^ 1721412449 ^ 1397360149); }
+                if (other != "") { filter = other + ResourceStrings.StringLookup.GetString(1557602951 ^ 1557627561) + key + ResourceStrings.StringLookup.GetString(-180937371 ^ 2069418721 ^ -1905299528) + values.Rows[i][0].ToString() + ResourceStrings.StringLookup.GetString(781496420 ^ 781486988); }
+                else { filter = key + ResourceStrings.StringLookup.GetString(781496420 ^ 781455448) + values.Rows[i][0].ToString() + ResourceStrings.StringLookup.GetString(902862492 ^ 1721412449 ^ 1397360149); }
                 DataRow dr = resut.NewRow();
         
                 for (int jj = 0; jj < val.Length; jj++)
                 {
-                    dr[val[jj].ToString()] = dt.Compute(sumFun + ResourceStrings.StringLookup.m7NilGmMVs(1563438798 ^ 1563430220) + val[jj].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(-1687297609 ^ -1687297703), filter);
+                    dr[val[jj].ToString()] = dt.Compute(sumFun + ResourceStrings.StringLookup.GetString(1563438798 ^ 1563430220) + val[jj].ToString() + ResourceStrings.StringLookup.GetString(-1687297609 ^ -1687297703), filter);
                 }
                 if (str == 0)
                     dr[key] = values.Rows[i][0].ToString(); 
                 else
-                    dr[key] = values.Rows[i][0].ToString().Trim() + ResourceStrings.StringLookup.m7NilGmMVs(1428984116 << 4 ^ 1388950276); //如果是合计行，修改为“合计”
+                    dr[key] = values.Rows[i][0].ToString().Trim() + ResourceStrings.StringLookup.GetString(1428984116 << 4 ^ 1388950276); //如果是合计行，修改为“合计”
                 
                 resut.Rows.Add(dr);
             }
@@ -372,7 +372,7 @@ namespace Gradients
             if (DefDt == 0) { return resut; };
             foreach (DataRow item in resut.Rows) { dt.ImportRow(item); }
             dataView = dt.DefaultView;
-            dataView.Sort = key + ResourceStrings.StringLookup.m7NilGmMVs(-1329663125 ^ -1329704133);
+            dataView.Sort = key + ResourceStrings.StringLookup.GetString(-1329663125 ^ -1329704133);
             data = new DataTable();
             data = dt.Clone();
             foreach (DataRow dr in dataView.ToTable().Rows)
@@ -398,13 +398,13 @@ namespace Gradients
 
 
             emp = new DataTable();
-            emp.Columns.AddRange(new DataColumn[] { new DataColumn(ResourceStrings.StringLookup.m7NilGmMVs(-657633544 ^ -657635316), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225))) });
+            emp.Columns.AddRange(new DataColumn[] { new DataColumn(ResourceStrings.StringLookup.GetString(-657633544 ^ -657635316), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225))) });
             for (int i = 0; i < dt.Columns.Count; i++)
             {
-                if (dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(1381588040 ^ 1381588190)
+                if (dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.GetString(1381588040 ^ 1381588190)
              ||
-                    dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(902862492 ^ 1721412449 ^ 1397374293) ||
-                    dt.Columns[i].DataType.Name.ToString().Substring(0, 3) == ResourceStrings.StringLookup.m7NilGmMVs(~181498274 ^ -181498139)
+                    dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.GetString(902862492 ^ 1721412449 ^ 1397374293) ||
+                    dt.Columns[i].DataType.Name.ToString().Substring(0, 3) == ResourceStrings.StringLookup.GetString(~181498274 ^ -181498139)
                    ) { emp.Rows.Add(new object[] { dt.Columns[i].ColumnName.ToString().Trim() }); }
             }
             resut = dt.Clone();
@@ -412,18 +412,18 @@ namespace Gradients
             filter = "";
             for (int i = 0; i < values.Rows.Count; i++)
             {
-                filter = key + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1323542429)) ^ -1323501473) + values.Rows[i][0].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(-873864238 ^ 1030908785 ^ -157568181);
-                if (other != "") { filter = filter + ResourceStrings.StringLookup.m7NilGmMVs(-180937371 ^ 2069418721 ^ -1905299542) + other; }
+                filter = key + ResourceStrings.StringLookup.GetString(unchecked(-(1323542429)) ^ -1323501473) + values.Rows[i][0].ToString() + ResourceStrings.StringLookup.GetString(-873864238 ^ 1030908785 ^ -157568181);
+                if (other != "") { filter = filter + ResourceStrings.StringLookup.GetString(-180937371 ^ 2069418721 ^ -1905299542) + other; }
                 DataRow dr = resut.NewRow();
                 foreach (DataRow item in emp.Rows)
                 {
-                    dr[item[ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-547915729 + -886972478) ^ -1434889979)].ToString()] = dt.Compute(sumFun + ResourceStrings.StringLookup.m7NilGmMVs(-1037144480 ^ -1037152798) + item[ResourceStrings.StringLookup.m7NilGmMVs(103043497 ^ 103044957)].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-1170216127 + 888040294) ^ -282175927), filter);
-                    if (sumFun.ToUpper() == ResourceStrings.StringLookup.m7NilGmMVs(-2014577752 ^ -2014618702)) { dr[item[ResourceStrings.StringLookup.m7NilGmMVs(unchecked(778015568 + -1595833200) ^ -817819372)].ToString()] = System.Math.Round(Convert.ToDecimal(dr[item[ResourceStrings.StringLookup.m7NilGmMVs(1381588040 ^ 1381587644)].ToString()]), 3); }
+                    dr[item[ResourceStrings.StringLookup.GetString(unchecked(-547915729 + -886972478) ^ -1434889979)].ToString()] = dt.Compute(sumFun + ResourceStrings.StringLookup.GetString(-1037144480 ^ -1037152798) + item[ResourceStrings.StringLookup.GetString(103043497 ^ 103044957)].ToString() + ResourceStrings.StringLookup.GetString(unchecked(-1170216127 + 888040294) ^ -282175927), filter);
+                    if (sumFun.ToUpper() == ResourceStrings.StringLookup.GetString(-2014577752 ^ -2014618702)) { dr[item[ResourceStrings.StringLookup.GetString(unchecked(778015568 + -1595833200) ^ -817819372)].ToString()] = System.Math.Round(Convert.ToDecimal(dr[item[ResourceStrings.StringLookup.GetString(1381588040 ^ 1381587644)].ToString()]), 3); }
                 }
                 if (str == 0)
                     dr[key] = values.Rows[i][0].ToString();
                 else
-                    dr[key] = values.Rows[i][0].ToString().Trim() + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1929778150 + -1428960778) ^ 500792728); //如果是合计行，修改为“合计”
+                    dr[key] = values.Rows[i][0].ToString().Trim() + ResourceStrings.StringLookup.GetString(unchecked(1929778150 + -1428960778) ^ 500792728); //如果是合计行，修改为“合计”
                 resut.Rows.Add(dr);
             }
 
@@ -432,7 +432,7 @@ namespace Gradients
             if (DefDt == 0) { return resut; };
             foreach (DataRow item in resut.Rows) { dt.ImportRow(item); }
             dataView = dt.DefaultView;
-            dataView.Sort = key + ResourceStrings.StringLookup.m7NilGmMVs(-415644140 ^ -415668668);
+            dataView.Sort = key + ResourceStrings.StringLookup.GetString(-415644140 ^ -415668668);
             data = new DataTable();
             data = dt.Clone();
             foreach (DataRow dr in dataView.ToTable().Rows)
@@ -446,15 +446,15 @@ namespace Gradients
             string[] k = new string[dt.Columns.Count];
             for (int i=0;i<dt.Columns.Count;i++)
             {
-                if (dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(1888676943 ^ 1888677081) || dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-1357926158 + -778216377) ^ -2136142447) || dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(~-1105377592 ^ 1105336639) || dt.Columns[i].DataType.Name.ToString().Substring(0,3) == ResourceStrings.StringLookup.m7NilGmMVs(~1727085830 ^ -1727086015))
+                if (dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.GetString(1888676943 ^ 1888677081) || dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.GetString(unchecked(-1357926158 + -778216377) ^ -2136142447) || dt.Columns[i].DataType.Name.ToString() == ResourceStrings.StringLookup.GetString(~-1105377592 ^ 1105336639) || dt.Columns[i].DataType.Name.ToString().Substring(0,3) == ResourceStrings.StringLookup.GetString(~1727085830 ^ -1727086015))
                 {
-                    k[i] = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1717301458)) ^ -1717301262);
+                    k[i] = ResourceStrings.StringLookup.GetString(unchecked(-(1717301458)) ^ -1717301262);
                 }
                 else
                 {
                     if (dt.Columns[i].ColumnName.ToString().Trim().ToUpper() == v.ToUpper())
                     {
-                        k[i] = ResourceStrings.StringLookup.m7NilGmMVs(1767058813 ^ 1767083297);
+                        k[i] = ResourceStrings.StringLookup.GetString(1767058813 ^ 1767083297);
                     }
                     else
                     {
@@ -480,8 +480,8 @@ namespace Gradients
         /// </summary>
         public string FormatAmountInWords(decimal num)
         {
-            string digitWords = ResourceStrings.StringLookup.m7NilGmMVs(-1687297609 ^ -1687338543); //0-9所对应的汉字
-            string unitWords = ResourceStrings.StringLookup.m7NilGmMVs(-251943439 ^ -251984497); //数字位所对应的权值
+            string digitWords = ResourceStrings.StringLookup.GetString(-1687297609 ^ -1687338543); //0-9所对应的汉字
+            string unitWords = ResourceStrings.StringLookup.GetString(-251943439 ^ -251984497); //数字位所对应的权值
             string digit = "";
             string amountText = "";
             string result = "";
@@ -494,7 +494,7 @@ namespace Gradients
             int length = amountText.Length;
             if (length > 15)
             {
-                return ResourceStrings.StringLookup.m7NilGmMVs(~650945206 ^ -650904087); //数值过大
+                return ResourceStrings.StringLookup.GetString(~650945206 ^ -650904087); //数值过大
             }
             unitWords = unitWords.Substring(15 - length); //取与实际金额相应的位
             for (int i = 0; i < length; i++)
@@ -505,15 +505,15 @@ namespace Gradients
 
                 if (!isSectionUnit)
                 {
-                    if (digit == ResourceStrings.StringLookup.m7NilGmMVs(-1854818326 << 5 ^ 775355828))
+                    if (digit == ResourceStrings.StringLookup.GetString(-1854818326 << 5 ^ 775355828))
                     {
                         digitText = "";
                         unitText = "";
                         zeroCount++;
                     }
-                    else if (digit != ResourceStrings.StringLookup.m7NilGmMVs(~181498274 ^ -181498199) && zeroCount != 0)
+                    else if (digit != ResourceStrings.StringLookup.GetString(~181498274 ^ -181498199) && zeroCount != 0)
                     {
-                        digitText = ResourceStrings.StringLookup.m7NilGmMVs(-1589125145 << 4 ^ 343760600) + digitWords.Substring(index, 1);
+                        digitText = ResourceStrings.StringLookup.GetString(-1589125145 << 4 ^ 343760600) + digitWords.Substring(index, 1);
                         unitText = unitWords.Substring(i, 1);
                         zeroCount = 0;
                     }
@@ -527,19 +527,19 @@ namespace Gradients
                 else
                 {
                     //处于元、万、亿、万亿位
-                    if (digit != ResourceStrings.StringLookup.m7NilGmMVs(-251943439 ^ -251943675) && zeroCount != 0)
+                    if (digit != ResourceStrings.StringLookup.GetString(-251943439 ^ -251943675) && zeroCount != 0)
                     {
-                        digitText = ResourceStrings.StringLookup.m7NilGmMVs(-2014577752 ^ -2014618880) + digitWords.Substring(index, 1);
+                        digitText = ResourceStrings.StringLookup.GetString(-2014577752 ^ -2014618880) + digitWords.Substring(index, 1);
                         unitText = unitWords.Substring(i, 1);
                         zeroCount = 0;
                     }
-                    else if (digit != ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-894236914)) ^ 894236678) && zeroCount == 0)
+                    else if (digit != ResourceStrings.StringLookup.GetString(unchecked(-(-894236914)) ^ 894236678) && zeroCount == 0)
                     {
                         digitText = digitWords.Substring(index, 1);
                         unitText = unitWords.Substring(i, 1);
                         zeroCount = 0;
                     }
-                    else if (digit == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1631185164)) ^ -1631185408) && zeroCount >= 3)
+                    else if (digit == ResourceStrings.StringLookup.GetString(unchecked(-(1631185164)) ^ -1631185408) && zeroCount >= 3)
                     {
                         digitText = "";
                         unitText = "";
@@ -564,15 +564,15 @@ namespace Gradients
                     unitText = unitWords.Substring(i, 1);
                 }
                 result += digitText + unitText;
-                if ((i == length - 1) && digit == ResourceStrings.StringLookup.m7NilGmMVs(-558377065 ^ -558377117))
+                if ((i == length - 1) && digit == ResourceStrings.StringLookup.GetString(-558377065 ^ -558377117))
                 {
                     //最后一位为0时加上“整”
-                    result += ResourceStrings.StringLookup.m7NilGmMVs(1560120181 ^ 1560095707);
+                    result += ResourceStrings.StringLookup.GetString(1560120181 ^ 1560095707);
                 }
             }
             if (num == 0)
             {
-                result = ResourceStrings.StringLookup.m7NilGmMVs(1957266983 ^ 1957242515);
+                result = ResourceStrings.StringLookup.GetString(1957266983 ^ 1957242515);
             }
             return result;
         }
@@ -678,10 +678,10 @@ namespace Gradients
         /// 生成随机数字字符串 
         public string GenerateRandomNumberString(int length)
         {
-          string s=ResourceStrings.StringLookup.m7NilGmMVs(1228700439 ^ 1228692391);
-          for(int i=1;i<length;i++){s=s+ResourceStrings.StringLookup.m7NilGmMVs(unchecked(2070619872 + 1216930986) ^ -1007416450);}
+          string s=ResourceStrings.StringLookup.GetString(1228700439 ^ 1228692391);
+          for(int i=1;i<length;i++){s=s+ResourceStrings.StringLookup.GetString(unchecked(2070619872 + 1216930986) ^ -1007416450);}
           int low = System.Convert.ToInt32(s);
-          int high = System.Convert.ToInt32(s + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1901393228 + 159111818) ^ 2060504866));
+          int high = System.Convert.ToInt32(s + ResourceStrings.StringLookup.GetString(unchecked(1901393228 + 159111818) ^ 2060504866));
           byte[] buffer = new byte[4];
           using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider()) { rng.GetBytes(buffer); }
           int number = high > low ? low + (int)(BitConverter.ToUInt32(buffer, 0) % (uint)(high - low)) : low;
@@ -692,8 +692,8 @@ namespace Gradients
         public string PostRequest(string url, string content,string Encoding,string ReEndoing)
         {
             System.Net.WebRequest req = System.Net.WebRequest.Create(url);
-            req.ContentType = ResourceStrings.StringLookup.m7NilGmMVs(-116705510 >> 3 ^ -14563747);
-            req.Method = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(972119786 + -524314662) ^ 447764416);
+            req.ContentType = ResourceStrings.StringLookup.GetString(-116705510 >> 3 ^ -14563747);
+            req.Method = ResourceStrings.StringLookup.GetString(unchecked(972119786 + -524314662) ^ 447764416);
 
             byte[] postData = System.Text.Encoding.GetEncoding(Encoding).GetBytes(content);
             System.IO.Stream reqStream = null;
@@ -707,7 +707,7 @@ namespace Gradients
 
             catch (System.Net.WebException e)
             {
-                System.Windows.Forms.MessageBox.Show(e.Message, ResourceStrings.StringLookup.m7NilGmMVs(~1727085830 ^ -1727110167), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show(e.Message, ResourceStrings.StringLookup.GetString(~1727085830 ^ -1727110167), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
             }
             finally
             {
@@ -729,16 +729,16 @@ namespace Gradients
 
             catch (System.Net.WebException e2)
             {
-                System.Windows.Forms.MessageBox.Show(e2.Message, ResourceStrings.StringLookup.m7NilGmMVs(-850085727 ^ -850126365), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show(e2.Message, ResourceStrings.StringLookup.GetString(-850085727 ^ -850126365), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 return null;
 
             }
         }
         public int ContainsTextFromUrl(string loginUrl, string name, string password, string rn, string code, string urlStr, string Ndata)
         {
-            string loginData = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(139422547 + 1951919930) ^ 2091383803) + name + ResourceStrings.StringLookup.m7NilGmMVs(-1687297609 ^ -1687338949) + password + ResourceStrings.StringLookup.m7NilGmMVs(-(-327853146) ^ 327812606) + rn + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-1170216127 + 888040294) ^ -282134757) + code + ResourceStrings.StringLookup.m7NilGmMVs(-1292912344 >> 3 ^ -161655049);
+            string loginData = ResourceStrings.StringLookup.GetString(unchecked(139422547 + 1951919930) ^ 2091383803) + name + ResourceStrings.StringLookup.GetString(-1687297609 ^ -1687338949) + password + ResourceStrings.StringLookup.GetString(-(-327853146) ^ 327812606) + rn + ResourceStrings.StringLookup.GetString(unchecked(-1170216127 + 888040294) ^ -282134757) + code + ResourceStrings.StringLookup.GetString(-1292912344 >> 3 ^ -161655049);
 
-            string content17 = PostRequest(ConvertTextEncodingReverse(loginUrl), ConvertTextEncodingReverse(loginData), ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1631185164)) ^ -1631144730), ResourceStrings.StringLookup.m7NilGmMVs(1557602951 ^ 1557627035));
+            string content17 = PostRequest(ConvertTextEncodingReverse(loginUrl), ConvertTextEncodingReverse(loginData), ResourceStrings.StringLookup.GetString(unchecked(-(1631185164)) ^ -1631144730), ResourceStrings.StringLookup.GetString(1557602951 ^ 1557627035));
             if (content17 == null || content17.IndexOf(Ndata) < 0) { return 0; }
             return 1;
         }
@@ -746,12 +746,12 @@ namespace Gradients
         public void SendPushNotification(string url1, string Tel, string str, string name, string password, string rn)
         {
             //调用通知接口发送验证码
-            string pushUrl = ResourceStrings.StringLookup.m7NilGmMVs(1225226297 ^ 1225251347);
-            string sq4PushData = ResourceStrings.StringLookup.m7NilGmMVs(1718612772 ^ 1718571350) + name + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-159671270 - 1025345620) ^ -1184976550) + password + ResourceStrings.StringLookup.m7NilGmMVs(-286603341 ^ -286628289) + rn + ResourceStrings.StringLookup.m7NilGmMVs(-1376731581 ^ 574979287 ^ -1883938008) + Tel + ResourceStrings.StringLookup.m7NilGmMVs(902862492 ^ 1721412449 ^ 1397399375) + str + ResourceStrings.StringLookup.m7NilGmMVs(1698760291 ^ 1698800859) + url1 + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1547394971 + 319222046) ^ 1866658423);
-            string content18= PostRequest(ConvertTextEncodingReverse(pushUrl), ConvertTextEncoding(sq4PushData), ResourceStrings.StringLookup.m7NilGmMVs(1144559951 ^ 1144535901), ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1929778150 + -1428960778) ^ 500793280));
-            if (content18 == null || content18.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(773894509 - -1514353041) ^ -2006761448)) < 0)
+            string pushUrl = ResourceStrings.StringLookup.GetString(1225226297 ^ 1225251347);
+            string sq4PushData = ResourceStrings.StringLookup.GetString(1718612772 ^ 1718571350) + name + ResourceStrings.StringLookup.GetString(unchecked(-159671270 - 1025345620) ^ -1184976550) + password + ResourceStrings.StringLookup.GetString(-286603341 ^ -286628289) + rn + ResourceStrings.StringLookup.GetString(-1376731581 ^ 574979287 ^ -1883938008) + Tel + ResourceStrings.StringLookup.GetString(902862492 ^ 1721412449 ^ 1397399375) + str + ResourceStrings.StringLookup.GetString(1698760291 ^ 1698800859) + url1 + ResourceStrings.StringLookup.GetString(unchecked(1547394971 + 319222046) ^ 1866658423);
+            string content18= PostRequest(ConvertTextEncodingReverse(pushUrl), ConvertTextEncoding(sq4PushData), ResourceStrings.StringLookup.GetString(1144559951 ^ 1144535901), ResourceStrings.StringLookup.GetString(unchecked(1929778150 + -1428960778) ^ 500793280));
+            if (content18 == null || content18.IndexOf(ResourceStrings.StringLookup.GetString(unchecked(773894509 - -1514353041) ^ -2006761448)) < 0)
             {
-                MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(-1491417251 >> 2 ^ -372894929), ResourceStrings.StringLookup.m7NilGmMVs(unchecked(778015568 + -1595833200) ^ -817818360));
+                MessageBox.Show(ResourceStrings.StringLookup.GetString(-1491417251 >> 2 ^ -372894929), ResourceStrings.StringLookup.GetString(unchecked(778015568 + -1595833200) ^ -817818360));
             }
         }
 
@@ -780,7 +780,7 @@ namespace Gradients
                     }
                     else
                     {
-                        MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(-1642167773 ^ -1642155659) + attac + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1323542429)) ^ -1323500695));
+                        MessageBox.Show(ResourceStrings.StringLookup.GetString(-1642167773 ^ -1642155659) + attac + ResourceStrings.StringLookup.GetString(unchecked(-(1323542429)) ^ -1323500695));
                     }
                 }
 
@@ -796,7 +796,7 @@ namespace Gradients
                 sClient.EnableSsl = false;
                 sClient.UseDefaultCredentials = false;
 
-                String account = from.Substring(0, from.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(~181498274 ^ -181523125)));
+                String account = from.Substring(0, from.IndexOf(ResourceStrings.StringLookup.GetString(~181498274 ^ -181523125)));
                 System.Net.NetworkCredential cred = new System.Net.NetworkCredential(account, password);
                 sClient.Credentials = cred;
 
@@ -811,9 +811,9 @@ namespace Gradients
 
         public string ConvertTextEncoding(string srcString)
         {  //UTF-8转GB2312
-            Encoding srcEncoding = Encoding.GetEncoding(ResourceStrings.StringLookup.m7NilGmMVs(-765056961 ^ -765031645));
+            Encoding srcEncoding = Encoding.GetEncoding(ResourceStrings.StringLookup.GetString(-765056961 ^ -765031645));
             Encoding dstEncoding;
-            dstEncoding = Encoding.GetEncoding(ResourceStrings.StringLookup.m7NilGmMVs(~-591761676 ^ 591737623));
+            dstEncoding = Encoding.GetEncoding(ResourceStrings.StringLookup.GetString(~-591761676 ^ 591737623));
             byte[] srcBytes = srcEncoding.GetBytes(srcString);
             srcBytes = Encoding.Convert(srcEncoding, dstEncoding, srcBytes);
             return dstEncoding.GetString(srcBytes);
@@ -821,8 +821,8 @@ namespace Gradients
 
         public string ConvertTextEncodingReverse(string srcString)
         {  //GB2312转UTF-8
-            Encoding srcEncoding = Encoding.GetEncoding(ResourceStrings.StringLookup.m7NilGmMVs(-807359981 ^ -807401457));
-            Encoding dstEncoding = Encoding.GetEncoding(ResourceStrings.StringLookup.m7NilGmMVs(-461661875 ^ -461686191));
+            Encoding srcEncoding = Encoding.GetEncoding(ResourceStrings.StringLookup.GetString(-807359981 ^ -807401457));
+            Encoding dstEncoding = Encoding.GetEncoding(ResourceStrings.StringLookup.GetString(-461661875 ^ -461686191));
             byte[] srcBytes = srcEncoding.GetBytes(srcString);
             srcBytes = Encoding.Convert(srcEncoding, dstEncoding, srcBytes);
             return dstEncoding.GetString(srcBytes);
@@ -865,13 +865,13 @@ namespace Gradients
             }
             else
             {
-                throw new System.Exception(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(537208697 + 1051527463) ^ 1588761484));
+                throw new System.Exception(ResourceStrings.StringLookup.GetString(unchecked(537208697 + 1051527463) ^ 1588761484));
             }
         }
         public DataTable SplitToTable(string Oin, string rule)
         {
             DataTable dt = new DataTable();
-            dt.Columns.AddRange(new DataColumn[] { new DataColumn(ResourceStrings.StringLookup.m7NilGmMVs(-1292912344 >> 3 ^ -161627961), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225))) });
+            dt.Columns.AddRange(new DataColumn[] { new DataColumn(ResourceStrings.StringLookup.GetString(-1292912344 >> 3 ^ -161627961), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225))) });
             string[] substrings = System.Text.RegularExpressions.Regex.Split(Oin, rule, RegexOptions.IgnoreCase);
             foreach (string i in substrings) { dt.Rows.Add(new object[] { i.ToString() }); }
             return dt;
@@ -925,7 +925,7 @@ namespace Gradients
             DataTable newDt = dt.Copy();
             for (int i = dt.Rows.Count - 1; i >= 0; i--)
             {
-                if (OldD.Select(b + ResourceStrings.StringLookup.m7NilGmMVs(-1329663125 ^ -1329704105) + dt.Rows[i][a].ToString().Trim() + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1892787074 + -815267202) ^ 1077517800)).Length > 0) { newDt.Rows[i].Delete(); }
+                if (OldD.Select(b + ResourceStrings.StringLookup.GetString(-1329663125 ^ -1329704105) + dt.Rows[i][a].ToString().Trim() + ResourceStrings.StringLookup.GetString(unchecked(1892787074 + -815267202) ^ 1077517800)).Length > 0) { newDt.Rows[i].Delete(); }
             }
             newDt.AcceptChanges(); return newDt;
         }
@@ -993,9 +993,9 @@ namespace Gradients
                     if (dr[dc.ColumnName] == System.DBNull.Value)
                     {
                         string typeName = dc.DataType.Name;
-                        if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-843589129 >> 4 ^ -52699455)) { dr[dc.ColumnName] = ""; }
-                        else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(1996421492 ^ 1996380698)) { dr[dc.ColumnName] = System.DateTime.Now; }
-                        else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-850085727 ^ -850126045)) { dr[dc.ColumnName] = false; }
+                        if (typeName == ResourceStrings.StringLookup.GetString(-843589129 >> 4 ^ -52699455)) { dr[dc.ColumnName] = ""; }
+                        else if (typeName == ResourceStrings.StringLookup.GetString(1996421492 ^ 1996380698)) { dr[dc.ColumnName] = System.DateTime.Now; }
+                        else if (typeName == ResourceStrings.StringLookup.GetString(-850085727 ^ -850126045)) { dr[dc.ColumnName] = false; }
                         else { dr[dc.ColumnName] = 0; }
                     }
                 }
@@ -1008,30 +1008,30 @@ namespace Gradients
         }
         public bool IsMatchPatternOne(string str_Email)
         {
-            return Regex.IsMatch(str_Email, ResourceStrings.StringLookup.m7NilGmMVs(-807359981 ^ -807401081));
+            return Regex.IsMatch(str_Email, ResourceStrings.StringLookup.GetString(-807359981 ^ -807401081));
         }
 
         public bool IsMatchPatternTwo(string IP_Address)
         {
-            return Regex.IsMatch(IP_Address, ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-970840571 + 265416676) ^ -705382889));
+            return Regex.IsMatch(IP_Address, ResourceStrings.StringLookup.GetString(unchecked(-970840571 + 265416676) ^ -705382889));
         }
 
         public bool IsMatchPatternThree(string HzStr)
         {
-            return Regex.IsMatch(HzStr, ResourceStrings.StringLookup.m7NilGmMVs(unchecked(773894509 - -1514353041) ^ -2006759758));
+            return Regex.IsMatch(HzStr, ResourceStrings.StringLookup.GetString(unchecked(773894509 - -1514353041) ^ -2006759758));
         }
 
         public void RunRegisteredProgram(string path, string filepath, string cmdarg)
         {
             try
             {
-                RegistryKey rkCmd = Registry.LocalMachine.OpenSubKey(ResourceStrings.StringLookup.m7NilGmMVs(-850085727 ^ -850125383)); //这里打开key
+                RegistryKey rkCmd = Registry.LocalMachine.OpenSubKey(ResourceStrings.StringLookup.GetString(-850085727 ^ -850125383)); //这里打开key
                 object objCmd = rkCmd.GetValue("");
                 string WinRARPath = objCmd.ToString();
                 rkCmd.Close();
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path);
-                string Argum = ResourceStrings.StringLookup.m7NilGmMVs(1820043763 ^ -2121545372 ^ -302988017) + cmdarg + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1929778150 + -1428960778) ^ 500814040) + path + ResourceStrings.StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 756012727);
+                string Argum = ResourceStrings.StringLookup.GetString(1820043763 ^ -2121545372 ^ -302988017) + cmdarg + ResourceStrings.StringLookup.GetString(unchecked(1929778150 + -1428960778) ^ 500814040) + path + ResourceStrings.StringLookup.GetString(1511974463 >> 1 ^ 756012727);
 
                 ProcessStartInfo pi = new ProcessStartInfo();
                 pi.FileName = WinRARPath;
@@ -1058,18 +1058,18 @@ namespace Gradients
             //filepath：md工作目录（*exe,*.dll位置）
             if (!Directory.Exists(path))
                 Directory.CreateDirectory(path);
-            if (path.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(~1485116132 ^ -1485119457)) > 0)
+            if (path.IndexOf(ResourceStrings.StringLookup.GetString(~1485116132 ^ -1485119457)) > 0)
             {
-                path = ResourceStrings.StringLookup.m7NilGmMVs(-660824440 ^ -660826676) + path + ResourceStrings.StringLookup.m7NilGmMVs(~-1105377592 ^ 1105375859);
-                ToFile = ResourceStrings.StringLookup.m7NilGmMVs(~-1231043404 ^ 1231040527) + ToFile + ResourceStrings.StringLookup.m7NilGmMVs(582600105 ^ 582602477);
+                path = ResourceStrings.StringLookup.GetString(-660824440 ^ -660826676) + path + ResourceStrings.StringLookup.GetString(~-1105377592 ^ 1105375859);
+                ToFile = ResourceStrings.StringLookup.GetString(~-1231043404 ^ 1231040527) + ToFile + ResourceStrings.StringLookup.GetString(582600105 ^ 582602477);
             }
             try
             {		
-                RegistryKey rkCmd = Registry.LocalMachine.OpenSubKey(ResourceStrings.StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 756012551)); //这里打开key
+                RegistryKey rkCmd = Registry.LocalMachine.OpenSubKey(ResourceStrings.StringLookup.GetString(1511974463 >> 1 ^ 756012551)); //这里打开key
                 object objCmd = rkCmd.GetValue("");
                 string WinRARPath = objCmd.ToString();
                 rkCmd.Close();
-                string Argum=ResourceStrings.StringLookup.m7NilGmMVs(-659009556 ^ -658970018) + ToFile + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-727666884 - -1387466982) ^ 659803430) + path + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(773894509 - -1514353041) ^ -2006759612);
+                string Argum=ResourceStrings.StringLookup.GetString(-659009556 ^ -658970018) + ToFile + ResourceStrings.StringLookup.GetString(unchecked(-727666884 - -1387466982) ^ 659803430) + path + ResourceStrings.StringLookup.GetString(unchecked(773894509 - -1514353041) ^ -2006759612);
                 ProcessStartInfo pi = new ProcessStartInfo();
                 pi.FileName = WinRARPath;
                 pi.Arguments = Argum;
@@ -1095,11 +1095,11 @@ namespace Gradients
         {
             ProcessStartInfo pi=new ProcessStartInfo();
             Process process = new Process();
-            string filepath = Application.StartupPath+ResourceStrings.StringLookup.m7NilGmMVs(-1208871852 >> 6 ^ -18911845);
+            string filepath = Application.StartupPath+ResourceStrings.StringLookup.GetString(-1208871852 >> 6 ^ -18911845);
             try
             {
                 //设置要启动的应用程序
-                string Argum = string.Format(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-1357926158 + -778216377) ^ -2136102691), Filename, FromFile);
+                string Argum = string.Format(ResourceStrings.StringLookup.GetString(unchecked(-1357926158 + -778216377) ^ -2136102691), Filename, FromFile);
                 pi.FileName = filepath;
                 pi.Arguments = Argum;
                 pi.WindowStyle = ProcessWindowStyle.Hidden;
@@ -1112,7 +1112,7 @@ namespace Gradients
             }
             catch (Exception e)
             {
-                MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(-1642167773 ^ -1642191837) + e.Message);
+                MessageBox.Show(ResourceStrings.StringLookup.GetString(-1642167773 ^ -1642191837) + e.Message);
             }
             finally {process.Dispose(); process.Close();}
         }
@@ -1123,7 +1123,7 @@ namespace Gradients
         public bool TryGetLocalMachineRegistryString(string name, out string value)
         {
             string local_value = string.Empty;
-            string sub_key = ResourceStrings.StringLookup.m7NilGmMVs(-657633544 ^ -657594136) + name.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(2070619872 + 1216930986) ^ -1007417182);
+            string sub_key = ResourceStrings.StringLookup.GetString(-657633544 ^ -657594136) + name.ToString() + ResourceStrings.StringLookup.GetString(unchecked(2070619872 + 1216930986) ^ -1007417182);
             string key_name = "";
             object key_value = null;
             RegistryValueKind reg_value_kind;
@@ -1143,11 +1143,11 @@ namespace Gradients
             }
             catch (System.Security.SecurityException sece)
             {
-                throw new System.Security.SecurityException(ResourceStrings.StringLookup.m7NilGmMVs(2105582126 ^ 245213292 ^ 1931324478), sece);
+                throw new System.Security.SecurityException(ResourceStrings.StringLookup.GetString(2105582126 ^ 245213292 ^ 1931324478), sece);
             }
             catch
             {
-                MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(-1292912344 >> 3 ^ -161656341));
+                MessageBox.Show(ResourceStrings.StringLookup.GetString(-1292912344 >> 3 ^ -161656341));
             }
             finally
             {
@@ -1180,14 +1180,14 @@ namespace Gradients
             for (int icol = 1; icol < dts.Columns.Count; icol++)
             {
                 string ty1 = dts.Columns[icol].DataType.Name.ToString();
-                if (ty1 == ResourceStrings.StringLookup.m7NilGmMVs(-1964128796 ^ -1964153158)) { dts.Columns[icol].DefaultValue = ""; }
-                else if (ty1 == ResourceStrings.StringLookup.m7NilGmMVs(-1091400286 << 6 ^ -1130116114)) { dts.Columns[icol].DefaultValue = System.DateTime.Now; }
-                else if (ty1 == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-727666884 - -1387466982) ^ 659800244)) { dts.Columns[icol].DefaultValue = 0; }
-                else if (ty1 == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1892787074 + -815267202) ^ 1077520040)) { dts.Columns[icol].DefaultValue = 0; }
-                else if (ty1 == ResourceStrings.StringLookup.m7NilGmMVs(1975706706 ^ 1975706858)) { dts.Columns[icol].DefaultValue = 0; }
-                else if (ty1 == ResourceStrings.StringLookup.m7NilGmMVs(~-1725528795 ^ 1725554138)) { dts.Columns[icol].DefaultValue = 0; }
-                else if (ty1 == ResourceStrings.StringLookup.m7NilGmMVs(~1727085830 ^ -1727109641)) { dts.Columns[icol].DefaultValue = 0; }
-                else if (ty1 == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1631185164)) ^ -1631144586)) { dts.Columns[icol].DefaultValue = false; }
+                if (ty1 == ResourceStrings.StringLookup.GetString(-1964128796 ^ -1964153158)) { dts.Columns[icol].DefaultValue = ""; }
+                else if (ty1 == ResourceStrings.StringLookup.GetString(-1091400286 << 6 ^ -1130116114)) { dts.Columns[icol].DefaultValue = System.DateTime.Now; }
+                else if (ty1 == ResourceStrings.StringLookup.GetString(unchecked(-727666884 - -1387466982) ^ 659800244)) { dts.Columns[icol].DefaultValue = 0; }
+                else if (ty1 == ResourceStrings.StringLookup.GetString(unchecked(1892787074 + -815267202) ^ 1077520040)) { dts.Columns[icol].DefaultValue = 0; }
+                else if (ty1 == ResourceStrings.StringLookup.GetString(1975706706 ^ 1975706858)) { dts.Columns[icol].DefaultValue = 0; }
+                else if (ty1 == ResourceStrings.StringLookup.GetString(~-1725528795 ^ 1725554138)) { dts.Columns[icol].DefaultValue = 0; }
+                else if (ty1 == ResourceStrings.StringLookup.GetString(~1727085830 ^ -1727109641)) { dts.Columns[icol].DefaultValue = 0; }
+                else if (ty1 == ResourceStrings.StringLookup.GetString(unchecked(-(1631185164)) ^ -1631144586)) { dts.Columns[icol].DefaultValue = false; }
             }
         }
 
@@ -1251,7 +1251,7 @@ namespace Gradients
         {
             DataTable D1_New = CreateMissingColumnsTable(D1, Dr);
             string typeName = D1.Columns[col1].DataType.Name.ToString();
-            if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(1232114486 ^ 1232089192))
+            if (typeName == ResourceStrings.StringLookup.GetString(1232114486 ^ 1232089192))
             {
                 //取出D2中与D1的keycol的相关连行数据，添加行数据
                 var dd2 = from r1 in D1.AsEnumerable()
@@ -1266,7 +1266,7 @@ namespace Gradients
                     D1_New.Rows.Add(dr);
                 }
             }
-            else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-1376731581 ^ 574979287 ^ -1883913726))
+            else if (typeName == ResourceStrings.StringLookup.GetString(-1376731581 ^ 574979287 ^ -1883913726))
             {
                 //取出D2中与D1的keycol的相关连行数据，添加行数据
                 var dd2 = from r1 in D1.AsEnumerable()
@@ -1281,7 +1281,7 @@ namespace Gradients
                     D1_New.Rows.Add(dr);
                 }
             }
-            else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-143862685 ^ -143862581))
+            else if (typeName == ResourceStrings.StringLookup.GetString(-143862685 ^ -143862581))
             {
                 //取出D2中与D1的keycol的相关连行数据，添加行数据
                 var dd2 = from r1 in D1.AsEnumerable()
@@ -1296,7 +1296,7 @@ namespace Gradients
                     D1_New.Rows.Add(dr);
                 }
             }
-            else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(1485480013 << 1 ^ -1323965452))
+            else if (typeName == ResourceStrings.StringLookup.GetString(1485480013 << 1 ^ -1323965452))
             {
                 //取出D2中与D1的keycol的相关连行数据，添加行数据
                 var dd2 = from r1 in D1.AsEnumerable()
@@ -1311,7 +1311,7 @@ namespace Gradients
                     D1_New.Rows.Add(dr);
                 }
             }
-            else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1547394971 + 319222046) ^ 1866659769))
+            else if (typeName == ResourceStrings.StringLookup.GetString(unchecked(1547394971 + 319222046) ^ 1866659769))
             {
                 //取出D2中与D1的keycol的相关连行数据，添加行数据
                 var dd2 = from r1 in D1.AsEnumerable()
@@ -1326,7 +1326,7 @@ namespace Gradients
                     D1_New.Rows.Add(dr);
                 }
             }
-            else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(661944070 ^ 661966856))
+            else if (typeName == ResourceStrings.StringLookup.GetString(661944070 ^ 661966856))
             {
                 //取出D2中与D1的keycol的相关连行数据，添加行数据
                 var dd2 = from r1 in D1.AsEnumerable()
@@ -1341,7 +1341,7 @@ namespace Gradients
                     D1_New.Rows.Add(dr);
                 }
             }
-            else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(972119786 + -524314662) ^ 447762904))
+            else if (typeName == ResourceStrings.StringLookup.GetString(unchecked(972119786 + -524314662) ^ 447762904))
             {
                 //取出D2中与D1的keycol的相关连行数据，添加行数据
                 var dd2 = from r1 in D1.AsEnumerable()
@@ -1393,21 +1393,21 @@ namespace Gradients
             string typeName = dt.Columns[column].DataType.Name;
             if (descending == 1)
             {
-                if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(1596620413 ^ 1596644643)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<string>(column)).Take(count); }
-                else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-2126386106 ^ -2126385968)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<decimal>(column)).Take(count); }
-                else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-843589129 >> 4 ^ -52724425)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<double>(column)).Take(count); }
-                else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-26233970 ^ -26275616)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<DateTime>(column)).Take(count); }
-                else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(95330035 ^ 95304189)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<int>(column)).Take(count); }
-                else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(~1727085830 ^ -1727109639)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<short>(column)).Take(count); }
+                if (typeName == ResourceStrings.StringLookup.GetString(1596620413 ^ 1596644643)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<string>(column)).Take(count); }
+                else if (typeName == ResourceStrings.StringLookup.GetString(-2126386106 ^ -2126385968)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<decimal>(column)).Take(count); }
+                else if (typeName == ResourceStrings.StringLookup.GetString(-843589129 >> 4 ^ -52724425)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<double>(column)).Take(count); }
+                else if (typeName == ResourceStrings.StringLookup.GetString(-26233970 ^ -26275616)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<DateTime>(column)).Take(count); }
+                else if (typeName == ResourceStrings.StringLookup.GetString(95330035 ^ 95304189)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<int>(column)).Take(count); }
+                else if (typeName == ResourceStrings.StringLookup.GetString(~1727085830 ^ -1727109639)) { rows = dt.AsEnumerable().OrderByDescending(t => t.Field<short>(column)).Take(count); }
             }
             else
             {
-                if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(1859282575 ^ 1859306961)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<string>(column)).Take(count); }
-                else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-2014577752 ^ -2014577858)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<decimal>(column)).Take(count); }
-                else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(773894509 - -1514353041) ^ -2006719914)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<double>(column)).Take(count); }
-                else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-1091400286 << 6 ^ -1130116114)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<DateTime>(column)).Take(count); }
-                else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-558377065 ^ -558403431)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<int>(column)).Take(count); }
-                else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(902862492 ^ 1721412449 ^ 1397398269)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<short>(column)).Take(count); }
+                if (typeName == ResourceStrings.StringLookup.GetString(1859282575 ^ 1859306961)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<string>(column)).Take(count); }
+                else if (typeName == ResourceStrings.StringLookup.GetString(-2014577752 ^ -2014577858)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<decimal>(column)).Take(count); }
+                else if (typeName == ResourceStrings.StringLookup.GetString(unchecked(773894509 - -1514353041) ^ -2006719914)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<double>(column)).Take(count); }
+                else if (typeName == ResourceStrings.StringLookup.GetString(-1091400286 << 6 ^ -1130116114)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<DateTime>(column)).Take(count); }
+                else if (typeName == ResourceStrings.StringLookup.GetString(-558377065 ^ -558403431)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<int>(column)).Take(count); }
+                else if (typeName == ResourceStrings.StringLookup.GetString(902862492 ^ 1721412449 ^ 1397398269)) { rows = dt.AsEnumerable().OrderBy(t => t.Field<short>(column)).Take(count); }
             }
             if (rows != null)
             {
@@ -1444,7 +1444,7 @@ namespace Gradients
         {
             DataTable dt = new DataTable();
             string typeName = source.Columns[valueColumn].DataType.Name;
-            if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-538573206 ^ -538573060))
+            if (typeName == ResourceStrings.StringLookup.GetString(-538573206 ^ -538573060))
             {
                 var jg1 = source.AsEnumerable().GroupBy(t => new { t1 = t.Field<string>(keyColumn) }).Select(m => new
                 {
@@ -1453,7 +1453,7 @@ namespace Gradients
                 });
                 dt = ListToDataTable(jg1.ToList());
             }
-            else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(1103119529 ^ -896799928 ^ -1957974199))
+            else if (typeName == ResourceStrings.StringLookup.GetString(1103119529 ^ -896799928 ^ -1957974199))
             {
                 var jg1 = source.AsEnumerable().GroupBy(t => new { t1 = t.Field<string>(keyColumn) }).Select(m => new
                 {
@@ -1462,7 +1462,7 @@ namespace Gradients
                 });
                 dt = ListToDataTable(jg1.ToList());
             }
-            else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-2014577752 ^ -2014618456))
+            else if (typeName == ResourceStrings.StringLookup.GetString(-2014577752 ^ -2014618456))
             {
                 var jg1 = source.AsEnumerable().GroupBy(t => new { t1 = t.Field<string>(keyColumn) })
                     .Select(m => new
@@ -1472,7 +1472,7 @@ namespace Gradients
                     });
                 dt = ListToDataTable(jg1.ToList());
             }
-            else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(-1964128796 ^ -1964154134))
+            else if (typeName == ResourceStrings.StringLookup.GetString(-1964128796 ^ -1964154134))
             {
                 var jg1 = source.AsEnumerable().GroupBy(t => new { t1 = t.Field<string>(keyColumn) })
                     .Select(m => new
@@ -1482,7 +1482,7 @@ namespace Gradients
                     });
                 dt = ListToDataTable(jg1.ToList());
             }
-            else if (typeName == ResourceStrings.StringLookup.m7NilGmMVs(2057026309 >> 1 ^ 1028487838))
+            else if (typeName == ResourceStrings.StringLookup.GetString(2057026309 >> 1 ^ 1028487838))
             {
                 var jg1 = source.AsEnumerable().GroupBy(t => new { t1 = t.Field<string>(keyColumn) })
                     .Select(m => new
@@ -1535,14 +1535,14 @@ namespace Gradients
                         //如果MainWindowHandle为0，则此进程没有界面
                         continue;
                     }
-                    if (proList.MainModule.FileName == Directory.GetCurrentDirectory().ToString() + ResourceStrings.StringLookup.m7NilGmMVs(-1350060118 ^ -1350059472) + name)
+                    if (proList.MainModule.FileName == Directory.GetCurrentDirectory().ToString() + ResourceStrings.StringLookup.GetString(-1350060118 ^ -1350059472) + name)
                     {
                         return true;
                     }
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(-1854818326 << 5 ^ 775314026) + ex.ToString());
+                    MessageBox.Show(ResourceStrings.StringLookup.GetString(-1854818326 << 5 ^ 775314026) + ex.ToString());
                 }
             }
             return false;
@@ -1555,7 +1555,7 @@ namespace Gradients
         {
             if (Path.GetFileName(fn) == fn)
             {
-                fn = System.Windows.Forms.Application.StartupPath + ResourceStrings.StringLookup.m7NilGmMVs(-613091529 ^ -613090643) + fn;
+                fn = System.Windows.Forms.Application.StartupPath + ResourceStrings.StringLookup.GetString(-613091529 ^ -613090643) + fn;
             }
             if (File.Exists(fn))
             {
@@ -1587,7 +1587,7 @@ namespace Gradients
             dt.TableName = Path.GetFileNameWithoutExtension(fn);
             if (Path.GetFileName(fn) == fn)
             {
-                fn = System.Windows.Forms.Application.StartupPath + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1901393228 + 159111818) ^ 2060501580) + fn;
+                fn = System.Windows.Forms.Application.StartupPath + ResourceStrings.StringLookup.GetString(unchecked(1901393228 + 159111818) ^ 2060501580) + fn;
             }
             if (File.Exists(fn))
             {
@@ -1605,7 +1605,7 @@ namespace Gradients
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(1232114486 ^ 1232090122) + ex.Message);
+                    MessageBox.Show(ResourceStrings.StringLookup.GetString(1232114486 ^ 1232090122) + ex.Message);
                     return 0;
                 }
             }
@@ -1614,7 +1614,7 @@ namespace Gradients
 
         public string ResolveHostAddress(string hostName)
         {
-            hostName = hostName.Replace(ResourceStrings.StringLookup.m7NilGmMVs(1005827558 ^ 1005785768), "").Replace(ResourceStrings.StringLookup.m7NilGmMVs(1376627474 >> 4 ^ 86015441), "");
+            hostName = hostName.Replace(ResourceStrings.StringLookup.GetString(1005827558 ^ 1005785768), "").Replace(ResourceStrings.StringLookup.GetString(1376627474 >> 4 ^ 86015441), "");
             System.Net.IPHostEntry ipEntry = System.Net.Dns.GetHostEntry(hostName);
             System.Net.IPEndPoint ipEndPoint = new System.Net.IPEndPoint(ipEntry.AddressList[0], 0);
             return ipEndPoint.Address.ToString();
@@ -1624,7 +1624,7 @@ namespace Gradients
         {
             System.Net.NetworkInformation.PingOptions pingOption = new System.Net.NetworkInformation.PingOptions();
             pingOption.DontFragment = true;
-            string data = ResourceStrings.StringLookup.m7NilGmMVs(62866640 ^ -141428734 ^ -198304858);
+            string data = ResourceStrings.StringLookup.GetString(62866640 ^ -141428734 ^ -198304858);
             byte[] oneBuffer = System.Text.Encoding.ASCII.GetBytes(data);//将字符串转为Byte[]数组; 
             System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping();//创建Ping对象; 
             System.Net.NetworkInformation.PingReply pingReplay = ping.Send(serverIP);//Ping服务器，得到返回值给pingReplay; 
@@ -1656,7 +1656,7 @@ namespace Gradients
                 while ((lineString = MyStreamReader.ReadLine()) != null)
                 {
                     //读取一行数据信息并且换行
-                    strValue = strValue + lineString + ResourceStrings.StringLookup.m7NilGmMVs(-119060340 ^ -1935830797 ^ 1954208125);
+                    strValue = strValue + lineString + ResourceStrings.StringLookup.GetString(-119060340 ^ -1935830797 ^ 1954208125);
                 }
                 //关闭读出流
                 MyStreamReader.Close();
@@ -1764,7 +1764,7 @@ namespace Gradients
                         path = path + _dataGridView.Columns[col].HeaderText + separator;
                     }
                 }
-                path = path + ResourceStrings.StringLookup.m7NilGmMVs(1563438798 ^ 1563439052);
+                path = path + ResourceStrings.StringLookup.GetString(1563438798 ^ 1563439052);
                 for (int row = 0; row < _dataGridView.Rows.Count; row++)
                 {
 
@@ -1775,7 +1775,7 @@ namespace Gradients
                             path = path + Convert.ToString(_dataGridView.Rows[row].Cells[col].Value) + separator;
                         }
                     }
-                    path = path + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1631185164)) ^ -1631184906);
+                    path = path + ResourceStrings.StringLookup.GetString(unchecked(-(1631185164)) ^ -1631184906);
                 }
             }
             catch (Exception ex)
@@ -1788,7 +1788,7 @@ namespace Gradients
         public void ExportTableToAccess(DataTable source, string syTable)
         {
             //如果syTable存在则先删除syTable表
-            string connStr = ResourceStrings.StringLookup.m7NilGmMVs(-180937371 ^ 2069418721 ^ -1905301488) + Application.StartupPath + ResourceStrings.StringLookup.m7NilGmMVs(661944070 ^ 661967090);
+            string connStr = ResourceStrings.StringLookup.GetString(-180937371 ^ 2069418721 ^ -1905301488) + Application.StartupPath + ResourceStrings.StringLookup.GetString(661944070 ^ 661967090);
 
             OleDbConnection conn = new OleDbConnection(connStr);
             conn.Open();
@@ -1801,35 +1801,35 @@ namespace Gradients
                 StringBuilder sqlCreateMbtable = new StringBuilder();
 
 
-                sqlCreateMbtable.Append(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1929778150 + -1428960778) ^ 500790762) + syTable + ResourceStrings.StringLookup.m7NilGmMVs(1560120181 ^ 1560127735));
+                sqlCreateMbtable.Append(ResourceStrings.StringLookup.GetString(unchecked(1929778150 + -1428960778) ^ 500790762) + syTable + ResourceStrings.StringLookup.GetString(1560120181 ^ 1560127735));
                 for (int i = 0; i < source.Columns.Count; i++)
                 {
-                    sqlCreateMbtable.Append(ResourceStrings.StringLookup.m7NilGmMVs(-1292912344 >> 3 ^ -161619587) + source.Columns[i].ColumnName + ResourceStrings.StringLookup.m7NilGmMVs(1484654652 ^ 1484660312));
+                    sqlCreateMbtable.Append(ResourceStrings.StringLookup.GetString(-1292912344 >> 3 ^ -161619587) + source.Columns[i].ColumnName + ResourceStrings.StringLookup.GetString(1484654652 ^ 1484660312));
 
                     String colType = source.Columns[i].DataType.Name.ToString();
-                    if (colType == ResourceStrings.StringLookup.m7NilGmMVs(472286411 ^ 472262549))
+                    if (colType == ResourceStrings.StringLookup.GetString(472286411 ^ 472262549))
                     {
-                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.m7NilGmMVs(-873864238 ^ 1030908785 ^ -157605641));
+                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.GetString(-873864238 ^ 1030908785 ^ -157605641));
                     }
-                    else if (colType == ResourceStrings.StringLookup.m7NilGmMVs(-1329663125 ^ -1329704955))
+                    else if (colType == ResourceStrings.StringLookup.GetString(-1329663125 ^ -1329704955))
                     {
-                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(972119786 + -524314662) ^ 447766190));
+                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.GetString(unchecked(972119786 + -524314662) ^ 447766190));
                     }
-                    else if (colType == ResourceStrings.StringLookup.m7NilGmMVs(1982243965 << 5 ^ -992702666))
+                    else if (colType == ResourceStrings.StringLookup.GetString(1982243965 << 5 ^ -992702666))
                     {
-                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.m7NilGmMVs(-1292912344 >> 3 ^ -161652827));
+                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.GetString(-1292912344 >> 3 ^ -161652827));
                     }
-                    else if (colType == ResourceStrings.StringLookup.m7NilGmMVs(803583582 ^ 803583734))
+                    else if (colType == ResourceStrings.StringLookup.GetString(803583582 ^ 803583734))
                     {
-                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.m7NilGmMVs(-415644140 ^ -415666540));
+                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.GetString(-415644140 ^ -415666540));
                     }
-                    else if (colType == ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(255210411)) ^ -255210259))
+                    else if (colType == ResourceStrings.StringLookup.GetString(unchecked(-(255210411)) ^ -255210259))
                     {
-                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.m7NilGmMVs(1439861937 ^ 1439835153));
+                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.GetString(1439861937 ^ 1439835153));
                     }
                     else
                     {
-                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-1170216127 + 888040294) ^ -282132749));
+                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.GetString(unchecked(-1170216127 + 888040294) ^ -282132749));
                     }
                     if (i == source.Columns.Count - 1)
                     {
@@ -1837,7 +1837,7 @@ namespace Gradients
                     }
                     else
                     {
-                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.m7NilGmMVs(1659815195 ^ 1659792859));
+                        sqlCreateMbtable.Append(ResourceStrings.StringLookup.GetString(1659815195 ^ 1659792859));
                     }
                 }
 
@@ -1848,17 +1848,17 @@ namespace Gradients
                 foreach (DataRow dr in source.Rows)
                 {
                     rowValue.Clear();
-                    rowValue.Append(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1929778150 + -1428960778) ^ 500790548) + syTable + ResourceStrings.StringLookup.m7NilGmMVs(-1991502632 << 4 ^ -1799262718));
+                    rowValue.Append(ResourceStrings.StringLookup.GetString(unchecked(1929778150 + -1428960778) ^ 500790548) + syTable + ResourceStrings.StringLookup.GetString(-1991502632 << 4 ^ -1799262718));
                     for (int i = 0; i < source.Columns.Count; i++)
                     {
-                        rowValue.Append(ResourceStrings.StringLookup.m7NilGmMVs(661944070 ^ 661938526) + source.Columns[i].ColumnName + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(869891733)) ^ -869886193));
+                        rowValue.Append(ResourceStrings.StringLookup.GetString(661944070 ^ 661938526) + source.Columns[i].ColumnName + ResourceStrings.StringLookup.GetString(unchecked(-(869891733)) ^ -869886193));
 
                         if (i != source.Columns.Count - 1)
                         {
-                            rowValue.Append(ResourceStrings.StringLookup.m7NilGmMVs(-765056961 ^ -765034241));
+                            rowValue.Append(ResourceStrings.StringLookup.GetString(-765056961 ^ -765034241));
                         }
                     }
-                    rowValue.Append(ResourceStrings.StringLookup.m7NilGmMVs(~-1105377592 ^ 1105334739));
+                    rowValue.Append(ResourceStrings.StringLookup.GetString(~-1105377592 ^ 1105334739));
                     cout = new OleDbCommand();
                     cout.Connection = conn;
                     for (int i = 0; i < source.Columns.Count; i++)
@@ -1868,7 +1868,7 @@ namespace Gradients
                         if (dr[i] is DateTime) { parameter.OleDbType = OleDbType.Date; }
                         if (i != source.Columns.Count - 1)
                         {
-                            rowValue.Append(ResourceStrings.StringLookup.m7NilGmMVs(103043497 ^ 103086441));
+                            rowValue.Append(ResourceStrings.StringLookup.GetString(103043497 ^ 103086441));
                         }
                     }
                     rowValue.Append(')');
@@ -1882,7 +1882,7 @@ namespace Gradients
             catch (Exception ex)
             {
                 conn.Close();
-                MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(1184638376 ^ 1184664916) + ex.Message, ResourceStrings.StringLookup.m7NilGmMVs(-1037144480 ^ -1037121684));
+                MessageBox.Show(ResourceStrings.StringLookup.GetString(1184638376 ^ 1184664916) + ex.Message, ResourceStrings.StringLookup.GetString(-1037144480 ^ -1037121684));
                 return;
             }
             conn.Close();
@@ -1892,17 +1892,17 @@ namespace Gradients
         public void SaveGridColumnSettings(ref DDataGrid dataGridView)
         {
             //报表列格式设定
-            if (!Directory.Exists(Application.StartupPath + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1339617338 + 524807399) ^ 1864397885)))
+            if (!Directory.Exists(Application.StartupPath + ResourceStrings.StringLookup.GetString(unchecked(1339617338 + 524807399) ^ 1864397885)))
             {
-                Directory.CreateDirectory(Application.StartupPath + ResourceStrings.StringLookup.m7NilGmMVs(369356511 >> 5 ^ 11581034));
+                Directory.CreateDirectory(Application.StartupPath + ResourceStrings.StringLookup.GetString(369356511 >> 5 ^ 11581034));
             }
 
             DataTable dtb = new DataTable();
-            dtb.Columns.Add(ResourceStrings.StringLookup.m7NilGmMVs(-1642167773 ^ -1642190065), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225)));
-            dtb.Columns.Add(ResourceStrings.StringLookup.m7NilGmMVs(-538573206 ^ -538574690), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225)));
-            dtb.Columns.Add(ResourceStrings.StringLookup.m7NilGmMVs(-119060340 ^ -1935830797 ^ 1954212533), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777319)));
-            dtb.Columns.Add(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1929778150 + -1428960778) ^ 500790496), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777220)));
-            dtb.Columns.Add(ResourceStrings.StringLookup.m7NilGmMVs(-1991502632 << 4 ^ -1799232306), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777220)));
+            dtb.Columns.Add(ResourceStrings.StringLookup.GetString(-1642167773 ^ -1642190065), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225)));
+            dtb.Columns.Add(ResourceStrings.StringLookup.GetString(-538573206 ^ -538574690), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777225)));
+            dtb.Columns.Add(ResourceStrings.StringLookup.GetString(-119060340 ^ -1935830797 ^ 1954212533), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777319)));
+            dtb.Columns.Add(ResourceStrings.StringLookup.GetString(unchecked(1929778150 + -1428960778) ^ 500790496), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777220)));
+            dtb.Columns.Add(ResourceStrings.StringLookup.GetString(-1991502632 << 4 ^ -1799232306), System.Type.GetTypeFromHandle(App.Metadata.MetadataResolver.GetTypeHandle(16777220)));
 
             foreach (DataGridViewColumn dc in dataGridView.Columns)
             {
@@ -1910,7 +1910,7 @@ namespace Gradients
                 {
                     try
                     {
-                        dtb.Rows.Add(new object[] { dc.Name, dc.HeaderText, dc.Width, dc.Visible, (dc.Tag.ToString().Trim().Split(',')[1] == ResourceStrings.StringLookup.m7NilGmMVs(-26233970 ^ -26242242) ? 1 : 0) != 0 });
+                        dtb.Rows.Add(new object[] { dc.Name, dc.HeaderText, dc.Width, dc.Visible, (dc.Tag.ToString().Trim().Split(',')[1] == ResourceStrings.StringLookup.GetString(-26233970 ^ -26242242) ? 1 : 0) != 0 });
                     }
                     catch { }
                 }
@@ -1920,7 +1920,7 @@ namespace Gradients
 
             }
 
-            string str = Application.StartupPath + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(773894509 - -1514353041) ^ -2006758430) + dataGridView.Tag.ToString().Trim() + ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1372612501 + -946830584) ^ 425739201);
+            string str = Application.StartupPath + ResourceStrings.StringLookup.GetString(unchecked(773894509 - -1514353041) ^ -2006758430) + dataGridView.Tag.ToString().Trim() + ResourceStrings.StringLookup.GetString(unchecked(1372612501 + -946830584) ^ 425739201);
             SaveTableToXml(dtb, str);
         }
 
@@ -1928,7 +1928,7 @@ namespace Gradients
         {
 
 
-            string str = Application.StartupPath + ResourceStrings.StringLookup.m7NilGmMVs(902862492 ^ 1721412449 ^ 1397396705) + dataGridView.Tag.ToString().Trim() + ResourceStrings.StringLookup.m7NilGmMVs(-371641701 ^ -371614777);
+            string str = Application.StartupPath + ResourceStrings.StringLookup.GetString(902862492 ^ 1721412449 ^ 1397396705) + dataGridView.Tag.ToString().Trim() + ResourceStrings.StringLookup.GetString(-371641701 ^ -371614777);
             if (File.Exists(str))
             {
                 DataTable dtb = new DataTable();
@@ -1937,11 +1937,11 @@ namespace Gradients
                 {
                     foreach (DataRow dr in dtb.Rows)
                     {
-                        if (dc.Name == dr[ResourceStrings.StringLookup.m7NilGmMVs(49855292 << 6 ^ -1104255444)].ToString())
+                        if (dc.Name == dr[ResourceStrings.StringLookup.GetString(49855292 << 6 ^ -1104255444)].ToString())
                         {
-                            dc.Width = System.Convert.ToInt32(dr[ResourceStrings.StringLookup.m7NilGmMVs(1888676943 ^ 1888673413)]);
-                            dc.Visible = System.Convert.ToBoolean(dr[ResourceStrings.StringLookup.m7NilGmMVs(2057026309 >> 1 ^ 1028486334)]);
-                            dc.Tag = dc.Tag.ToString().Trim().Split(',')[0] + ResourceStrings.StringLookup.m7NilGmMVs(781496420 ^ 781491154) + (System.Convert.ToBoolean(dr[ResourceStrings.StringLookup.m7NilGmMVs(2105582126 ^ 245213292 ^ 1931322124)]) ? ResourceStrings.StringLookup.m7NilGmMVs(unchecked(972119786 + -524314662) ^ 447796852): ResourceStrings.StringLookup.m7NilGmMVs(1428984116 << 4 ^ 1388909492));
+                            dc.Width = System.Convert.ToInt32(dr[ResourceStrings.StringLookup.GetString(1888676943 ^ 1888673413)]);
+                            dc.Visible = System.Convert.ToBoolean(dr[ResourceStrings.StringLookup.GetString(2057026309 >> 1 ^ 1028486334)]);
+                            dc.Tag = dc.Tag.ToString().Trim().Split(',')[0] + ResourceStrings.StringLookup.GetString(781496420 ^ 781491154) + (System.Convert.ToBoolean(dr[ResourceStrings.StringLookup.GetString(2105582126 ^ 245213292 ^ 1931322124)]) ? ResourceStrings.StringLookup.GetString(unchecked(972119786 + -524314662) ^ 447796852): ResourceStrings.StringLookup.GetString(1428984116 << 4 ^ 1388909492));
                         }
                     }
                 }
@@ -1991,7 +1991,7 @@ namespace Gradients
                     }
                     else
                     {
-                        MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(-1991502632 << 4 ^ -1799258410) + dr + ResourceStrings.StringLookup.m7NilGmMVs(2105582126 ^ 245213292 ^ 1931323720));
+                        MessageBox.Show(ResourceStrings.StringLookup.GetString(-1991502632 << 4 ^ -1799258410) + dr + ResourceStrings.StringLookup.GetString(2105582126 ^ 245213292 ^ 1931323720));
                         return -1;
                     }
                 }
@@ -2071,7 +2071,7 @@ namespace Gradients
 
                 for (int x = 0; x < arrayICI.Length; x++)
                 {
-                    if (arrayICI[x].FormatDescription.Equals(ResourceStrings.StringLookup.m7NilGmMVs(1957266983 ^ 1957244751)))
+                    if (arrayICI[x].FormatDescription.Equals(ResourceStrings.StringLookup.GetString(1957266983 ^ 1957244751)))
                     {
                         jpegICI = arrayICI[x];
                         break;
@@ -2113,7 +2113,7 @@ namespace Gradients
                 if (!Directory.Exists(targetFolder))
                 {
                     try { Directory.CreateDirectory(targetFolder); }
-                    catch (Exception ex) { MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(-679265323 ^ -49662990 ^ 713662803) + ex.Message); }
+                    catch (Exception ex) { MessageBox.Show(ResourceStrings.StringLookup.GetString(-679265323 ^ -49662990 ^ 713662803) + ex.Message); }
                 }
                 List<string> li = new List<string>(Directory.GetFiles(sourceFolder));
                 li.ForEach(c =>
@@ -2121,7 +2121,7 @@ namespace Gradients
                     string d = System.IO.Path.Combine(targetFolder, Path.GetFileName(c));
                     if (!File.Exists(d))
                     {
-                        if (Path.GetExtension(d).ToLower() == exe.ToLower() && Path.GetFileName(d) != ResourceStrings.StringLookup.m7NilGmMVs(582600105 ^ 582551119))
+                        if (Path.GetExtension(d).ToLower() == exe.ToLower() && Path.GetFileName(d) != ResourceStrings.StringLookup.GetString(582600105 ^ 582551119))
                         {
                             File.Move(c, d);
                         }
@@ -2131,7 +2131,7 @@ namespace Gradients
         }
         public string DownloadPageText(string url, string encoding)
         {
-            encoding = encoding == "" ? ResourceStrings.StringLookup.m7NilGmMVs(1996421492 ^ 1996380776) : encoding;
+            encoding = encoding == "" ? ResourceStrings.StringLookup.GetString(1996421492 ^ 1996380776) : encoding;
             System.Net.ServicePointManager.DefaultConnectionLimit = 24;
             try
             {
@@ -2153,7 +2153,7 @@ namespace Gradients
             }
             catch
             {
-                return ResourceStrings.StringLookup.m7NilGmMVs(2013967417 ^ 2013967545);
+                return ResourceStrings.StringLookup.GetString(2013967417 ^ 2013967545);
             }
         }
 
@@ -2164,10 +2164,10 @@ namespace Gradients
                 try
                 {
                     wb.Credentials = CredentialCache.DefaultCredentials;
-                    Byte[] pageData = wb.DownloadData(ResourceStrings.StringLookup.m7NilGmMVs(869883231 >> 5 ^ 27157344));
+                    Byte[] pageData = wb.DownloadData(ResourceStrings.StringLookup.GetString(869883231 >> 5 ^ 27157344));
                     String _strWbData = Encoding.UTF8.GetString(pageData);
                     wb.Dispose();
-                    string ss = System.Text.RegularExpressions.Regex.Match(_strWbData, ResourceStrings.StringLookup.m7NilGmMVs(1957266983 ^ 1957244913)).Value;
+                    string ss = System.Text.RegularExpressions.Regex.Match(_strWbData, ResourceStrings.StringLookup.GetString(1957266983 ^ 1957244913)).Value;
                     return ss;
                 }
                 catch (Exception)
@@ -2179,13 +2179,13 @@ namespace Gradients
 
         public string GetExtractedPageValue()
         {
-            string ip = DownloadPageText(ResourceStrings.StringLookup.m7NilGmMVs(2057026309 >> 1 ^ 1028487068), ResourceStrings.StringLookup.m7NilGmMVs(-1941087447 ^ -1941046981));
-            string sgin = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399583431);
+            string ip = DownloadPageText(ResourceStrings.StringLookup.GetString(2057026309 >> 1 ^ 1028487068), ResourceStrings.StringLookup.GetString(-1941087447 ^ -1941046981));
+            string sgin = ResourceStrings.StringLookup.GetString(unchecked(-(-1399543877)) ^ 1399583431);
             if (ip.IndexOf(sgin) >= 0)
             {
                 ip = ip.Substring(ip.IndexOf(sgin), 50);
                 ip = ip.Replace(sgin, "");
-                ip=ip.Substring(0,ip.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(-538573206 ^ -538530616)));
+                ip=ip.Substring(0,ip.IndexOf(ResourceStrings.StringLookup.GetString(-538573206 ^ -538530616)));
                 return ip;
             }
             else
@@ -2196,17 +2196,17 @@ namespace Gradients
 
         public string QueryPageValue(string ip)
         {
-            string url = ResourceStrings.StringLookup.m7NilGmMVs(1698760291 ^ 1698802899) + ip + ResourceStrings.StringLookup.m7NilGmMVs(95330035 ^ 95289645);
+            string url = ResourceStrings.StringLookup.GetString(1698760291 ^ 1698802899) + ip + ResourceStrings.StringLookup.GetString(95330035 ^ 95289645);
             string city = "";
             try
             {
-                city = DownloadPageText(url, ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-1170216127 + 888040294) ^ -282135365));
-                city = city.Replace(ResourceStrings.StringLookup.m7NilGmMVs(~-1725528795 ^ 1725526430), "");
-                city = city.Substring(city.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(781496420 ^ 781458054)));
-                city = city.Substring(city.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(1485480013 << 1 ^ -1323963508)) + 4);
-                city = city.Substring(0, city.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(826729175 ^ 826690037)));
+                city = DownloadPageText(url, ResourceStrings.StringLookup.GetString(unchecked(-1170216127 + 888040294) ^ -282135365));
+                city = city.Replace(ResourceStrings.StringLookup.GetString(~-1725528795 ^ 1725526430), "");
+                city = city.Substring(city.IndexOf(ResourceStrings.StringLookup.GetString(781496420 ^ 781458054)));
+                city = city.Substring(city.IndexOf(ResourceStrings.StringLookup.GetString(1485480013 << 1 ^ -1323963508)) + 4);
+                city = city.Substring(0, city.IndexOf(ResourceStrings.StringLookup.GetString(826729175 ^ 826690037)));
             }
-            catch { city = ResourceStrings.StringLookup.m7NilGmMVs(-843589129 >> 4 ^ -52701521); }
+            catch { city = ResourceStrings.StringLookup.GetString(-843589129 >> 4 ^ -52701521); }
             return city;
         }
         public void ShowInputDialog(string message)
@@ -2222,9 +2222,9 @@ namespace Gradients
             {
                 using (System.Diagnostics.Process pro = new Process())
                 {
-                    if (url.Length < 9 || url.Substring(0, 9) != ResourceStrings.StringLookup.m7NilGmMVs(~-1725528795 ^ 1725527574)) { url = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(778015568 + -1595833200) ^ -817816830) + url; }
-                    pro.StartInfo.FileName = Application.StartupPath+ResourceStrings.StringLookup.m7NilGmMVs(1232114486 ^ 1232091254);
-                    pro.StartInfo.Arguments = ResourceStrings.StringLookup.m7NilGmMVs(-660824440 ^ -660827252) + url;
+                    if (url.Length < 9 || url.Substring(0, 9) != ResourceStrings.StringLookup.GetString(~-1725528795 ^ 1725527574)) { url = ResourceStrings.StringLookup.GetString(unchecked(778015568 + -1595833200) ^ -817816830) + url; }
+                    pro.StartInfo.FileName = Application.StartupPath+ResourceStrings.StringLookup.GetString(1232114486 ^ 1232091254);
+                    pro.StartInfo.Arguments = ResourceStrings.StringLookup.GetString(-660824440 ^ -660827252) + url;
                     pro.StartInfo.UseShellExecute = false;
                     pro.StartInfo.RedirectStandardInput = false;
                     pro.StartInfo.RedirectStandardOutput = false;
@@ -2247,15 +2247,15 @@ namespace Gradients
         {
             try
             {
-                HttpWebRequest _httpRq = (HttpWebRequest)WebRequest.Create(ResourceStrings.StringLookup.m7NilGmMVs(-1897745286 ^ -1897783536));
-                _httpRq.Method = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1901393228 + 159111818) ^ 2060477518);//仅仅包含头部信息 
+                HttpWebRequest _httpRq = (HttpWebRequest)WebRequest.Create(ResourceStrings.StringLookup.GetString(-1897745286 ^ -1897783536));
+                _httpRq.Method = ResourceStrings.StringLookup.GetString(unchecked(1901393228 + 159111818) ^ 2060477518);//仅仅包含头部信息 
                 _httpRq.AllowAutoRedirect = false;
                 HttpWebResponse _httpRp = (HttpWebResponse)_httpRq.GetResponse();
-                string timeStr = _httpRp.GetResponseHeader(ResourceStrings.StringLookup.m7NilGmMVs(1888676943 ^ 1888634859));   //获取头部信息 
+                string timeStr = _httpRp.GetResponseHeader(ResourceStrings.StringLookup.GetString(1888676943 ^ 1888634859));   //获取头部信息 
                 _httpRp.Close();
                 DateTime nowtimes = DateTime.Now;
-                CultureInfo cul = new CultureInfo(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-1170216127 + 888040294) ^ -282177073));
-                bool bResult = DateTime.TryParseExact(timeStr, ResourceStrings.StringLookup.m7NilGmMVs(~-202139236 ^ 202142487), cul, DateTimeStyles.None, out nowtimes);//解析服务器时间 将之赋值给nowtimes 
+                CultureInfo cul = new CultureInfo(ResourceStrings.StringLookup.GetString(unchecked(-1170216127 + 888040294) ^ -282177073));
+                bool bResult = DateTime.TryParseExact(timeStr, ResourceStrings.StringLookup.GetString(~-202139236 ^ 202142487), cul, DateTimeStyles.None, out nowtimes);//解析服务器时间 将之赋值给nowtimes 
                 if (bResult)
                 { return nowtimes.AddHours(8); }
                 else

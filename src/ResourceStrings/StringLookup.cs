@@ -1113,10 +1113,5 @@ namespace ResourceStrings
 		{
 			return table[offset];
 		}
-
-		public static string m7NilGmMVs(int offset)
-		{
-			return table[offset];
-		}
 	}
 }

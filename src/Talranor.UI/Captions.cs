@@ -73,21 +73,21 @@ namespace Talranor.UI
 
 		private void Captions_Load(object a, EventArgs b)
 		{
-			this.settings.SetSpeechKey(StringLookup.m7NilGmMVs(661944070 ^ 661942532));
+			this.settings.SetSpeechKey(StringLookup.GetString(661944070 ^ 661942532));
 			new StartupChecker().LoadParameterFile();
 			new SqliteDatabase().CreateDatabaseIfMissing();
 			this.settings.SetIsEnabled(false);
 			this.settings.SetEndTime(this.dataHelper.GetNetworkTime());
-			DataTable dataTable = new SqliteDatabase().GetDataTable(StringLookup.m7NilGmMVs(436705053 << 1 ^ 873408560), null);
-			this.settings.SetStartTime(Convert.ToDateTime(this.dataHelper.DecryptText(dataTable.Rows[0][StringLookup.m7NilGmMVs(-657633544 ^ -657635126)].ToString(), this.settings.GetTranslationTimeoutSeconds())));
-			this.settings.SetSourceLanguage(this.dataHelper.DecryptText(dataTable.Rows[0][StringLookup.m7NilGmMVs(~1485116132 ^ -1485116633)].ToString(), this.settings.GetTranslationTimeoutSeconds()));
-			string hardId = this.dataHelper.DecryptText(dataTable.Rows[0][StringLookup.m7NilGmMVs(1485480013 << 1 ^ -1324005674)].ToString(), this.settings.GetTranslationTimeoutSeconds()).Trim();
+			DataTable dataTable = new SqliteDatabase().GetDataTable(StringLookup.GetString(436705053 << 1 ^ 873408560), null);
+			this.settings.SetStartTime(Convert.ToDateTime(this.dataHelper.DecryptText(dataTable.Rows[0][StringLookup.GetString(-657633544 ^ -657635126)].ToString(), this.settings.GetTranslationTimeoutSeconds())));
+			this.settings.SetSourceLanguage(this.dataHelper.DecryptText(dataTable.Rows[0][StringLookup.GetString(~1485116132 ^ -1485116633)].ToString(), this.settings.GetTranslationTimeoutSeconds()));
+			string hardId = this.dataHelper.DecryptText(dataTable.Rows[0][StringLookup.GetString(1485480013 << 1 ^ -1324005674)].ToString(), this.settings.GetTranslationTimeoutSeconds()).Trim();
 			this.settings.SetVoiceName(hardId);
 			SystemInventory systemInventory = new SystemInventory();
-			this.settings.SetTargetLanguage(systemInventory.GetFirstInstanceProperty().Trim() + StringLookup.m7NilGmMVs(unchecked(2070619872 + 1216930986) ^ -1007415852) + systemInventory.GetFirstQueryValue().Trim());
-			string text = this.dataHelper.DecryptText(dataTable.Rows[0][StringLookup.m7NilGmMVs(62866640 ^ -141428734 ^ -198264138)].ToString(), this.settings.GetTranslationTimeoutSeconds()).Trim();
+			this.settings.SetTargetLanguage(systemInventory.GetFirstInstanceProperty().Trim() + StringLookup.GetString(unchecked(2070619872 + 1216930986) ^ -1007415852) + systemInventory.GetFirstQueryValue().Trim());
+			string text = this.dataHelper.DecryptText(dataTable.Rows[0][StringLookup.GetString(62866640 ^ -141428734 ^ -198264138)].ToString(), this.settings.GetTranslationTimeoutSeconds()).Trim();
 			string item = text;
-			if (this.settings.GetSpeechKey().Substring(0, 1) != StringLookup.m7NilGmMVs(1439861937 ^ 1439861445) && this.settings.GetSpeechKey().Substring(0, 1) != StringLookup.m7NilGmMVs(-1491417251 >> 2 ^ -372852819))
+			if (this.settings.GetSpeechKey().Substring(0, 1) != StringLookup.GetString(1439861937 ^ 1439861445) && this.settings.GetSpeechKey().Substring(0, 1) != StringLookup.GetString(-1491417251 >> 2 ^ -372852819))
 			{
 				item = this.settings.GetSpeechKey().Substring(0, 1);
 			}
@@ -96,7 +96,7 @@ namespace Talranor.UI
 				this.settings.SetIsEnabled(true);
 				foreach (ToolStripItem toolStripItem in this.mnuHelp.DropDownItems)
 				{
-					if (toolStripItem.Text == StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 755987871))
+					if (toolStripItem.Text == StringLookup.GetString(1511974463 >> 1 ^ 755987871))
 					{
 						toolStripItem.Visible = true;
 					}
@@ -108,7 +108,7 @@ namespace Talranor.UI
 			}
 			else
 			{
-				base.Text = base.Text.Replace(StringLookup.m7NilGmMVs(-613091529 ^ -613092935), StringLookup.m7NilGmMVs(-1037144480 ^ -1037145868));
+				base.Text = base.Text.Replace(StringLookup.GetString(-613091529 ^ -613092935), StringLookup.GetString(-1037144480 ^ -1037145868));
 				if ((this.settings.GetEndTime() - this.settings.GetStartTime()).Days <= 30)
 				{
 					this.settings.SetIsEnabled(true);
@@ -118,7 +118,7 @@ namespace Talranor.UI
 					this.settings.SetIsEnabled(false);
 					if (text.IndexOf(item) >= 0 && hardId.Length == 29 && this.settings.GetSourceLanguage().Trim() != this.settings.GetTargetLanguage().Trim())
 					{
-						base.Text += StringLookup.m7NilGmMVs(unchecked(972119786 + -524314662) ^ 447803486);
+						base.Text += StringLookup.GetString(unchecked(972119786 + -524314662) ^ 447803486);
 					}
 				}
 			}
@@ -128,20 +128,20 @@ namespace Talranor.UI
 			this.mediaPlayer.Size = new Size(base.ClientSize.Width - 8, base.ClientSize.Height - this.mediaPlayer.Top);
 			this.captionTable.Columns.AddRange(new DataColumn[]
 			{
-				new DataColumn(StringLookup.m7NilGmMVs(unchecked(-(255210411)) ^ -255210759), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)))
+				new DataColumn(StringLookup.GetString(unchecked(-(255210411)) ^ -255210759), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)))
 			});
 			this.captionTable.Columns.AddRange(new DataColumn[]
 			{
-				new DataColumn(StringLookup.m7NilGmMVs(-415644140 ^ -415645522), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)))
+				new DataColumn(StringLookup.GetString(-415644140 ^ -415645522), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)))
 			});
 			this.captionTable.Columns.AddRange(new DataColumn[]
 			{
-				new DataColumn(StringLookup.m7NilGmMVs(unchecked(537208697 + 1051527463) ^ 1588737640), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)))
+				new DataColumn(StringLookup.GetString(unchecked(537208697 + 1051527463) ^ 1588737640), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)))
 			});
 			this.gridCaptions.DataSource = this.captionTable;
-			this.gridCaptions.Columns[0].HeaderText = StringLookup.m7NilGmMVs(-1991502632 << 4 ^ -1799271596);
-			this.gridCaptions.Columns[1].HeaderText = StringLookup.m7NilGmMVs(~1485116132 ^ -1485116421);
-			this.gridCaptions.Columns[2].HeaderText = StringLookup.m7NilGmMVs(unchecked(-(1717301458)) ^ -1717302846);
+			this.gridCaptions.Columns[0].HeaderText = StringLookup.GetString(-1991502632 << 4 ^ -1799271596);
+			this.gridCaptions.Columns[1].HeaderText = StringLookup.GetString(~1485116132 ^ -1485116421);
+			this.gridCaptions.Columns[2].HeaderText = StringLookup.GetString(unchecked(-(1717301458)) ^ -1717302846);
 			this.gridCaptions.Columns[0].Width = 80;
 			this.gridCaptions.Columns[1].Width = 80;
 			this.gridCaptions.Columns[2].Width = 680;
@@ -150,277 +150,277 @@ namespace Talranor.UI
 			this.gridCaptions.Height = base.ClientSize.Height - this.gridCaptions.Top;
 			this.gridCaptions.Columns[2].Width = this.gridCaptions.Width - this.gridCaptions.RowHeadersWidth - 160 - 24;
 			this.gridCaptions.ShowIndex();
-			this.sourceLanguageTable.Columns.Add(StringLookup.m7NilGmMVs(~-760027744 ^ 760028331), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
-			this.sourceLanguageTable.Columns.Add(StringLookup.m7NilGmMVs(unchecked(-(-1130661606)) ^ 1130660326), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
-			this.sourceLanguageTable.Columns.Add(StringLookup.m7NilGmMVs(-251943439 ^ -251944219), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
+			this.sourceLanguageTable.Columns.Add(StringLookup.GetString(~-760027744 ^ 760028331), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
+			this.sourceLanguageTable.Columns.Add(StringLookup.GetString(unchecked(-(-1130661606)) ^ 1130660326), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
+			this.sourceLanguageTable.Columns.Add(StringLookup.GetString(-251943439 ^ -251944219), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
 			this.sourceLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(803583582 ^ 803582332),
-				StringLookup.m7NilGmMVs(1439861937 ^ 1439861663),
-				StringLookup.m7NilGmMVs(1005827558 ^ 1005826778)
+				StringLookup.GetString(803583582 ^ 803582332),
+				StringLookup.GetString(1439861937 ^ 1439861663),
+				StringLookup.GetString(1005827558 ^ 1005826778)
 			});
 			this.sourceLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(-119060340 ^ -1935830797 ^ 1954209595),
-				StringLookup.m7NilGmMVs(1112318318 << 3 ^ 308612128),
-				StringLookup.m7NilGmMVs(-1897745286 ^ -1897745594)
+				StringLookup.GetString(-119060340 ^ -1935830797 ^ 1954209595),
+				StringLookup.GetString(1112318318 << 3 ^ 308612128),
+				StringLookup.GetString(-1897745286 ^ -1897745594)
 			});
 			this.sourceLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(~-591761676 ^ 591763051),
-				StringLookup.m7NilGmMVs(842144418 ^ 842145226),
-				StringLookup.m7NilGmMVs(unchecked(-(255210411)) ^ -255210717)
+				StringLookup.GetString(~-591761676 ^ 591763051),
+				StringLookup.GetString(842144418 ^ 842145226),
+				StringLookup.GetString(unchecked(-(255210411)) ^ -255210717)
 			});
 			this.sourceLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(-1854818326 << 5 ^ 775354942),
-				StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 755987609),
-				StringLookup.m7NilGmMVs(62866640 ^ -141428734 ^ -198263994)
+				StringLookup.GetString(-1854818326 << 5 ^ 775354942),
+				StringLookup.GetString(1511974463 >> 1 ^ 755987609),
+				StringLookup.GetString(62866640 ^ -141428734 ^ -198263994)
 			});
 			this.sourceLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(-558377065 ^ -558378997),
-				StringLookup.m7NilGmMVs(1144559951 ^ 1144561387),
-				StringLookup.m7NilGmMVs(811053438 ^ 811054796)
+				StringLookup.GetString(-558377065 ^ -558378997),
+				StringLookup.GetString(1144559951 ^ 1144561387),
+				StringLookup.GetString(811053438 ^ 811054796)
 			});
 			this.sourceLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(-660824440 ^ -660825804),
-				StringLookup.m7NilGmMVs(unchecked(-(1717301458)) ^ -1717303062),
-				StringLookup.m7NilGmMVs(95330035 ^ 95328545)
+				StringLookup.GetString(-660824440 ^ -660825804),
+				StringLookup.GetString(unchecked(-(1717301458)) ^ -1717303062),
+				StringLookup.GetString(95330035 ^ 95328545)
 			});
 			this.sourceLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(-1897745286 ^ -1897745498),
-				StringLookup.m7NilGmMVs(unchecked(-(1631185164)) ^ -1631186660),
-				StringLookup.m7NilGmMVs(826729175 ^ 826729761)
+				StringLookup.GetString(-1897745286 ^ -1897745498),
+				StringLookup.GetString(unchecked(-(1631185164)) ^ -1631186660),
+				StringLookup.GetString(826729175 ^ 826729761)
 			});
 			this.sourceLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(-659009556 ^ -659011604),
-				StringLookup.m7NilGmMVs(~-1725528795 ^ 1725526742),
-				StringLookup.m7NilGmMVs(unchecked(-(-894236914)) ^ 894234856)
+				StringLookup.GetString(-659009556 ^ -659011604),
+				StringLookup.GetString(~-1725528795 ^ 1725526742),
+				StringLookup.GetString(unchecked(-(-894236914)) ^ 894234856)
 			});
 			this.sourceLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(1560120181 ^ 1560118103),
-				StringLookup.m7NilGmMVs(unchecked(1340068760 - -2143500759) ^ -811399867),
-				StringLookup.m7NilGmMVs(~-202139236 ^ 202141257)
+				StringLookup.GetString(1560120181 ^ 1560118103),
+				StringLookup.GetString(unchecked(1340068760 - -2143500759) ^ -811399867),
+				StringLookup.GetString(~-202139236 ^ 202141257)
 			});
 			this.cboSourceLanguage.Items.Clear();
 			this.cboSourceLanguage.DataSource = this.sourceLanguageTable;
-			this.cboSourceLanguage.DisplayMember = StringLookup.m7NilGmMVs(-251943439 ^ -251944187);
-			this.cboSourceLanguage.ValueMember = StringLookup.m7NilGmMVs(576929367 >> 4 ^ 36058341);
+			this.cboSourceLanguage.DisplayMember = StringLookup.GetString(-251943439 ^ -251944187);
+			this.cboSourceLanguage.ValueMember = StringLookup.GetString(576929367 >> 4 ^ 36058341);
 			this.cboSourceLanguage.SelectedIndex = 0;
-			this.targetLanguageTable.Columns.Add(StringLookup.m7NilGmMVs(unchecked(1901393228 + 159111818) ^ 2060503330), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
-			this.targetLanguageTable.Columns.Add(StringLookup.m7NilGmMVs(2057026309 >> 1 ^ 1028512386), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
-			this.targetLanguageTable.Columns.Add(StringLookup.m7NilGmMVs(-850085727 ^ -850087789), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
-			this.targetLanguageTable.Columns.Add(StringLookup.m7NilGmMVs(-613091529 ^ -613089417), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
+			this.targetLanguageTable.Columns.Add(StringLookup.GetString(unchecked(1901393228 + 159111818) ^ 2060503330), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
+			this.targetLanguageTable.Columns.Add(StringLookup.GetString(2057026309 >> 1 ^ 1028512386), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
+			this.targetLanguageTable.Columns.Add(StringLookup.GetString(-850085727 ^ -850087789), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
+			this.targetLanguageTable.Columns.Add(StringLookup.GetString(-613091529 ^ -613089417), Type.GetTypeFromHandle(MetadataResolver.GetTypeHandle(16777225)));
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(1982243965 << 5 ^ -992704528),
+				StringLookup.GetString(1982243965 << 5 ^ -992704528),
 				"",
 				"",
 				""
 			});
 			this.targetLanguageTable.Rows.Add(unchecked(new object[]
 			{
-				StringLookup.m7NilGmMVs(537208697 + 1051527463 ^ 1588737922),
-				StringLookup.m7NilGmMVs(-2014577752 ^ -2014579726),
-				StringLookup.m7NilGmMVs(62866640 ^ -141428734 ^ -198263826),
-				StringLookup.m7NilGmMVs(1339617338 + 524807399 ^ 1864422733)
+				StringLookup.GetString(537208697 + 1051527463 ^ 1588737922),
+				StringLookup.GetString(-2014577752 ^ -2014579726),
+				StringLookup.GetString(62866640 ^ -141428734 ^ -198263826),
+				StringLookup.GetString(1339617338 + 524807399 ^ 1864422733)
 			}));
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(1820043763 ^ -2121545372 ^ -303011605),
-				StringLookup.m7NilGmMVs(~-1118067699 ^ 1118065530),
-				StringLookup.m7NilGmMVs(-371641701 ^ -371639799),
-				StringLookup.m7NilGmMVs(unchecked(-(-1130661606)) ^ 1130663562)
+				StringLookup.GetString(1820043763 ^ -2121545372 ^ -303011605),
+				StringLookup.GetString(~-1118067699 ^ 1118065530),
+				StringLookup.GetString(-371641701 ^ -371639799),
+				StringLookup.GetString(unchecked(-(-1130661606)) ^ 1130663562)
 			});
 			this.targetLanguageTable.Rows.Add(unchecked(new object[]
 			{
-				StringLookup.m7NilGmMVs(-(1717301458) ^ -1717303374),
-				StringLookup.m7NilGmMVs(-970840571 + 265416676 ^ -705424683),
-				StringLookup.m7NilGmMVs(-1357926158 + -778216377 ^ -2136144495),
-				StringLookup.m7NilGmMVs(-143862685 ^ -143860527)
+				StringLookup.GetString(-(1717301458) ^ -1717303374),
+				StringLookup.GetString(-970840571 + 265416676 ^ -705424683),
+				StringLookup.GetString(-1357926158 + -778216377 ^ -2136144495),
+				StringLookup.GetString(-143862685 ^ -143860527)
 			}));
 			this.targetLanguageTable.Rows.Add(unchecked(new object[]
 			{
-				StringLookup.m7NilGmMVs(-850085727 ^ -850083867),
-				StringLookup.m7NilGmMVs(-(-1130661606) ^ 1130663460),
-				StringLookup.m7NilGmMVs(~1485116132 ^ -1485117991),
-				StringLookup.m7NilGmMVs(537208697 + 1051527463 ^ 1588738252)
+				StringLookup.GetString(-850085727 ^ -850083867),
+				StringLookup.GetString(-(-1130661606) ^ 1130663460),
+				StringLookup.GetString(~1485116132 ^ -1485117991),
+				StringLookup.GetString(537208697 + 1051527463 ^ 1588738252)
 			}));
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(~181498274 ^ -181499587),
-				StringLookup.m7NilGmMVs(1439861937 ^ 1439861703),
-				StringLookup.m7NilGmMVs(1381588040 ^ 1381587774),
-				StringLookup.m7NilGmMVs(-1350060118 ^ -1350061860)
+				StringLookup.GetString(~181498274 ^ -181499587),
+				StringLookup.GetString(1439861937 ^ 1439861703),
+				StringLookup.GetString(1381588040 ^ 1381587774),
+				StringLookup.GetString(-1350060118 ^ -1350061860)
 			});
 			this.targetLanguageTable.Rows.Add(unchecked(new object[]
 			{
-				StringLookup.m7NilGmMVs(-1255225231 ^ -1255223537),
-				StringLookup.m7NilGmMVs(1557602951 ^ 1557604939),
-				StringLookup.m7NilGmMVs(-1357926158 + -778216377 ^ -2136143187),
-				StringLookup.m7NilGmMVs(-(1631185164) ^ -1631186592)
+				StringLookup.GetString(-1255225231 ^ -1255223537),
+				StringLookup.GetString(1557602951 ^ 1557604939),
+				StringLookup.GetString(-1357926158 + -778216377 ^ -2136143187),
+				StringLookup.GetString(-(1631185164) ^ -1631186592)
 			}));
 			this.targetLanguageTable.Rows.Add(unchecked(new object[]
 			{
-				StringLookup.m7NilGmMVs(948348110 ^ 948347730),
-				StringLookup.m7NilGmMVs(1892787074 + -815267202 ^ 1077522132),
-				StringLookup.m7NilGmMVs(1112318318 << 3 ^ 308612290),
-				StringLookup.m7NilGmMVs(-1357926158 + -778216377 ^ -2136143221)
+				StringLookup.GetString(948348110 ^ 948347730),
+				StringLookup.GetString(1892787074 + -815267202 ^ 1077522132),
+				StringLookup.GetString(1112318318 << 3 ^ 308612290),
+				StringLookup.GetString(-1357926158 + -778216377 ^ -2136143221)
 			}));
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(62866640 ^ -141428734 ^ -198263954),
-				StringLookup.m7NilGmMVs(1833002233 ^ 1833004069),
-				StringLookup.m7NilGmMVs(unchecked(972119786 + -524314662) ^ 447803670),
-				StringLookup.m7NilGmMVs(1898400519 ^ 1898400981)
+				StringLookup.GetString(62866640 ^ -141428734 ^ -198263954),
+				StringLookup.GetString(1833002233 ^ 1833004069),
+				StringLookup.GetString(unchecked(972119786 + -524314662) ^ 447803670),
+				StringLookup.GetString(1898400519 ^ 1898400981)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(~-1725528795 ^ 1725529350),
-				StringLookup.m7NilGmMVs(unchecked(-(-327853146)) ^ 327855294),
-				StringLookup.m7NilGmMVs(661944070 ^ 661942512),
-				StringLookup.m7NilGmMVs(2073619321 ^ 2073619599)
+				StringLookup.GetString(~-1725528795 ^ 1725529350),
+				StringLookup.GetString(unchecked(-(-327853146)) ^ 327855294),
+				StringLookup.GetString(661944070 ^ 661942512),
+				StringLookup.GetString(2073619321 ^ 2073619599)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(1484654652 ^ 1484652604),
-				StringLookup.m7NilGmMVs(unchecked(773894509 - -1514353041) ^ -2006717724),
-				StringLookup.m7NilGmMVs(2105582126 ^ 245213292 ^ 1931280984),
-				StringLookup.m7NilGmMVs(-119060340 ^ -1935830797 ^ 1954205797)
+				StringLookup.GetString(1484654652 ^ 1484652604),
+				StringLookup.GetString(unchecked(773894509 - -1514353041) ^ -2006717724),
+				StringLookup.GetString(2105582126 ^ 245213292 ^ 1931280984),
+				StringLookup.GetString(-119060340 ^ -1935830797 ^ 1954205797)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(103043497 ^ 103045515),
-				StringLookup.m7NilGmMVs(1228700439 ^ 1228698429),
-				StringLookup.m7NilGmMVs(811053438 ^ 811055444),
-				StringLookup.m7NilGmMVs(1005827558 ^ 1005829580)
+				StringLookup.GetString(103043497 ^ 103045515),
+				StringLookup.GetString(1228700439 ^ 1228698429),
+				StringLookup.GetString(811053438 ^ 811055444),
+				StringLookup.GetString(1005827558 ^ 1005829580)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(unchecked(1340068760 - -2143500759) ^ -811399805),
-				StringLookup.m7NilGmMVs(1996421492 ^ 1996419458),
-				StringLookup.m7NilGmMVs(-1589125145 << 4 ^ 343799430),
-				StringLookup.m7NilGmMVs(-371641701 ^ -371639699)
+				StringLookup.GetString(unchecked(1340068760 - -2143500759) ^ -811399805),
+				StringLookup.GetString(1996421492 ^ 1996419458),
+				StringLookup.GetString(-1589125145 << 4 ^ 343799430),
+				StringLookup.GetString(-371641701 ^ -371639699)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399541947),
-				StringLookup.m7NilGmMVs(1184638376 ^ 1184640162),
-				StringLookup.m7NilGmMVs(-2014577752 ^ -2014580062),
-				StringLookup.m7NilGmMVs(-660824440 ^ -660826238)
+				StringLookup.GetString(unchecked(-(-1399543877)) ^ 1399541947),
+				StringLookup.GetString(1184638376 ^ 1184640162),
+				StringLookup.GetString(-2014577752 ^ -2014580062),
+				StringLookup.GetString(-660824440 ^ -660826238)
 			});
 			this.targetLanguageTable.Rows.Add(unchecked(new object[]
 			{
-				StringLookup.m7NilGmMVs(781496420 ^ 781498742),
-				StringLookup.m7NilGmMVs(1547394971 + 319222046 ^ 1866619299),
-				StringLookup.m7NilGmMVs(-(-894236914) ^ 894235112),
-				StringLookup.m7NilGmMVs(-1376731581 ^ 574979287 ^ -1883911282)
+				StringLookup.GetString(781496420 ^ 781498742),
+				StringLookup.GetString(1547394971 + 319222046 ^ 1866619299),
+				StringLookup.GetString(-(-894236914) ^ 894235112),
+				StringLookup.GetString(-1376731581 ^ 574979287 ^ -1883911282)
 			}));
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(1560120181 ^ 1560117847),
-				StringLookup.m7NilGmMVs(-1208871852 >> 6 ^ -18890371),
-				StringLookup.m7NilGmMVs(803583582 ^ 803585898),
-				StringLookup.m7NilGmMVs(unchecked(972119786 + -524314662) ^ 447807472)
+				StringLookup.GetString(1560120181 ^ 1560117847),
+				StringLookup.GetString(-1208871852 >> 6 ^ -18890371),
+				StringLookup.GetString(803583582 ^ 803585898),
+				StringLookup.GetString(unchecked(972119786 + -524314662) ^ 447807472)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(1228700439 ^ 1228698153),
-				StringLookup.m7NilGmMVs(-1208871852 >> 6 ^ -18890469),
-				StringLookup.m7NilGmMVs(135369021 ^ 135370863),
-				StringLookup.m7NilGmMVs(-116705510 >> 3 ^ -14585935)
+				StringLookup.GetString(1228700439 ^ 1228698153),
+				StringLookup.GetString(-1208871852 >> 6 ^ -18890469),
+				StringLookup.GetString(135369021 ^ 135370863),
+				StringLookup.GetString(-116705510 >> 3 ^ -14585935)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(unchecked(1372612501 + -946830584) ^ 425780161),
-				StringLookup.m7NilGmMVs(-765056961 ^ -765058727),
-				StringLookup.m7NilGmMVs(1557602951 ^ 1557605345),
-				StringLookup.m7NilGmMVs(-26233970 ^ -26232088)
+				StringLookup.GetString(unchecked(1372612501 + -946830584) ^ 425780161),
+				StringLookup.GetString(-765056961 ^ -765058727),
+				StringLookup.GetString(1557602951 ^ 1557605345),
+				StringLookup.GetString(-26233970 ^ -26232088)
 			});
 			this.targetLanguageTable.Rows.Add(unchecked(new object[]
 			{
-				StringLookup.m7NilGmMVs(-(255210411) ^ -255212229),
-				StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444556672),
-				StringLookup.m7NilGmMVs(1493286819 ^ 1493284565),
-				StringLookup.m7NilGmMVs(972119786 + -524314662 ^ 447807410)
+				StringLookup.GetString(-(255210411) ^ -255212229),
+				StringLookup.GetString(1958951015 ^ 584654481 ^ 1444556672),
+				StringLookup.GetString(1493286819 ^ 1493284565),
+				StringLookup.GetString(972119786 + -524314662 ^ 447807410)
 			}));
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(948348110 ^ 948350384),
-				StringLookup.m7NilGmMVs(1596620413 ^ 1596618743),
-				StringLookup.m7NilGmMVs(939033476 ^ -2136864263 ^ -1218804745)
+				StringLookup.GetString(948348110 ^ 948350384),
+				StringLookup.GetString(1596620413 ^ 1596618743),
+				StringLookup.GetString(939033476 ^ -2136864263 ^ -1218804745)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(1698760291 ^ 1698762737),
-				StringLookup.m7NilGmMVs(-679265323 ^ -49662990 ^ 713621947),
-				StringLookup.m7NilGmMVs(-843589129 >> 4 ^ -52726725),
-				StringLookup.m7NilGmMVs(unchecked(778015568 + -1595833200) ^ -817815958)
+				StringLookup.GetString(1698760291 ^ 1698762737),
+				StringLookup.GetString(-679265323 ^ -49662990 ^ 713621947),
+				StringLookup.GetString(-843589129 >> 4 ^ -52726725),
+				StringLookup.GetString(unchecked(778015568 + -1595833200) ^ -817815958)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(1957266983 ^ 1957269385),
-				StringLookup.m7NilGmMVs(-679265323 ^ -49662990 ^ 713621919),
-				StringLookup.m7NilGmMVs(unchecked(-(-866381218)) ^ 866378778),
-				StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 755989159)
+				StringLookup.GetString(1957266983 ^ 1957269385),
+				StringLookup.GetString(-679265323 ^ -49662990 ^ 713621919),
+				StringLookup.GetString(unchecked(-(-866381218)) ^ 866378778),
+				StringLookup.GetString(1511974463 >> 1 ^ 755989159)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(unchecked(-(-866381218)) ^ 866378850),
-				StringLookup.m7NilGmMVs(-461661875 ^ -461664125),
-				StringLookup.m7NilGmMVs(-1964128796 ^ -1964127182),
-				StringLookup.m7NilGmMVs(-558377065 ^ -558375359)
+				StringLookup.GetString(unchecked(-(-866381218)) ^ 866378850),
+				StringLookup.GetString(-461661875 ^ -461664125),
+				StringLookup.GetString(-1964128796 ^ -1964127182),
+				StringLookup.GetString(-558377065 ^ -558375359)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(~-202139236 ^ 202141571),
-				StringLookup.m7NilGmMVs(-1941087447 ^ -1941089331),
-				StringLookup.m7NilGmMVs(unchecked(-727666884 - -1387466982) ^ 659802572),
-				StringLookup.m7NilGmMVs(~-1118067699 ^ 1118065180)
+				StringLookup.GetString(~-202139236 ^ 202141571),
+				StringLookup.GetString(-1941087447 ^ -1941089331),
+				StringLookup.GetString(unchecked(-727666884 - -1387466982) ^ 659802572),
+				StringLookup.GetString(~-1118067699 ^ 1118065180)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(unchecked(1372612501 + -946830584) ^ 425780069),
-				StringLookup.m7NilGmMVs(~-1231043404 ^ 1231040841),
-				StringLookup.m7NilGmMVs(1833002233 ^ 1833004787),
-				StringLookup.m7NilGmMVs(-1281668720 ^ -1419162496 ^ 418516762)
+				StringLookup.GetString(unchecked(1372612501 + -946830584) ^ 425780069),
+				StringLookup.GetString(~-1231043404 ^ 1231040841),
+				StringLookup.GetString(1833002233 ^ 1833004787),
+				StringLookup.GetString(-1281668720 ^ -1419162496 ^ 418516762)
 			});
 			this.targetLanguageTable.Rows.Add(unchecked(new object[]
 			{
-				StringLookup.m7NilGmMVs(1892787074 + -815267202 ^ 1077521428),
-				StringLookup.m7NilGmMVs(537208697 + 1051527463 ^ 1588738750),
-				StringLookup.m7NilGmMVs(~-202139236 ^ 202140741),
-				StringLookup.m7NilGmMVs(826729175 ^ 826730737)
+				StringLookup.GetString(1892787074 + -815267202 ^ 1077521428),
+				StringLookup.GetString(537208697 + 1051527463 ^ 1588738750),
+				StringLookup.GetString(~-202139236 ^ 202140741),
+				StringLookup.GetString(826729175 ^ 826730737)
 			}));
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(1563438798 ^ 1563436286),
-				StringLookup.m7NilGmMVs(1493286819 ^ 1493284249),
-				StringLookup.m7NilGmMVs(unchecked(1339617338 + 524807399) ^ 1864423195),
-				StringLookup.m7NilGmMVs(-415644140 ^ -415642578)
+				StringLookup.GetString(1563438798 ^ 1563436286),
+				StringLookup.GetString(1493286819 ^ 1493284249),
+				StringLookup.GetString(unchecked(1339617338 + 524807399) ^ 1864423195),
+				StringLookup.GetString(-415644140 ^ -415642578)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(-251943439 ^ -251940941),
-				StringLookup.m7NilGmMVs(-1491417251 >> 2 ^ -372851833),
-				StringLookup.m7NilGmMVs(-398642867 ^ -640457948 ^ 837703729),
-				StringLookup.m7NilGmMVs(1996421492 ^ 1996419884)
+				StringLookup.GetString(-251943439 ^ -251940941),
+				StringLookup.GetString(-1491417251 >> 2 ^ -372851833),
+				StringLookup.GetString(-398642867 ^ -640457948 ^ 837703729),
+				StringLookup.GetString(1996421492 ^ 1996419884)
 			});
 			this.targetLanguageTable.Rows.Add(new object[]
 			{
-				StringLookup.m7NilGmMVs(unchecked(778015568 + -1595833200) ^ -817816190),
-				StringLookup.m7NilGmMVs(-1255225231 ^ -1255226877),
-				StringLookup.m7NilGmMVs(436705053 << 1 ^ 873407552),
-				StringLookup.m7NilGmMVs(-461661875 ^ -461663433)
+				StringLookup.GetString(unchecked(778015568 + -1595833200) ^ -817816190),
+				StringLookup.GetString(-1255225231 ^ -1255226877),
+				StringLookup.GetString(436705053 << 1 ^ 873407552),
+				StringLookup.GetString(-461661875 ^ -461663433)
 			});
 			this.cboTargetLanguage.DataSource = this.targetLanguageTable;
-			this.cboTargetLanguage.DisplayMember = StringLookup.m7NilGmMVs(472286411 ^ 472285759);
-			this.cboTargetLanguage.ValueMember = StringLookup.m7NilGmMVs(-1687297609 ^ -1687296329);
+			this.cboTargetLanguage.DisplayMember = StringLookup.GetString(472286411 ^ 472285759);
+			this.cboTargetLanguage.ValueMember = StringLookup.GetString(-1687297609 ^ -1687296329);
 			this.cboTargetLanguage.SelectedIndex = 0;
 			this.lblBusy.Location = new Point((base.Width - this.lblBusy.Width) / 2, base.Height / 2);
 			this.lblBusy.BringToFront();
@@ -429,7 +429,7 @@ namespace Talranor.UI
 		private void btnOpenVideo_Click(object a, EventArgs b)
 		{
 			OpenFileDialog openFileDialog = new OpenFileDialog();
-			openFileDialog.Filter = StringLookup.m7NilGmMVs(-1091400286 << 6 ^ -1130143228);
+			openFileDialog.Filter = StringLookup.GetString(-1091400286 << 6 ^ -1130143228);
 			if (openFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				this.mediaPlayer.URL = openFileDialog.FileName;
@@ -439,13 +439,13 @@ namespace Talranor.UI
 				this.videoWidth = 0;
 				this.videoHeight = 0;
 				this.videoSeconds = 0;
-				if (Path.GetExtension(this.videoFile).ToLower() == StringLookup.m7NilGmMVs(-1941031427 << 2 ^ 825810184) || Path.GetExtension(this.videoFile).ToLower() == StringLookup.m7NilGmMVs(1144559951 ^ 1144558151) || Path.GetExtension(this.videoFile).ToLower() == StringLookup.m7NilGmMVs(1698760291 ^ 1698762103) || Path.GetExtension(this.videoFile).ToLower() == StringLookup.m7NilGmMVs(661944070 ^ 661945382))
+				if (Path.GetExtension(this.videoFile).ToLower() == StringLookup.GetString(-1941031427 << 2 ^ 825810184) || Path.GetExtension(this.videoFile).ToLower() == StringLookup.GetString(1144559951 ^ 1144558151) || Path.GetExtension(this.videoFile).ToLower() == StringLookup.GetString(1698760291 ^ 1698762103) || Path.GetExtension(this.videoFile).ToLower() == StringLookup.GetString(661944070 ^ 661945382))
 				{
 					int[] videoSize = this.GetVideoSize(this.videoFile);
 					this.videoWidth = videoSize[0];
 					this.videoHeight = videoSize[1];
 					this.videoSeconds = videoSize[2];
-					this.lblVideoInfo.Text = videoSize[0].ToString() + StringLookup.m7NilGmMVs(unchecked(2070619872 + 1216930986) ^ -1007419226) + videoSize[1].ToString() + StringLookup.m7NilGmMVs(-1941031427 << 2 ^ 825810136) + videoSize[2].ToString();
+					this.lblVideoInfo.Text = videoSize[0].ToString() + StringLookup.GetString(unchecked(2070619872 + 1216930986) ^ -1007419226) + videoSize[1].ToString() + StringLookup.GetString(-1941031427 << 2 ^ 825810136) + videoSize[2].ToString();
 					this.WordQaun();
 					Application.DoEvents();
 				}
@@ -457,7 +457,7 @@ namespace Talranor.UI
 			Label label = new Label();
 			label.Font = this.btnFont.Font;
 			Graphics graphics = label.CreateGraphics();
-			this.numLineLength.Value = Math.Max(this.numLineLength.Minimum, Math.Min(this.numLineLength.Maximum, (decimal)((this.videoWidth - 40) / (2 * (int)graphics.MeasureString(StringLookup.m7NilGmMVs(-843589129 >> 4 ^ -52726099), label.Font).Width))));
+			this.numLineLength.Value = Math.Max(this.numLineLength.Minimum, Math.Min(this.numLineLength.Maximum, (decimal)((this.videoWidth - 40) / (2 * (int)graphics.MeasureString(StringLookup.GetString(-843589129 >> 4 ^ -52726099), label.Font).Width))));
 		}
 
 		public int[] GetVideoSize(string videoPath)
@@ -473,7 +473,7 @@ namespace Talranor.UI
 			{
 				Process process = new Process();
 				process.StartInfo.FileName = this.ffmpegPath;
-				process.StartInfo.Arguments = StringLookup.m7NilGmMVs(-679265323 ^ -49662990 ^ 713622303) + videoPath + StringLookup.m7NilGmMVs(1975706706 ^ 1975709462);
+				process.StartInfo.Arguments = StringLookup.GetString(-679265323 ^ -49662990 ^ 713622303) + videoPath + StringLookup.GetString(1975706706 ^ 1975709462);
 				process.StartInfo.UseShellExecute = false;
 				process.StartInfo.RedirectStandardOutput = true;
 				process.StartInfo.RedirectStandardError = true;
@@ -488,7 +488,7 @@ namespace Talranor.UI
 			catch
 			{
 			}
-			Match match = new Regex(StringLookup.m7NilGmMVs(135369021 ^ 135371383), RegexOptions.Compiled).Match(output);
+			Match match = new Regex(StringLookup.GetString(135369021 ^ 135371383), RegexOptions.Compiled).Match(output);
 			if (match.Success)
 			{
 				num = int.Parse(match.Groups[1].Value);
@@ -496,7 +496,7 @@ namespace Talranor.UI
 			}
 			array[0] = num;
 			array[1] = num2;
-			string text = output.Substring(output.IndexOf(StringLookup.m7NilGmMVs(1767058813 ^ 1767056905)) + StringLookup.m7NilGmMVs(unchecked(1340068760 - -2143500759) ^ -811399653).Length, StringLookup.m7NilGmMVs(unchecked(-(-894236914)) ^ 894235518).Length);
+			string text = output.Substring(output.IndexOf(StringLookup.GetString(1767058813 ^ 1767056905)) + StringLookup.GetString(unchecked(1340068760 - -2143500759) ^ -811399653).Length, StringLookup.GetString(unchecked(-(-894236914)) ^ 894235518).Length);
 			int num3 = 0;
 			TimeSpan timeSpan;
 			if (TimeSpan.TryParse(text, out timeSpan))
@@ -522,7 +522,7 @@ namespace Talranor.UI
 
 		private void btnToggleGrid_Click(object a, EventArgs b)
 		{
-			this.btnToggleGrid.Text = ((this.btnToggleGrid.Text == StringLookup.m7NilGmMVs(2105582126 ^ 245213292 ^ 1931280866)) ? StringLookup.m7NilGmMVs(-613091529 ^ -613090159) : StringLookup.m7NilGmMVs(803583582 ^ 803585534));
+			this.btnToggleGrid.Text = ((this.btnToggleGrid.Text == StringLookup.GetString(2105582126 ^ 245213292 ^ 1931280866)) ? StringLookup.GetString(-613091529 ^ -613090159) : StringLookup.GetString(803583582 ^ 803585534));
 			this.gridCaptions.Visible = !this.gridCaptions.Visible;
 			if (this.gridCaptions.Visible)
 			{
@@ -555,7 +555,7 @@ namespace Talranor.UI
 		{
 			if (string.IsNullOrEmpty(this.txtVideoFile.Text))
 			{
-				MessageBox.Show(StringLookup.m7NilGmMVs(781496420 ^ 781499336), StringLookup.m7NilGmMVs(95330035 ^ 95329307));
+				MessageBox.Show(StringLookup.GetString(781496420 ^ 781499336), StringLookup.GetString(95330035 ^ 95329307));
 				return;
 			}
 			this.mediaPlayer.Ctlcontrols.stop();
@@ -566,7 +566,7 @@ namespace Talranor.UI
 			{
 				decimal d = Math.Round(new decimal(100, 0, 0, false, 1) * ((decimal)this.videoSeconds / new decimal(3600, 0, 0, false, 0)), 2);
 				WxPayment wxPayment = new WxPayment();
-				wxPayment.Text = StringLookup.m7NilGmMVs(-1376731581 ^ 574979287 ^ -1883911852) + this.videoSeconds.ToString() + StringLookup.m7NilGmMVs(-26233970 ^ -26232734);
+				wxPayment.Text = StringLookup.GetString(-1376731581 ^ 574979287 ^ -1883911852) + this.videoSeconds.ToString() + StringLookup.GetString(-26233970 ^ -26232734);
 				wxPayment.TotalAmount = ((d < decimal.One) ? decimal.One : d);
 				wxPayment.ShowDialog();
 				if (this.settings.GetMaxCost() == decimal.Zero)
@@ -577,15 +577,15 @@ namespace Talranor.UI
 			this.lblBusy.Visible = true;
 			Application.DoEvents();
 			this.SetButtonsEnabled(false);
-			string text = DateTime.Now.ToString(StringLookup.m7NilGmMVs(1184638376 ^ 1184640602)) + StringLookup.m7NilGmMVs(-286603341 ^ -286602335);
-			this.RunFfmpeg(StringLookup.m7NilGmMVs(811053438 ^ 811056480) + this.txtVideoFile.Text.Trim() + StringLookup.m7NilGmMVs(135369021 ^ 135372149) + text);
+			string text = DateTime.Now.ToString(StringLookup.GetString(1184638376 ^ 1184640602)) + StringLookup.GetString(-286603341 ^ -286602335);
+			this.RunFfmpeg(StringLookup.GetString(811053438 ^ 811056480) + this.txtVideoFile.Text.Trim() + StringLookup.GetString(135369021 ^ 135372149) + text);
 			int num = 1;
 			while (!File.Exists(text))
 			{
 				Thread.Sleep(1000);
 				if (num > 20)
 				{
-					MessageBox.Show(StringLookup.m7NilGmMVs(-1964128796 ^ -1964127816), StringLookup.m7NilGmMVs(-1292912344 >> 3 ^ -161614387));
+					MessageBox.Show(StringLookup.GetString(-1964128796 ^ -1964127816), StringLookup.GetString(-1292912344 >> 3 ^ -161614387));
 					this.lblBusy.Visible = false;
 					this.SetButtonsEnabled(true);
 					return;
@@ -603,7 +603,7 @@ namespace Talranor.UI
 				array = new string[(this.videoSeconds + ((this.videoSeconds % num2 == 0) ? 0 : (num2 - this.videoSeconds % num2))) / num2];
 				for (int i = 0; i < array.Length; i++)
 				{
-					array[i] = StringLookup.m7NilGmMVs(unchecked(-(-1130661606)) ^ 1130662546) + i.ToString() + StringLookup.m7NilGmMVs(-1645210846 << 1 ^ 1004546646);
+					array[i] = StringLookup.GetString(unchecked(-(-1130661606)) ^ 1130662546) + i.ToString() + StringLookup.GetString(-1645210846 << 1 ^ 1004546646);
 				}
 				for (int j = 0; j < array.Length; j++)
 				{
@@ -634,7 +634,7 @@ namespace Talranor.UI
 					{
 						this.lblBusy.Visible = false;
 						this.SetButtonsEnabled(true);
-						MessageBox.Show(StringLookup.m7NilGmMVs(unchecked(139422547 + 1951919930) ^ 2091341339), StringLookup.m7NilGmMVs(unchecked(1339617338 + 524807399) ^ 1864425417));
+						MessageBox.Show(StringLookup.GetString(unchecked(139422547 + 1951919930) ^ 2091341339), StringLookup.GetString(unchecked(1339617338 + 524807399) ^ 1864425417));
 						return;
 					}
 					num4++;
@@ -655,10 +655,10 @@ namespace Talranor.UI
 				{
 					TimeSpan timeSpan = TimeSpan.Parse(dataRow[0].ToString());
 					timeSpan = TimeSpan.FromMilliseconds(timeSpan.TotalMilliseconds + (double)(num3 * 1000));
-					dataRow[0] = timeSpan.ToString(StringLookup.m7NilGmMVs(-1687297609 ^ -1687294691));
+					dataRow[0] = timeSpan.ToString(StringLookup.GetString(-1687297609 ^ -1687294691));
 					timeSpan = TimeSpan.Parse(dataRow[1].ToString());
 					timeSpan = TimeSpan.FromMilliseconds(timeSpan.TotalMilliseconds + (double)(num3 * 1000));
-					dataRow[1] = timeSpan.ToString(StringLookup.m7NilGmMVs(1718612772 ^ 1718615950));
+					dataRow[1] = timeSpan.ToString(StringLookup.GetString(1718612772 ^ 1718615950));
 				}
 				this.dataHelper.CopyMatchingRows(this.captionTable, dataTable);
 				num3 += num2;
@@ -690,7 +690,7 @@ namespace Talranor.UI
 			this.lblBusy.Visible = false;
 			this.SetButtonsEnabled(true);
 			this.gridCaptions.Visible = true;
-			this.btnToggleGrid.Text = StringLookup.m7NilGmMVs(-1208871852 >> 6 ^ -18889737);
+			this.btnToggleGrid.Text = StringLookup.GetString(-1208871852 >> 6 ^ -18889737);
 		}
 
 		private void RunFfmpeg(string a)
@@ -699,12 +699,12 @@ namespace Talranor.UI
 			{
 				using (Process process = new Process())
 				{
-					if (a.Substring(0, 9) != StringLookup.m7NilGmMVs(1898400519 ^ 1898399691))
+					if (a.Substring(0, 9) != StringLookup.GetString(1898400519 ^ 1898399691))
 					{
-						a = StringLookup.m7NilGmMVs(49855292 << 6 ^ -1104231454) + a;
+						a = StringLookup.GetString(49855292 << 6 ^ -1104231454) + a;
 					}
 					process.StartInfo.FileName = this.ffmpegPath;
-					process.StartInfo.Arguments = StringLookup.m7NilGmMVs(1767058813 ^ 1767055481) + a;
+					process.StartInfo.Arguments = StringLookup.GetString(1767058813 ^ 1767055481) + a;
 					process.StartInfo.UseShellExecute = false;
 					process.StartInfo.RedirectStandardInput = false;
 					process.StartInfo.RedirectStandardOutput = false;
@@ -754,15 +754,15 @@ namespace Talranor.UI
 			if (this.captionTable.Rows.Count == 0)
 			{
 				this.lblBusy.Visible = false;
-				MessageBox.Show(StringLookup.m7NilGmMVs(1112318318 << 3 ^ 308610682), StringLookup.m7NilGmMVs(1144559951 ^ 1144560551));
+				MessageBox.Show(StringLookup.GetString(1112318318 << 3 ^ 308610682), StringLookup.GetString(1144559951 ^ 1144560551));
 				this.btnBurnSubtitles.Enabled = true;
 				return;
 			}
-			DataRow[] array = this.captionTable.Select(StringLookup.m7NilGmMVs(-1292912344 >> 3 ^ -161613249), "");
+			DataRow[] array = this.captionTable.Select(StringLookup.GetString(-1292912344 >> 3 ^ -161613249), "");
 			if (Enumerable.Count<DataRow>(array) > 0)
 			{
 				this.lblBusy.Visible = false;
-				MessageBox.Show(StringLookup.m7NilGmMVs(-807359981 ^ -807360683), StringLookup.m7NilGmMVs(unchecked(1929778150 + -1428960778) ^ 500817716));
+				MessageBox.Show(StringLookup.GetString(-807359981 ^ -807360683), StringLookup.GetString(unchecked(1929778150 + -1428960778) ^ 500817716));
 				this.btnBurnSubtitles.Enabled = true;
 				return;
 			}
@@ -771,21 +771,21 @@ namespace Talranor.UI
 			this.lblBusy.Visible = true;
 			Application.DoEvents();
 			this.SetButtonsEnabled(false);
-			array = this.captionTable.Select(StringLookup.m7NilGmMVs(1225226297 ^ 1225225563), "");
+			array = this.captionTable.Select(StringLookup.GetString(1225226297 ^ 1225225563), "");
 			string strSrt = "";
 			string text = "";
 			string text2 = "";
 			string text3 = "";
 			foreach (DataRow x in array)
 			{
-				strSrt += (x.Table.Rows.IndexOf(x) + 1).ToString() + StringLookup.m7NilGmMVs(1560120181 ^ 1560119927);
+				strSrt += (x.Table.Rows.IndexOf(x) + 1).ToString() + StringLookup.GetString(1560120181 ^ 1560119927);
 				text2 = x[0].ToString();
 				text3 = x[1].ToString();
-				text2 = ((text2.Length < 8) ? (StringLookup.m7NilGmMVs(1184638376 ^ 1184639198) + text2) : text2);
-				text3 = ((text3.Length < 8) ? (StringLookup.m7NilGmMVs(369356511 >> 5 ^ 11538944) + text3) : text3);
-				text2 = ((text2.Length < 12) ? (text2 + StringLookup.m7NilGmMVs(~-202139236 ^ 202140643)) : text2);
-				text3 = ((text3.Length < 12) ? (text3 + StringLookup.m7NilGmMVs(unchecked(-(1631185164)) ^ -1631184012)) : text3);
-				strSrt = strSrt + text2 + StringLookup.m7NilGmMVs(~650945206 ^ -650948411) + text3 + StringLookup.m7NilGmMVs(-1642167773 ^ -1642167519);
+				text2 = ((text2.Length < 8) ? (StringLookup.GetString(1184638376 ^ 1184639198) + text2) : text2);
+				text3 = ((text3.Length < 8) ? (StringLookup.GetString(369356511 >> 5 ^ 11538944) + text3) : text3);
+				text2 = ((text2.Length < 12) ? (text2 + StringLookup.GetString(~-202139236 ^ 202140643)) : text2);
+				text3 = ((text3.Length < 12) ? (text3 + StringLookup.GetString(unchecked(-(1631185164)) ^ -1631184012)) : text3);
+				strSrt = strSrt + text2 + StringLookup.GetString(~650945206 ^ -650948411) + text3 + StringLookup.GetString(-1642167773 ^ -1642167519);
 				if ((decimal)x[2].ToString().Length <= this.numLineLength.Value)
 				{
 					strSrt += x[2].ToString();
@@ -795,22 +795,22 @@ namespace Talranor.UI
 					text = x[2].ToString();
 					while ((decimal)text.Length > this.numLineLength.Value)
 					{
-						strSrt = strSrt + text.Substring(0, (int)this.numLineLength.Value) + StringLookup.m7NilGmMVs(803583582 ^ 803583836);
+						strSrt = strSrt + text.Substring(0, (int)this.numLineLength.Value) + StringLookup.GetString(803583582 ^ 803583836);
 						text = text.Substring((int)this.numLineLength.Value);
 					}
 					strSrt += text;
 				}
 				if (Array.IndexOf(array, x) < Enumerable.Count<DataRow>(array) - 1)
 				{
-					strSrt += StringLookup.m7NilGmMVs(1005827558 ^ 1005827300) + StringLookup.m7NilGmMVs(1005827558 ^ 1005827300);
+					strSrt += StringLookup.GetString(1005827558 ^ 1005827300) + StringLookup.GetString(1005827558 ^ 1005827300);
 				}
 			}
-			this.txtOutputFile.Text = DateTime.Now.ToString(StringLookup.m7NilGmMVs(1833002233 ^ 1833004811)) + Path.GetExtension(this.videoFile);
-			string text4 = this.txtOutputFolder.Text.Trim() + StringLookup.m7NilGmMVs(~-1118067699 ^ 1118066280) + this.txtOutputFile.Text.Trim();
-			string text5 = Application.StartupPath + StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 755990149) + DateTime.Now.ToString(StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444556036)) + StringLookup.m7NilGmMVs(1957266983 ^ 1957268359);
+			this.txtOutputFile.Text = DateTime.Now.ToString(StringLookup.GetString(1833002233 ^ 1833004811)) + Path.GetExtension(this.videoFile);
+			string text4 = this.txtOutputFolder.Text.Trim() + StringLookup.GetString(~-1118067699 ^ 1118066280) + this.txtOutputFile.Text.Trim();
+			string text5 = Application.StartupPath + StringLookup.GetString(1511974463 >> 1 ^ 755990149) + DateTime.Now.ToString(StringLookup.GetString(1958951015 ^ 584654481 ^ 1444556036)) + StringLookup.GetString(1957266983 ^ 1957268359);
 			this.WriteTextFile(strSrt, text5);
 			Thread.Sleep(1000);
-			string text6 = StringLookup.m7NilGmMVs(1820043763 ^ -2121545372 ^ -303010501) + StringLookup.m7NilGmMVs(1975706706 ^ 1975709462) + this.videoFile + StringLookup.m7NilGmMVs(1975706706 ^ 1975709462) + StringLookup.m7NilGmMVs(unchecked(-(-1130661606)) ^ 1130662736) + Path.GetFileName(text5) + StringLookup.m7NilGmMVs(unchecked(-(-866381218)) ^ 866377848) + this.btnFont.Font.Size.ToString() + StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399543371) + this.btnFont.Font.Name + StringLookup.m7NilGmMVs(~181498274 ^ -181501835) + Color.FromArgb(this.btnFont.ForeColor.B, this.btnFont.ForeColor.G, this.btnFont.ForeColor.R).ToArgb().ToString(StringLookup.m7NilGmMVs(-807359981 ^ -807361471)).Remove(0, 2) + StringLookup.m7NilGmMVs(-1208871852 >> 6 ^ -18889207) + text4 + StringLookup.m7NilGmMVs(1975706706 ^ 1975709462);
+			string text6 = StringLookup.GetString(1820043763 ^ -2121545372 ^ -303010501) + StringLookup.GetString(1975706706 ^ 1975709462) + this.videoFile + StringLookup.GetString(1975706706 ^ 1975709462) + StringLookup.GetString(unchecked(-(-1130661606)) ^ 1130662736) + Path.GetFileName(text5) + StringLookup.GetString(unchecked(-(-866381218)) ^ 866377848) + this.btnFont.Font.Size.ToString() + StringLookup.GetString(unchecked(-(-1399543877)) ^ 1399543371) + this.btnFont.Font.Name + StringLookup.GetString(~181498274 ^ -181501835) + Color.FromArgb(this.btnFont.ForeColor.B, this.btnFont.ForeColor.G, this.btnFont.ForeColor.R).ToArgb().ToString(StringLookup.GetString(-807359981 ^ -807361471)).Remove(0, 2) + StringLookup.GetString(-1208871852 >> 6 ^ -18889207) + text4 + StringLookup.GetString(1975706706 ^ 1975709462);
 			this.RunFfmpeg(text6);
 			this.SetButtonsEnabled(true);
 			this.FinishWork();
@@ -915,7 +915,7 @@ namespace Talranor.UI
 		{
 			new AboutUs
 			{
-				myTitle = StringLookup.m7NilGmMVs(-143862685 ^ -143861223)
+				myTitle = StringLookup.GetString(-143862685 ^ -143861223)
 			}.Show();
 		}
 
@@ -926,12 +926,12 @@ namespace Talranor.UI
 
 		private void btnPlayOutput_Click(object a, EventArgs b)
 		{
-			string text = this.txtOutputFolder.Text.Trim() + StringLookup.m7NilGmMVs(1225226297 ^ 1225225635) + this.txtOutputFile.Text.Trim();
+			string text = this.txtOutputFolder.Text.Trim() + StringLookup.GetString(1225226297 ^ 1225225635) + this.txtOutputFile.Text.Trim();
 			if (!File.Exists(text))
 			{
 				return;
 			}
-			if (Path.GetExtension(text).ToLower() == StringLookup.m7NilGmMVs(1560120181 ^ 1560118767) || Path.GetExtension(text).ToLower() == StringLookup.m7NilGmMVs(~181498274 ^ -181501701) || Path.GetExtension(text).ToLower() == StringLookup.m7NilGmMVs(unchecked(1929778150 + -1428960778) ^ 500814702))
+			if (Path.GetExtension(text).ToLower() == StringLookup.GetString(1560120181 ^ 1560118767) || Path.GetExtension(text).ToLower() == StringLookup.GetString(~181498274 ^ -181501701) || Path.GetExtension(text).ToLower() == StringLookup.GetString(unchecked(1929778150 + -1428960778) ^ 500814702))
 			{
 				this.OpenWithPlayer(text);
 				return;
@@ -944,7 +944,7 @@ namespace Talranor.UI
 		private void btnSelectFolder_Click(object a, EventArgs b)
 		{
 			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-			folderBrowserDialog.Description = StringLookup.m7NilGmMVs(unchecked(-159671270 - 1025345620) ^ -1185014408);
+			folderBrowserDialog.Description = StringLookup.GetString(unchecked(-159671270 - 1025345620) ^ -1185014408);
 			if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 			{
 				this.txtOutputFolder.Text = folderBrowserDialog.SelectedPath;
@@ -974,13 +974,13 @@ namespace Talranor.UI
 			}
 			catch (Exception ex)
 			{
-				Console.WriteLine(StringLookup.m7NilGmMVs(~-1231043404 ^ 1231041925) + ex.Message);
+				Console.WriteLine(StringLookup.GetString(~-1231043404 ^ 1231041925) + ex.Message);
 			}
 		}
 
 		private void btnRecognize_MouseDown(object a, MouseEventArgs b)
 		{
-			if (b.Button == MouseButtons.Right && MessageBox.Show(StringLookup.m7NilGmMVs(1820043763 ^ -2121545372 ^ -303010185), StringLookup.m7NilGmMVs(-1281668720 ^ -1419162496 ^ 418515966), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
+			if (b.Button == MouseButtons.Right && MessageBox.Show(StringLookup.GetString(1820043763 ^ -2121545372 ^ -303010185), StringLookup.GetString(-1281668720 ^ -1419162496 ^ 418515966), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
 			{
 				this.TranslateCaptions();
 			}
@@ -997,18 +997,18 @@ namespace Talranor.UI
 		private void btnImportText_Click(object a, EventArgs b)
 		{
 			OpenFileDialog openFileDialog = new OpenFileDialog();
-			openFileDialog.DefaultExt = StringLookup.m7NilGmMVs(1833002233 ^ 1833003535);
-			openFileDialog.Filter = StringLookup.m7NilGmMVs(-1376731581 ^ 574979287 ^ -1883910762);
+			openFileDialog.DefaultExt = StringLookup.GetString(1833002233 ^ 1833003535);
+			openFileDialog.Filter = StringLookup.GetString(-1376731581 ^ 574979287 ^ -1883910762);
 			if (openFileDialog.ShowDialog() == DialogResult.OK)
 			{
 				string text = "";
-				StreamReader streamReader = new StreamReader(openFileDialog.FileName, Encoding.GetEncoding(StringLookup.m7NilGmMVs(49855292 << 6 ^ -1104232422)));
+				StreamReader streamReader = new StreamReader(openFileDialog.FileName, Encoding.GetEncoding(StringLookup.GetString(49855292 << 6 ^ -1104232422)));
 				try
 				{
 					string text2;
 					while ((text2 = streamReader.ReadLine()) != null)
 					{
-						text = text + text2 + StringLookup.m7NilGmMVs(1005827558 ^ 1005827300);
+						text = text + text2 + StringLookup.GetString(1005827558 ^ 1005827300);
 					}
 					streamReader.Close();
 				}
@@ -1016,7 +1016,7 @@ namespace Talranor.UI
 				{
 					MessageBox.Show(ex.Message);
 				}
-				text = text.Replace(StringLookup.m7NilGmMVs(1859282575 ^ 1859282829), StringLookup.m7NilGmMVs(unchecked(1547394971 + 319222046) ^ 1866620829));
+				text = text.Replace(StringLookup.GetString(1859282575 ^ 1859282829), StringLookup.GetString(unchecked(1547394971 + 319222046) ^ 1866620829));
 				string[] array = text.Split(new char[]
 				{
 					'~'
@@ -1047,7 +1047,7 @@ namespace Talranor.UI
 				return;
 			}
 			string currentPositionString = this.mediaPlayer.Ctlcontrols.currentPositionString;
-			currentPositionString = ((currentPositionString.Length == 5) ? (StringLookup.m7NilGmMVs(1698760291 ^ 1698761493) + currentPositionString) : currentPositionString);
+			currentPositionString = ((currentPositionString.Length == 5) ? (StringLookup.GetString(1698760291 ^ 1698761493) + currentPositionString) : currentPositionString);
 			this.gridCaptions.Rows[b.RowIndex].Cells[b.ColumnIndex].Value = currentPositionString;
 		}
 
@@ -1110,14 +1110,14 @@ namespace Talranor.UI
 			((ISupportInitialize)this.mediaPlayer).BeginInit();
 			((ISupportInitialize)this.gridCaptions).BeginInit();
 			base.SuspendLayout();
-			this.cboTargetLanguage.Font = new Font(StringLookup.m7NilGmMVs(-119060340 ^ -1935830797 ^ 1954207877), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+			this.cboTargetLanguage.Font = new Font(StringLookup.GetString(-119060340 ^ -1935830797 ^ 1954207877), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.cboTargetLanguage.FormattingEnabled = true;
 			this.cboTargetLanguage.Location = new Point(364, 67);
 			this.cboTargetLanguage.Margin = new Padding(2);
-			this.cboTargetLanguage.Name = StringLookup.m7NilGmMVs(811053438 ^ 811056724);
+			this.cboTargetLanguage.Name = StringLookup.GetString(811053438 ^ 811056724);
 			this.cboTargetLanguage.Size = new Size(78, 20);
 			this.cboTargetLanguage.TabIndex = 1238;
-			this.numLineLength.Font = new Font(StringLookup.m7NilGmMVs(1144559951 ^ 1144559217), 8f);
+			this.numLineLength.Font = new Font(StringLookup.GetString(1144559951 ^ 1144559217), 8f);
 			this.numLineLength.Location = new Point(283, 66);
 			this.numLineLength.Margin = new Padding(2);
 			NumericUpDown numericUpDown = this.numLineLength;
@@ -1128,7 +1128,7 @@ namespace Talranor.UI
 			int[] bits2 = new int[4];
 			bits2[0] = 10;
 			numericUpDown2.Minimum = new decimal(bits2);
-			this.numLineLength.Name = StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444555152);
+			this.numLineLength.Name = StringLookup.GetString(1958951015 ^ 584654481 ^ 1444555152);
 			this.numLineLength.Size = new Size(42, 21);
 			this.numLineLength.TabIndex = 1216;
 			this.numLineLength.TextAlign = HorizontalAlignment.Right;
@@ -1138,32 +1138,32 @@ namespace Talranor.UI
 			numericUpDown3.Value = new decimal(bits);
 			this.btnFontColor.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
 			this.btnFontColor.BackColor = Color.Black;
-			this.btnFontColor.Font = new Font(StringLookup.m7NilGmMVs(unchecked(-(1631185164)) ^ -1631185394), 9f);
+			this.btnFontColor.Font = new Font(StringLookup.GetString(unchecked(-(1631185164)) ^ -1631185394), 9f);
 			this.btnFontColor.ForeColor = Color.White;
 			this.btnFontColor.Location = new Point(656, 59);
 			this.btnFontColor.Margin = new Padding(2);
-			this.btnFontColor.Name = StringLookup.m7NilGmMVs(~-1725528795 ^ 1725527470);
+			this.btnFontColor.Name = StringLookup.GetString(~-1725528795 ^ 1725527470);
 			this.btnFontColor.Size = new Size(44, 34);
 			this.btnFontColor.TabIndex = 1214;
-			this.btnFontColor.Text = StringLookup.m7NilGmMVs(-26233970 ^ -26231804);
+			this.btnFontColor.Text = StringLookup.GetString(-26233970 ^ -26231804);
 			this.btnFontColor.UseVisualStyleBackColor = false;
 			this.btnFontColor.Click += new EventHandler(this.btnFontColor_Click);
-			this.cboSourceLanguage.Font = new Font(StringLookup.m7NilGmMVs(unchecked(139422547 + 1951919930) ^ 2091342455), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+			this.cboSourceLanguage.Font = new Font(StringLookup.GetString(unchecked(139422547 + 1951919930) ^ 2091342455), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.cboSourceLanguage.FormattingEnabled = true;
 			this.cboSourceLanguage.Items.AddRange(new object[]
 			{
-				StringLookup.m7NilGmMVs(1698760291 ^ 1698761201),
-				StringLookup.m7NilGmMVs(939033476 ^ -2136864263 ^ -1218802403),
-				StringLookup.m7NilGmMVs(-1941087447 ^ -1941089099),
-				StringLookup.m7NilGmMVs(62866640 ^ -141428734 ^ -198265994)
+				StringLookup.GetString(1698760291 ^ 1698761201),
+				StringLookup.GetString(939033476 ^ -2136864263 ^ -1218802403),
+				StringLookup.GetString(-1941087447 ^ -1941089099),
+				StringLookup.GetString(62866640 ^ -141428734 ^ -198265994)
 			});
 			this.cboSourceLanguage.Location = new Point(44, 66);
 			this.cboSourceLanguage.Margin = new Padding(2);
-			this.cboSourceLanguage.Name = StringLookup.m7NilGmMVs(62866640 ^ -141428734 ^ -198265988);
+			this.cboSourceLanguage.Name = StringLookup.GetString(62866640 ^ -141428734 ^ -198265988);
 			this.cboSourceLanguage.Size = new Size(75, 20);
 			this.cboSourceLanguage.TabIndex = 1213;
-			this.cboSourceLanguage.Text = StringLookup.m7NilGmMVs(1859282575 ^ 1859283229);
-			this.numSegmentSilence.Font = new Font(StringLookup.m7NilGmMVs(unchecked(-(-327853146)) ^ 327854948), 8f);
+			this.cboSourceLanguage.Text = StringLookup.GetString(1859282575 ^ 1859283229);
+			this.numSegmentSilence.Font = new Font(StringLookup.GetString(unchecked(-(-327853146)) ^ 327854948), 8f);
 			this.numSegmentSilence.Increment = new decimal(new int[]
 			{
 				100,
@@ -1181,7 +1181,7 @@ namespace Talranor.UI
 			int[] bits4 = new int[4];
 			bits4[0] = 20;
 			numericUpDown5.Minimum = new decimal(bits4);
-			this.numSegmentSilence.Name = StringLookup.m7NilGmMVs(-1255225231 ^ -1255225421);
+			this.numSegmentSilence.Name = StringLookup.GetString(-1255225231 ^ -1255225421);
 			this.numSegmentSilence.Size = new Size(46, 21);
 			this.numSegmentSilence.TabIndex = 28;
 			this.numSegmentSilence.TextAlign = HorizontalAlignment.Right;
@@ -1192,105 +1192,105 @@ namespace Talranor.UI
 			this.lblLanguage.AutoSize = true;
 			this.lblLanguage.Location = new Point(6, 70);
 			this.lblLanguage.Margin = new Padding(2, 0, 2, 0);
-			this.lblLanguage.Name = StringLookup.m7NilGmMVs(547721137 ^ 547717223);
+			this.lblLanguage.Name = StringLookup.GetString(547721137 ^ 547717223);
 			this.lblLanguage.Size = new Size(35, 12);
 			this.lblLanguage.TabIndex = 1212;
-			this.lblLanguage.Text = StringLookup.m7NilGmMVs(unchecked(-547915729 + -886972478) ^ -1434888169);
+			this.lblLanguage.Text = StringLookup.GetString(unchecked(-547915729 + -886972478) ^ -1434888169);
 			this.btnFont.BackColor = Color.Black;
-			this.btnFont.Font = new Font(StringLookup.m7NilGmMVs(1996421492 ^ 1996421518), 12f);
+			this.btnFont.Font = new Font(StringLookup.GetString(1996421492 ^ 1996421518), 12f);
 			this.btnFont.ForeColor = Color.White;
 			this.btnFont.Location = new Point(581, 59);
 			this.btnFont.Margin = new Padding(2);
-			this.btnFont.Name = StringLookup.m7NilGmMVs(-2020528797 ^ -2020531565);
+			this.btnFont.Name = StringLookup.GetString(-2020528797 ^ -2020531565);
 			this.btnFont.Size = new Size(72, 34);
 			this.btnFont.TabIndex = 16;
-			this.btnFont.Text = StringLookup.m7NilGmMVs(1381588040 ^ 1381583948);
+			this.btnFont.Text = StringLookup.GetString(1381588040 ^ 1381583948);
 			this.btnFont.UseVisualStyleBackColor = false;
 			this.btnFont.Click += new EventHandler(this.btnFont_Click);
-			this.btnRecognize.Font = new Font(StringLookup.m7NilGmMVs(-765056961 ^ -765056827), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+			this.btnRecognize.Font = new Font(StringLookup.GetString(-765056961 ^ -765056827), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.btnRecognize.Location = new Point(442, 61);
 			this.btnRecognize.Margin = new Padding(2);
-			this.btnRecognize.Name = StringLookup.m7NilGmMVs(unchecked(1901393228 + 159111818) ^ 2060509146);
+			this.btnRecognize.Name = StringLookup.GetString(unchecked(1901393228 + 159111818) ^ 2060509146);
 			this.btnRecognize.Size = new Size(68, 31);
 			this.btnRecognize.TabIndex = 9;
-			this.btnRecognize.Text = StringLookup.m7NilGmMVs(1485480013 << 1 ^ -1324003142);
+			this.btnRecognize.Text = StringLookup.GetString(1485480013 << 1 ^ -1324003142);
 			this.btnRecognize.UseVisualStyleBackColor = true;
 			this.btnRecognize.Click += new EventHandler(this.btnRecognize_Click);
 			this.btnRecognize.MouseDown += new MouseEventHandler(this.btnRecognize_MouseDown);
-			this.lblLineLength.Font = new Font(StringLookup.m7NilGmMVs(811053438 ^ 811053444), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+			this.lblLineLength.Font = new Font(StringLookup.GetString(811053438 ^ 811053444), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.lblLineLength.Location = new Point(224, 70);
 			this.lblLineLength.Margin = new Padding(2, 0, 2, 0);
-			this.lblLineLength.Name = StringLookup.m7NilGmMVs(unchecked(1547394971 + 319222046) ^ 1866612885);
+			this.lblLineLength.Name = StringLookup.GetString(unchecked(1547394971 + 319222046) ^ 1866612885);
 			this.lblLineLength.Size = new Size(58, 14);
 			this.lblLineLength.TabIndex = 1215;
-			this.lblLineLength.Text = StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 755983137);
-			this.lblSilence.Font = new Font(StringLookup.m7NilGmMVs(1996421492 ^ 1996421518), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+			this.lblLineLength.Text = StringLookup.GetString(1511974463 >> 1 ^ 755983137);
+			this.lblSilence.Font = new Font(StringLookup.GetString(1996421492 ^ 1996421518), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.lblSilence.Location = new Point(121, 70);
 			this.lblSilence.Margin = new Padding(2, 0, 2, 0);
-			this.lblSilence.Name = StringLookup.m7NilGmMVs(842144418 ^ 842140398);
+			this.lblSilence.Name = StringLookup.GetString(842144418 ^ 842140398);
 			this.lblSilence.Size = new Size(53, 14);
 			this.lblSilence.TabIndex = 27;
-			this.lblSilence.Text = StringLookup.m7NilGmMVs(1833002233 ^ 1833006245);
+			this.lblSilence.Text = StringLookup.GetString(1833002233 ^ 1833006245);
 			this.lblTranslate.AutoSize = true;
-			this.lblTranslate.Font = new Font(StringLookup.m7NilGmMVs(95330035 ^ 95329801), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+			this.lblTranslate.Font = new Font(StringLookup.GetString(95330035 ^ 95329801), 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
 			this.lblTranslate.Location = new Point(328, 70);
 			this.lblTranslate.Margin = new Padding(2, 0, 2, 0);
-			this.lblTranslate.Name = StringLookup.m7NilGmMVs(842144418 ^ 842140362);
+			this.lblTranslate.Name = StringLookup.GetString(842144418 ^ 842140362);
 			this.lblTranslate.Size = new Size(35, 12);
 			this.lblTranslate.TabIndex = 1237;
-			this.lblTranslate.Text = StringLookup.m7NilGmMVs(1859282575 ^ 1859286773);
+			this.lblTranslate.Text = StringLookup.GetString(1859282575 ^ 1859286773);
 			this.lblVideoInfo.AutoSize = true;
-			this.lblVideoInfo.Font = new Font(StringLookup.m7NilGmMVs(unchecked(778015568 + -1595833200) ^ -817817830), 7f);
+			this.lblVideoInfo.Font = new Font(StringLookup.GetString(unchecked(778015568 + -1595833200) ^ -817817830), 7f);
 			this.lblVideoInfo.Location = new Point(8, 54);
 			this.lblVideoInfo.Margin = new Padding(2, 0, 2, 0);
-			this.lblVideoInfo.Name = StringLookup.m7NilGmMVs(1112318318 << 3 ^ 308616180);
+			this.lblVideoInfo.Name = StringLookup.GetString(1112318318 << 3 ^ 308616180);
 			this.lblVideoInfo.Size = new Size(20, 10);
 			this.lblVideoInfo.TabIndex = 53;
-			this.lblVideoInfo.Text = StringLookup.m7NilGmMVs(unchecked(-(-327853146)) ^ 327857352);
+			this.lblVideoInfo.Text = StringLookup.GetString(unchecked(-(-327853146)) ^ 327857352);
 			this.txtOutputFolder.Location = new Point(386, 32);
 			this.txtOutputFolder.Margin = new Padding(2);
-			this.txtOutputFolder.Name = StringLookup.m7NilGmMVs(unchecked(-(-866381218)) ^ 866385214);
+			this.txtOutputFolder.Name = StringLookup.GetString(unchecked(-(-866381218)) ^ 866385214);
 			this.txtOutputFolder.Size = new Size(140, 21);
 			this.txtOutputFolder.TabIndex = 41;
-			this.txtOutputFolder.Text = StringLookup.m7NilGmMVs(-1256194691 ^ -1256198697);
+			this.txtOutputFolder.Text = StringLookup.GetString(-1256194691 ^ -1256198697);
 			this.btnOpenVideo.Location = new Point(307, 31);
 			this.btnOpenVideo.Margin = new Padding(2);
-			this.btnOpenVideo.Name = StringLookup.m7NilGmMVs(781496420 ^ 781492384);
+			this.btnOpenVideo.Name = StringLookup.GetString(781496420 ^ 781492384);
 			this.btnOpenVideo.Size = new Size(39, 25);
 			this.btnOpenVideo.TabIndex = 38;
-			this.btnOpenVideo.Text = StringLookup.m7NilGmMVs(1557602951 ^ 1557607007);
+			this.btnOpenVideo.Text = StringLookup.GetString(1557602951 ^ 1557607007);
 			this.btnOpenVideo.UseVisualStyleBackColor = true;
 			this.btnOpenVideo.Click += new EventHandler(this.btnOpenVideo_Click);
 			this.txtVideoFile.Location = new Point(64, 33);
 			this.txtVideoFile.Margin = new Padding(2);
-			this.txtVideoFile.Name = StringLookup.m7NilGmMVs(1718612772 ^ 1718608836);
+			this.txtVideoFile.Name = StringLookup.GetString(1718612772 ^ 1718608836);
 			this.txtVideoFile.ReadOnly = true;
 			this.txtVideoFile.Size = new Size(242, 21);
 			this.txtVideoFile.TabIndex = 50;
 			this.lblVideoFile.AutoSize = true;
 			this.lblVideoFile.Location = new Point(4, 37);
 			this.lblVideoFile.Margin = new Padding(2, 0, 2, 0);
-			this.lblVideoFile.Name = StringLookup.m7NilGmMVs(1888676943 ^ 1888681143);
+			this.lblVideoFile.Name = StringLookup.GetString(1888676943 ^ 1888681143);
 			this.lblVideoFile.Size = new Size(59, 12);
 			this.lblVideoFile.TabIndex = 49;
-			this.lblVideoFile.Text = StringLookup.m7NilGmMVs(582600105 ^ 582603937);
-			this.btnBurnSubtitles.Font = new Font(StringLookup.m7NilGmMVs(-894095651 >> 3 ^ -111762143), 9f, FontStyle.Bold, GraphicsUnit.Point, 134);
+			this.lblVideoFile.Text = StringLookup.GetString(582600105 ^ 582603937);
+			this.btnBurnSubtitles.Font = new Font(StringLookup.GetString(-894095651 >> 3 ^ -111762143), 9f, FontStyle.Bold, GraphicsUnit.Point, 134);
 			this.btnBurnSubtitles.ForeColor = Color.Red;
 			this.btnBurnSubtitles.Location = new Point(701, 59);
 			this.btnBurnSubtitles.Margin = new Padding(2);
-			this.btnBurnSubtitles.Name = StringLookup.m7NilGmMVs(-180937371 ^ 2069418721 ^ -1905271150);
+			this.btnBurnSubtitles.Name = StringLookup.GetString(-180937371 ^ 2069418721 ^ -1905271150);
 			this.btnBurnSubtitles.Size = new Size(67, 33);
 			this.btnBurnSubtitles.TabIndex = 39;
-			this.btnBurnSubtitles.Text = StringLookup.m7NilGmMVs(-1256194691 ^ -1256199077);
+			this.btnBurnSubtitles.Text = StringLookup.GetString(-1256194691 ^ -1256199077);
 			this.btnBurnSubtitles.UseMnemonic = false;
 			this.btnBurnSubtitles.UseVisualStyleBackColor = false;
 			this.btnBurnSubtitles.Click += new EventHandler(this.btnBurnSubtitles_Click);
 			this.lblOutputFolder.Location = new Point(348, 30);
 			this.lblOutputFolder.Margin = new Padding(2, 0, 2, 0);
-			this.lblOutputFolder.Name = StringLookup.m7NilGmMVs(unchecked(1547394971 + 319222046) ^ 1866613131);
+			this.lblOutputFolder.Name = StringLookup.GetString(unchecked(1547394971 + 319222046) ^ 1866613131);
 			this.lblOutputFolder.Size = new Size(38, 26);
 			this.lblOutputFolder.TabIndex = 40;
-			this.lblOutputFolder.Text = StringLookup.m7NilGmMVs(1184638376 ^ 1184642282);
+			this.lblOutputFolder.Text = StringLookup.GetString(1184638376 ^ 1184642282);
 			this.menuStrip.ImageScalingSize = new Size(20, 20);
 			this.menuStrip.Items.AddRange(new ToolStripItem[]
 			{
@@ -1298,56 +1298,56 @@ namespace Talranor.UI
 				this.mnuHelp
 			});
 			this.menuStrip.Location = new Point(0, 0);
-			this.menuStrip.Name = StringLookup.m7NilGmMVs(1563438798 ^ 1563443102);
+			this.menuStrip.Name = StringLookup.GetString(1563438798 ^ 1563443102);
 			this.menuStrip.Padding = new Padding(4, 2, 0, 2);
 			this.menuStrip.Size = new Size(802, 25);
 			this.menuStrip.TabIndex = 1188;
-			this.menuStrip.Text = StringLookup.m7NilGmMVs(1957266983 ^ 1957271415);
+			this.menuStrip.Text = StringLookup.GetString(1957266983 ^ 1957271415);
 			this.mnuFile.DropDownItems.AddRange(new ToolStripItem[]
 			{
 				this.mnuExit
 			});
-			this.mnuFile.Name = StringLookup.m7NilGmMVs(436705053 << 1 ^ 873414482);
+			this.mnuFile.Name = StringLookup.GetString(436705053 << 1 ^ 873414482);
 			this.mnuFile.Size = new Size(44, 21);
-			this.mnuFile.Text = StringLookup.m7NilGmMVs(~1727085830 ^ -1727081593);
-			this.mnuExit.Name = StringLookup.m7NilGmMVs(62866640 ^ -141428734 ^ -198267564);
+			this.mnuFile.Text = StringLookup.GetString(~1727085830 ^ -1727081593);
+			this.mnuExit.Name = StringLookup.GetString(62866640 ^ -141428734 ^ -198267564);
 			this.mnuExit.Size = new Size(100, 22);
-			this.mnuExit.Text = StringLookup.m7NilGmMVs(-1091400286 << 6 ^ -1130137338);
+			this.mnuExit.Text = StringLookup.GetString(-1091400286 << 6 ^ -1130137338);
 			this.mnuExit.Click += new EventHandler(this.mnuExit_Click);
 			this.mnuHelp.DropDownItems.AddRange(new ToolStripItem[]
 			{
 				this.mnuRegister,
 				this.mnuAbout
 			});
-			this.mnuHelp.Name = StringLookup.m7NilGmMVs(2073619321 ^ 2073623287);
+			this.mnuHelp.Name = StringLookup.GetString(2073619321 ^ 2073623287);
 			this.mnuHelp.Size = new Size(44, 21);
-			this.mnuHelp.Text = StringLookup.m7NilGmMVs(-1897745286 ^ -1897749026);
-			this.mnuRegister.Name = StringLookup.m7NilGmMVs(unchecked(1892787074 + -815267202) ^ 1077518464);
+			this.mnuHelp.Text = StringLookup.GetString(-1897745286 ^ -1897749026);
+			this.mnuRegister.Name = StringLookup.GetString(unchecked(1892787074 + -815267202) ^ 1077518464);
 			this.mnuRegister.Size = new Size(136, 22);
-			this.mnuRegister.Text = StringLookup.m7NilGmMVs(-1589125145 << 4 ^ 343800048);
+			this.mnuRegister.Text = StringLookup.GetString(-1589125145 << 4 ^ 343800048);
 			this.mnuRegister.Visible = false;
 			this.mnuRegister.Click += new EventHandler(this.mnuRegister_Click);
-			this.mnuAbout.Name = StringLookup.m7NilGmMVs(472286411 ^ 472290663);
+			this.mnuAbout.Name = StringLookup.GetString(472286411 ^ 472290663);
 			this.mnuAbout.Size = new Size(136, 22);
-			this.mnuAbout.Text = StringLookup.m7NilGmMVs(1596620413 ^ 1596616657);
+			this.mnuAbout.Text = StringLookup.GetString(1596620413 ^ 1596616657);
 			this.mnuAbout.Click += new EventHandler(this.mnuAbout_Click);
 			this.btnToggleGrid.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
 			this.btnToggleGrid.Location = new Point(778, 71);
 			this.btnToggleGrid.Margin = new Padding(2);
-			this.btnToggleGrid.Name = StringLookup.m7NilGmMVs(-26233970 ^ -26238410);
+			this.btnToggleGrid.Name = StringLookup.GetString(-26233970 ^ -26238410);
 			this.btnToggleGrid.Size = new Size(21, 19);
 			this.btnToggleGrid.TabIndex = 1190;
-			this.btnToggleGrid.Text = StringLookup.m7NilGmMVs(-26233970 ^ -26232786);
+			this.btnToggleGrid.Text = StringLookup.GetString(-26233970 ^ -26232786);
 			this.btnToggleGrid.UseVisualStyleBackColor = true;
 			this.btnToggleGrid.Click += new EventHandler(this.btnToggleGrid_Click);
 			this.lblBusy.BackColor = Color.Black;
 			this.lblBusy.ForeColor = Color.Red;
 			this.lblBusy.Location = new Point(686, 25);
 			this.lblBusy.Margin = new Padding(2, 0, 2, 0);
-			this.lblBusy.Name = StringLookup.m7NilGmMVs(-1255225231 ^ -1255220805);
+			this.lblBusy.Name = StringLookup.GetString(-1255225231 ^ -1255220805);
 			this.lblBusy.Size = new Size(81, 19);
 			this.lblBusy.TabIndex = 1191;
-			this.lblBusy.Text = StringLookup.m7NilGmMVs(-1941087447 ^ -1941091593);
+			this.lblBusy.Text = StringLookup.GetString(-1941087447 ^ -1941091593);
 			this.lblBusy.TextAlign = ContentAlignment.MiddleCenter;
 			this.lblBusy.Visible = false;
 			this.gridMenu.ImageScalingSize = new Size(20, 20);
@@ -1358,55 +1358,55 @@ namespace Talranor.UI
 				this.mnuDeleteRow,
 				this.mnuClearRows
 			});
-			this.gridMenu.Name = StringLookup.m7NilGmMVs(842144418 ^ 842140498);
+			this.gridMenu.Name = StringLookup.GetString(842144418 ^ 842140498);
 			this.gridMenu.Size = new Size(125, 92);
-			this.mnuInsertRow.Name = StringLookup.m7NilGmMVs(1493286819 ^ 1493282229);
+			this.mnuInsertRow.Name = StringLookup.GetString(1493286819 ^ 1493282229);
 			this.mnuInsertRow.Size = new Size(124, 22);
-			this.mnuInsertRow.Text = StringLookup.m7NilGmMVs(unchecked(-970840571 + 265416676) ^ -705427457);
+			this.mnuInsertRow.Text = StringLookup.GetString(unchecked(-970840571 + 265416676) ^ -705427457);
 			this.mnuInsertRow.Click += new EventHandler(this.mnuInsertRow_Click);
-			this.mnuAddRow.Name = StringLookup.m7NilGmMVs(-660824440 ^ -660829014);
+			this.mnuAddRow.Name = StringLookup.GetString(-660824440 ^ -660829014);
 			this.mnuAddRow.Size = new Size(124, 22);
-			this.mnuAddRow.Text = StringLookup.m7NilGmMVs(-251943439 ^ -251938861);
+			this.mnuAddRow.Text = StringLookup.GetString(-251943439 ^ -251938861);
 			this.mnuAddRow.Click += new EventHandler(this.mnuAddRow_Click);
-			this.mnuDeleteRow.Name = StringLookup.m7NilGmMVs(unchecked(-970840571 + 265416676) ^ -705427513);
+			this.mnuDeleteRow.Name = StringLookup.GetString(unchecked(-970840571 + 265416676) ^ -705427513);
 			this.mnuDeleteRow.Size = new Size(124, 22);
-			this.mnuDeleteRow.Text = StringLookup.m7NilGmMVs(unchecked(-(1631185164)) ^ -1631189798);
+			this.mnuDeleteRow.Text = StringLookup.GetString(unchecked(-(1631185164)) ^ -1631189798);
 			this.mnuDeleteRow.Click += new EventHandler(this.mnuDeleteRow_Click);
-			this.mnuClearRows.Name = StringLookup.m7NilGmMVs(-1256194691 ^ -1256198329);
+			this.mnuClearRows.Name = StringLookup.GetString(-1256194691 ^ -1256198329);
 			this.mnuClearRows.Size = new Size(124, 22);
-			this.mnuClearRows.Text = StringLookup.m7NilGmMVs(1112318318 << 3 ^ 308615498);
+			this.mnuClearRows.Text = StringLookup.GetString(1112318318 << 3 ^ 308615498);
 			this.mnuClearRows.Click += new EventHandler(this.mnuClearRows_Click);
 			this.lblOutputFile.Location = new Point(555, 31);
 			this.lblOutputFile.Margin = new Padding(2, 0, 2, 0);
-			this.lblOutputFile.Name = StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444554138);
+			this.lblOutputFile.Name = StringLookup.GetString(1958951015 ^ 584654481 ^ 1444554138);
 			this.lblOutputFile.Size = new Size(35, 24);
 			this.lblOutputFile.TabIndex = 43;
-			this.lblOutputFile.Text = StringLookup.m7NilGmMVs(-415644140 ^ -415640494);
-			this.btnPlayOutput.Image = (Image)componentResourceManager.GetObject(StringLookup.m7NilGmMVs(-180937371 ^ 2069418721 ^ -1905271344));
+			this.lblOutputFile.Text = StringLookup.GetString(-415644140 ^ -415640494);
+			this.btnPlayOutput.Image = (Image)componentResourceManager.GetObject(StringLookup.GetString(-180937371 ^ 2069418721 ^ -1905271344));
 			this.btnPlayOutput.Location = new Point(771, 32);
 			this.btnPlayOutput.Margin = new Padding(2);
-			this.btnPlayOutput.Name = StringLookup.m7NilGmMVs(1557602951 ^ 1557606645);
+			this.btnPlayOutput.Name = StringLookup.GetString(1557602951 ^ 1557606645);
 			this.btnPlayOutput.Size = new Size(23, 23);
 			this.btnPlayOutput.TabIndex = 47;
 			this.btnPlayOutput.UseVisualStyleBackColor = true;
 			this.btnPlayOutput.Click += new EventHandler(this.btnPlayOutput_Click);
 			this.txtOutputFile.Location = new Point(593, 33);
 			this.txtOutputFile.Margin = new Padding(2);
-			this.txtOutputFile.Name = StringLookup.m7NilGmMVs(unchecked(-(-894236914)) ^ 894233206);
+			this.txtOutputFile.Name = StringLookup.GetString(unchecked(-(-894236914)) ^ 894233206);
 			this.txtOutputFile.ReadOnly = true;
 			this.txtOutputFile.Size = new Size(176, 21);
 			this.txtOutputFile.TabIndex = 44;
 			this.mediaPlayer.Enabled = true;
 			this.mediaPlayer.Location = new Point(3, 117);
 			this.mediaPlayer.Margin = new Padding(2);
-			this.mediaPlayer.Name = StringLookup.m7NilGmMVs(unchecked(139422547 + 1951919930) ^ 2091337745);
-			this.mediaPlayer.OcxState = (AxHost.State)componentResourceManager.GetObject(StringLookup.m7NilGmMVs(unchecked(1340068760 - -2143500759) ^ -811393115));
+			this.mediaPlayer.Name = StringLookup.GetString(unchecked(139422547 + 1951919930) ^ 2091337745);
+			this.mediaPlayer.OcxState = (AxHost.State)componentResourceManager.GetObject(StringLookup.GetString(unchecked(1340068760 - -2143500759) ^ -811393115));
 			this.mediaPlayer.Size = new Size(1062, 544);
 			this.mediaPlayer.TabIndex = 1189;
 			this.btnSelectFolder.Image = Resources.Open;
 			this.btnSelectFolder.Location = new Point(527, 31);
 			this.btnSelectFolder.Margin = new Padding(2);
-			this.btnSelectFolder.Name = StringLookup.m7NilGmMVs(1996421492 ^ 1996417662);
+			this.btnSelectFolder.Name = StringLookup.GetString(1996421492 ^ 1996417662);
 			this.btnSelectFolder.Size = new Size(23, 23);
 			this.btnSelectFolder.TabIndex = 1240;
 			this.btnSelectFolder.UseVisualStyleBackColor = true;
@@ -1414,10 +1414,10 @@ namespace Talranor.UI
 			this.btnImportText.Anchor = (AnchorStyles.Top | AnchorStyles.Right);
 			this.btnImportText.Location = new Point(511, 61);
 			this.btnImportText.Margin = new Padding(2);
-			this.btnImportText.Name = StringLookup.m7NilGmMVs(-1350060118 ^ -1350064972);
+			this.btnImportText.Name = StringLookup.GetString(-1350060118 ^ -1350064972);
 			this.btnImportText.Size = new Size(68, 31);
 			this.btnImportText.TabIndex = 1241;
-			this.btnImportText.Text = StringLookup.m7NilGmMVs(582600105 ^ 582604441);
+			this.btnImportText.Text = StringLookup.GetString(582600105 ^ 582604441);
 			this.btnImportText.UseVisualStyleBackColor = true;
 			this.btnImportText.Click += new EventHandler(this.btnImportText_Click);
 			this.gridCaptions.AllowSort = false;
@@ -1426,7 +1426,7 @@ namespace Talranor.UI
 			this.gridCaptions.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 			dataGridViewCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
 			dataGridViewCellStyle.BackColor = SystemColors.Control;
-			dataGridViewCellStyle.Font = new Font(StringLookup.m7NilGmMVs(unchecked(-159671270 - 1025345620) ^ -1185017028), 9f);
+			dataGridViewCellStyle.Font = new Font(StringLookup.GetString(unchecked(-159671270 - 1025345620) ^ -1185017028), 9f);
 			dataGridViewCellStyle.ForeColor = SystemColors.WindowText;
 			dataGridViewCellStyle.SelectionBackColor = Color.Transparent;
 			dataGridViewCellStyle.SelectionForeColor = SystemColors.HighlightText;
@@ -1442,10 +1442,10 @@ namespace Talranor.UI
 			this.gridCaptions.Location = new Point(123, 41);
 			this.gridCaptions.Margin = new Padding(2);
 			this.gridCaptions.myColHeaderTreeView = null;
-			this.gridCaptions.Name = StringLookup.m7NilGmMVs(unchecked(-159671270 - 1025345620) ^ -1185021702);
+			this.gridCaptions.Name = StringLookup.GetString(unchecked(-159671270 - 1025345620) ^ -1185021702);
 			this.gridCaptions.OldRow = -1;
 			this.gridCaptions.RowHeadersWidth = 24;
-			this.gridCaptions.RowTemplate.DefaultCellStyle.Font = new Font(StringLookup.m7NilGmMVs(1103119529 ^ -896799928 ^ -1957974245), 9f);
+			this.gridCaptions.RowTemplate.DefaultCellStyle.Font = new Font(StringLookup.GetString(1103119529 ^ -896799928 ^ -1957974245), 9f);
 			this.gridCaptions.RowTemplate.DefaultCellStyle.ForeColor = Color.Black;
 			this.gridCaptions.Size = new Size(56, 52);
 			this.gridCaptions.StopFoot = false;
@@ -1485,10 +1485,10 @@ namespace Talranor.UI
 			base.Controls.Add(this.lblOutputFolder);
 			base.Controls.Add(this.lblOutputFile);
 			base.Controls.Add(this.mediaPlayer);
-			base.Icon = (Icon)componentResourceManager.GetObject(StringLookup.m7NilGmMVs(576929367 >> 4 ^ 36058789));
-			base.Name = StringLookup.m7NilGmMVs(-1281668720 ^ -1419162496 ^ 418518618);
+			base.Icon = (Icon)componentResourceManager.GetObject(StringLookup.GetString(576929367 >> 4 ^ 36058789));
+			base.Name = StringLookup.GetString(-1281668720 ^ -1419162496 ^ 418518618);
 			base.StartPosition = FormStartPosition.CenterScreen;
-			this.Text = StringLookup.m7NilGmMVs(103043497 ^ 103039735);
+			this.Text = StringLookup.GetString(103043497 ^ 103039735);
 			base.FormClosing += new FormClosingEventHandler(this.Captions_FormClosing);
 			base.FormClosed += new FormClosedEventHandler(this.Captions_FormClosed);
 			base.Load += new EventHandler(this.Captions_Load);
@@ -1504,11 +1504,11 @@ namespace Talranor.UI
 			base.PerformLayout();
 		}
 
-		private string ffmpegPath = Application.StartupPath + StringLookup.m7NilGmMVs(1982243965 << 5 ^ -992703782);
+		private string ffmpegPath = Application.StartupPath + StringLookup.GetString(1982243965 << 5 ^ -992703782);
 
-		private string playerPath = Application.StartupPath + StringLookup.m7NilGmMVs(~-202139236 ^ 202138561);
+		private string playerPath = Application.StartupPath + StringLookup.GetString(~-202139236 ^ 202138561);
 
-		private string toolPath = Application.StartupPath + StringLookup.m7NilGmMVs(-461661875 ^ -461661049);
+		private string toolPath = Application.StartupPath + StringLookup.GetString(-461661875 ^ -461661049);
 
 		private string videoFile = "";
 
@@ -1518,7 +1518,7 @@ namespace Talranor.UI
 
 		private int videoSeconds = 0;
 
-		private string workPath = Application.StartupPath + StringLookup.m7NilGmMVs(unchecked(773894509 - -1514353041) ^ -2006718710);
+		private string workPath = Application.StartupPath + StringLookup.GetString(unchecked(773894509 - -1514353041) ^ -2006718710);
 
 		private DataHelper dataHelper = new DataHelper();
 

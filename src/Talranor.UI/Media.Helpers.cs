@@ -11,9 +11,9 @@ namespace Talranor.UI
     {
         private void MeasureWrappedTextSize(string a, System.Drawing.Font b, ref int c, ref int e)
         {
-            string g = dataStore.RemoveBetweenMarkers(a, ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1372612501 + -946830584) ^ 425759237), ResourceStrings.StringLookup.m7NilGmMVs(-1941031427 << 2 ^ 825818468));
+            string g = dataStore.RemoveBetweenMarkers(a, ResourceStrings.StringLookup.GetString(unchecked(1372612501 + -946830584) ^ 425759237), ResourceStrings.StringLookup.GetString(-1941031427 << 2 ^ 825818468));
             WordSize(b, g, ref c, ref e);
-            g = g.Replace(ResourceStrings.StringLookup.m7NilGmMVs(1820043763 ^ -2121545372 ^ -303032265), ResourceStrings.StringLookup.m7NilGmMVs(1184638376 ^ 1184651652));
+            g = g.Replace(ResourceStrings.StringLookup.GetString(1820043763 ^ -2121545372 ^ -303032265), ResourceStrings.StringLookup.GetString(1184638376 ^ 1184651652));
             string[] h = g.Split(new char[]{'♭'});
             if (h.Length > 1)
             {
@@ -46,24 +46,24 @@ namespace Talranor.UI
         }
         private string ColorToBgrText(System.Drawing.Color a)
         {
-            string b = a.R.ToString(ResourceStrings.StringLookup.m7NilGmMVs(472286411 ^ 472297335)) + a.G.ToString(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(537208697 + 1051527463) ^ 1588730652)) + a.B.ToString(ResourceStrings.StringLookup.m7NilGmMVs(-1350060118 ^ -1350067178));
+            string b = a.R.ToString(ResourceStrings.StringLookup.GetString(472286411 ^ 472297335)) + a.G.ToString(ResourceStrings.StringLookup.GetString(unchecked(537208697 + 1051527463) ^ 1588730652)) + a.B.ToString(ResourceStrings.StringLookup.GetString(-1350060118 ^ -1350067178));
             int c = int.Parse(b.Substring(0, 2), System.Globalization.NumberStyles.HexNumber);
             int e = int.Parse(b.Substring(2, 2), System.Globalization.NumberStyles.HexNumber);
             int g = int.Parse(b.Substring(4, 2), System.Globalization.NumberStyles.HexNumber);
-            return string.Format(ResourceStrings.StringLookup.m7NilGmMVs(~-1118067699 ^ 1118072886), (object)g, (object)e, (object)c);
+            return string.Format(ResourceStrings.StringLookup.GetString(~-1118067699 ^ 1118072886), (object)g, (object)e, (object)c);
         }
         private void ReplaceColorNames(ref string a)
         {
-            if (a.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(-850085727 ^ -850095177)) < 0)
+            if (a.IndexOf(ResourceStrings.StringLookup.GetString(-850085727 ^ -850095177)) < 0)
             {
             }
             else
             {
-                string[] b = new string[]{ResourceStrings.StringLookup.m7NilGmMVs(1888676943 ^ 1888667359), ResourceStrings.StringLookup.m7NilGmMVs(1493286819 ^ 1493286733), ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-894236914)) ^ 894227268), ResourceStrings.StringLookup.m7NilGmMVs(1428984116 << 4 ^ 1388912346)};
+                string[] b = new string[]{ResourceStrings.StringLookup.GetString(1888676943 ^ 1888667359), ResourceStrings.StringLookup.GetString(1493286819 ^ 1493286733), ResourceStrings.StringLookup.GetString(unchecked(-(-894236914)) ^ 894227268), ResourceStrings.StringLookup.GetString(1428984116 << 4 ^ 1388912346)};
                 int[] c = new int[b.Length];
                 for (int g = 0; g < 10; g++)
                 {
-                    string h = a.Substring(a.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1547394971 + 319222046) ^ 1866628015)) + 3);
+                    string h = a.Substring(a.IndexOf(ResourceStrings.StringLookup.GetString(unchecked(1547394971 + 319222046) ^ 1866628015)) + 3);
                     for (int m = 0; m < b.Length; m++)
                     {
                         c[m] = h.IndexOf(b[m]);
@@ -79,7 +79,7 @@ namespace Talranor.UI
                     if (h.IndexOf(b[0]) > 0)
                     {
                         h = h.Substring(0, h.IndexOf(b[0]));
-                        a = a.Replace(ResourceStrings.StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 755980297) + h, ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1717301458)) ^ -1717296028) + ColorToBgrText(System.Drawing.Color.FromName(h)) + ResourceStrings.StringLookup.m7NilGmMVs(~-1725528795 ^ 1725518144));
+                        a = a.Replace(ResourceStrings.StringLookup.GetString(1511974463 >> 1 ^ 755980297) + h, ResourceStrings.StringLookup.GetString(unchecked(-(1717301458)) ^ -1717296028) + ColorToBgrText(System.Drawing.Color.FromName(h)) + ResourceStrings.StringLookup.GetString(~-1725528795 ^ 1725518144));
                     }
                 }
             }
@@ -94,7 +94,7 @@ namespace Talranor.UI
         {
             System.Diagnostics.Process b = new System.Diagnostics.Process();
             b.StartInfo.FileName = tempPath;
-            b.StartInfo.Arguments = ResourceStrings.StringLookup.m7NilGmMVs(-873864238 ^ 1030908785 ^ -157611837) + a + ResourceStrings.StringLookup.m7NilGmMVs(-807359981 ^ -807362217);
+            b.StartInfo.Arguments = ResourceStrings.StringLookup.GetString(-873864238 ^ 1030908785 ^ -157611837) + a + ResourceStrings.StringLookup.GetString(-807359981 ^ -807362217);
             b.StartInfo.RedirectStandardOutput = true;
             b.StartInfo.UseShellExecute = false;
             b.StartInfo.CreateNoWindow = true;
@@ -144,23 +144,23 @@ namespace Talranor.UI
             {
                 using (System.Diagnostics.Process b = new System.Diagnostics.Process())
                 {
-                    if (a.Length < 9 || a.Substring(0, 9) != ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-970840571 + 265416676) ^ -705423067))
+                    if (a.Length < 9 || a.Substring(0, 9) != ResourceStrings.StringLookup.GetString(unchecked(-970840571 + 265416676) ^ -705423067))
                     {
-                        a = ResourceStrings.StringLookup.m7NilGmMVs(-1941087447 ^ -1941088309) + a;
+                        a = ResourceStrings.StringLookup.GetString(-1941087447 ^ -1941088309) + a;
                     }
                     string c = titleBox.Text.Trim() + System.IO.Path.DirectorySeparatorChar + albumBox.Text.Trim();
-                    if (c.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(-538573206 ^ -538571922)) > 0 && a.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(-1350060118 ^ -1350058770) + c + ResourceStrings.StringLookup.m7NilGmMVs(-461661875 ^ -461663735)) < 0)
+                    if (c.IndexOf(ResourceStrings.StringLookup.GetString(-538573206 ^ -538571922)) > 0 && a.IndexOf(ResourceStrings.StringLookup.GetString(-1350060118 ^ -1350058770) + c + ResourceStrings.StringLookup.GetString(-461661875 ^ -461663735)) < 0)
                     {
-                        a = a.Replace(c, ResourceStrings.StringLookup.m7NilGmMVs(1112318318 << 3 ^ 308609076) + c + ResourceStrings.StringLookup.m7NilGmMVs(1557602951 ^ 1557604803));
+                        a = a.Replace(c, ResourceStrings.StringLookup.GetString(1112318318 << 3 ^ 308609076) + c + ResourceStrings.StringLookup.GetString(1557602951 ^ 1557604803));
                     }
                     string e = pathTextBox.Text.Trim();
-                    if (e.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(1493286819 ^ 1493283495)) > 0 && a.IndexOf(ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1547394971 + 319222046) ^ 1866619901) + e + ResourceStrings.StringLookup.m7NilGmMVs(-1589125145 << 4 ^ 343799092)) < 0)
+                    if (e.IndexOf(ResourceStrings.StringLookup.GetString(1493286819 ^ 1493283495)) > 0 && a.IndexOf(ResourceStrings.StringLookup.GetString(unchecked(1547394971 + 319222046) ^ 1866619901) + e + ResourceStrings.StringLookup.GetString(-1589125145 << 4 ^ 343799092)) < 0)
                     {
-                        a = a.Replace(e, ResourceStrings.StringLookup.m7NilGmMVs(-538573206 ^ -538571474) + e + ResourceStrings.StringLookup.m7NilGmMVs(-116705510 >> 3 ^ -14586457));
+                        a = a.Replace(e, ResourceStrings.StringLookup.GetString(-538573206 ^ -538571474) + e + ResourceStrings.StringLookup.GetString(-116705510 >> 3 ^ -14586457));
                     }
                     b.StartInfo.FileName = ffmpegPath;
                     // Mono splits the arguments as a POSIX shell would: a \ or ' outside "..." is escaped to reach ffmpeg as on Windows
-                    b.StartInfo.Arguments = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1372612501 + -946830584) ^ 425781145) + System.Text.RegularExpressions.Regex.Replace(a, "\"[^\"]*\"|[\\\\']", m => m.Value.Length > 1 ? m.Value : "\\" + m.Value);
+                    b.StartInfo.Arguments = ResourceStrings.StringLookup.GetString(unchecked(1372612501 + -946830584) ^ 425781145) + System.Text.RegularExpressions.Regex.Replace(a, "\"[^\"]*\"|[\\\\']", m => m.Value.Length > 1 ? m.Value : "\\" + m.Value);
                     b.StartInfo.UseShellExecute = false;
                     b.StartInfo.RedirectStandardInput = false;
                     b.StartInfo.RedirectStandardOutput = false;
@@ -184,7 +184,7 @@ namespace Talranor.UI
                 using (System.Diagnostics.Process b = new System.Diagnostics.Process())
                 {
                     b.StartInfo.FileName = ffmpegPath;
-                    b.StartInfo.Arguments = ResourceStrings.StringLookup.m7NilGmMVs(1859282575 ^ 1859283851) + a;
+                    b.StartInfo.Arguments = ResourceStrings.StringLookup.GetString(1859282575 ^ 1859283851) + a;
                     b.StartInfo.UseShellExecute = false;
                     b.StartInfo.RedirectStandardInput = true;
                     b.StartInfo.RedirectStandardOutput = false;
@@ -215,7 +215,7 @@ namespace Talranor.UI
         private void BrowseFolderClick(object a, System.EventArgs b)
         {
             System.Windows.Forms.FolderBrowserDialog c = new System.Windows.Forms.FolderBrowserDialog();
-            c.Description = ResourceStrings.StringLookup.m7NilGmMVs(-1292912344 >> 3 ^ -161613413);
+            c.Description = ResourceStrings.StringLookup.GetString(-1292912344 >> 3 ^ -161613413);
             if (c.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 titleBox.Text = c.SelectedPath;
@@ -233,18 +233,18 @@ namespace Talranor.UI
                     if (!(mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length < 5))
                     {
                         ImageGrid.EndEdit(); // Mono opens the cell's editor on the second click, which would write its old text back
-                        ImageGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value = (mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length == 8 ? "" : ResourceStrings.StringLookup.m7NilGmMVs(-1350060118 ^ -1350059300)) + mediaPlayer.Ctlcontrols.currentPositionString;
+                        ImageGrid.Rows[b.RowIndex].Cells[b.ColumnIndex].Value = (mediaPlayer.Ctlcontrols.currentPositionString.Trim().Length == 8 ? "" : ResourceStrings.StringLookup.GetString(-1350060118 ^ -1350059300)) + mediaPlayer.Ctlcontrols.currentPositionString;
                     }
                 }
-                if (ImageGrid.Columns[b.ColumnIndex].Name == ResourceStrings.StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444552706))
+                if (ImageGrid.Columns[b.ColumnIndex].Name == ResourceStrings.StringLookup.GetString(1958951015 ^ 584654481 ^ 1444552706))
                 {
                     ShowImage m = new ShowImage();
-                    m.imgFile = ImageGrid.Rows[b.RowIndex].Cells[ResourceStrings.StringLookup.m7NilGmMVs(-1292912344 >> 3 ^ -161626725)].Value.ToString();
+                    m.imgFile = ImageGrid.Rows[b.RowIndex].Cells[ResourceStrings.StringLookup.GetString(-1292912344 >> 3 ^ -161626725)].Value.ToString();
                     m.Show();
                 }
                 else
                 {
-                    if (ImageGrid.Columns[b.ColumnIndex].Name == ResourceStrings.StringLookup.m7NilGmMVs(~-1105377592 ^ 1105366013))
+                    if (ImageGrid.Columns[b.ColumnIndex].Name == ResourceStrings.StringLookup.GetString(~-1105377592 ^ 1105366013))
                     {
                         return;
                     }
@@ -258,7 +258,7 @@ namespace Talranor.UI
         }
         private void OnModeSelectedIndexChanged(object a, System.EventArgs b)
         {
-            if (previousButton.Text == ResourceStrings.StringLookup.m7NilGmMVs(1005827558 ^ 1005822564))
+            if (previousButton.Text == ResourceStrings.StringLookup.GetString(1005827558 ^ 1005822564))
             {
                 previousButton.PerformClick();
             }
@@ -324,34 +324,34 @@ namespace Talranor.UI
                     fileGrid2.Columns[1].Visible = true;
                     previewPanel.Visible = true;
                     previewPanel.BringToFront();
-                    moveUpButton.Text = ResourceStrings.StringLookup.m7NilGmMVs(436705053 << 1 ^ 873443094);
+                    moveUpButton.Text = ResourceStrings.StringLookup.GetString(436705053 << 1 ^ 873443094);
                     intervalCheckBox.Visible = false;
                     if (MediaTypeBox.SelectedIndex == 3)
                     {
                         fileGrid2.Columns[1].Visible = true;
-                        fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(~1727085830 ^ -1727078807)].Visible = true;
-                        fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(811053438 ^ 811052520)].Visible = true;
-                        fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-866381218)) ^ 866377546)].Visible = true;
+                        fileGrid2.Columns[ResourceStrings.StringLookup.GetString(~1727085830 ^ -1727078807)].Visible = true;
+                        fileGrid2.Columns[ResourceStrings.StringLookup.GetString(811053438 ^ 811052520)].Visible = true;
+                        fileGrid2.Columns[ResourceStrings.StringLookup.GetString(unchecked(-(-866381218)) ^ 866377546)].Visible = true;
                     }
                     else
                     {
                         fileGrid2.Columns[1].Visible = false;
-                        fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(-1255225231 ^ -1255222047)].Visible = false;
-                        fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(-1589125145 << 4 ^ 343794406)].Visible = false;
-                        fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(unchecked(1339617338 + 524807399) ^ 1864429513)].Visible = false;
+                        fileGrid2.Columns[ResourceStrings.StringLookup.GetString(-1255225231 ^ -1255222047)].Visible = false;
+                        fileGrid2.Columns[ResourceStrings.StringLookup.GetString(-1589125145 << 4 ^ 343794406)].Visible = false;
+                        fileGrid2.Columns[ResourceStrings.StringLookup.GetString(unchecked(1339617338 + 524807399) ^ 1864429513)].Visible = false;
                     }
                 }
                 else if (MediaTypeBox.SelectedIndex == 4 || MediaTypeBox.SelectedIndex == 16)
                 {
                     if (MediaTypeBox.SelectedIndex == 4)
                     {
-                        effectsGroup.Text = ResourceStrings.StringLookup.m7NilGmMVs(-286603341 ^ -286636411);
+                        effectsGroup.Text = ResourceStrings.StringLookup.GetString(-286603341 ^ -286636411);
                         colorLabel.Visible = true;
                         ModeCombo.Visible = true;
                     }
                     else
                     {
-                        effectsGroup.Text = ResourceStrings.StringLookup.m7NilGmMVs(1485480013 << 1 ^ -1323974184);
+                        effectsGroup.Text = ResourceStrings.StringLookup.GetString(1485480013 << 1 ^ -1323974184);
                         colorLabel.Visible = false;
                         ModeCombo.Visible = false;
                     }
@@ -363,19 +363,19 @@ namespace Talranor.UI
                 {
                     fileGrid2.Columns[0].Visible = false;
                     fileGrid2.Columns[1].Visible = false;
-                    fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(~1727085830 ^ -1727078807)].Visible = false;
-                    fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(1560120181 ^ 1560123363)].Visible = false;
-                    fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(103043497 ^ 103048001)].Visible = false;
+                    fileGrid2.Columns[ResourceStrings.StringLookup.GetString(~1727085830 ^ -1727078807)].Visible = false;
+                    fileGrid2.Columns[ResourceStrings.StringLookup.GetString(1560120181 ^ 1560123363)].Visible = false;
+                    fileGrid2.Columns[ResourceStrings.StringLookup.GetString(103043497 ^ 103048001)].Visible = false;
                     previewPanel.Visible = true;
                     previewPanel.BringToFront();
                     if (MediaTypeBox.SelectedIndex == 5)
                     {
-                        moveUpButton.Text = ResourceStrings.StringLookup.m7NilGmMVs(1484654652 ^ 1484687730);
+                        moveUpButton.Text = ResourceStrings.StringLookup.GetString(1484654652 ^ 1484687730);
                         intervalCheckBox.Visible = true;
                     }
                     else
                     {
-                        moveUpButton.Text = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-547915729 + -886972478) ^ -1434855715);
+                        moveUpButton.Text = ResourceStrings.StringLookup.GetString(unchecked(-547915729 + -886972478) ^ -1434855715);
                         intervalCheckBox.Visible = false;
                     }
                     if (MediaTypeBox.SelectedIndex == 7)
@@ -414,12 +414,12 @@ namespace Talranor.UI
                 {
                     fileGrid2.Columns[0].Visible = false;
                     fileGrid2.Columns[1].Visible = false;
-                    fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(135369021 ^ 135368109)].Visible = false;
-                    fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(1511974463 >> 1 ^ 755986313)].Visible = false;
-                    fileGrid2.Columns[ResourceStrings.StringLookup.m7NilGmMVs(1957266983 ^ 1957278927)].Visible = false;
+                    fileGrid2.Columns[ResourceStrings.StringLookup.GetString(135369021 ^ 135368109)].Visible = false;
+                    fileGrid2.Columns[ResourceStrings.StringLookup.GetString(1511974463 >> 1 ^ 755986313)].Visible = false;
+                    fileGrid2.Columns[ResourceStrings.StringLookup.GetString(1957266983 ^ 1957278927)].Visible = false;
                     previewPanel.Visible = true;
                     previewPanel.BringToFront();
-                    moveUpButton.Text = ResourceStrings.StringLookup.m7NilGmMVs(1484654652 ^ 1484687730);
+                    moveUpButton.Text = ResourceStrings.StringLookup.GetString(1484654652 ^ 1484687730);
                     intervalCheckBox.Visible = false;
                     ((System.Windows.Forms.Control)mediaPlayer).Height = ClientSize.Height - ((System.Windows.Forms.Control)mediaPlayer).Top - previewPanel.Height - 2;
                 }
@@ -439,15 +439,15 @@ namespace Talranor.UI
         }
         private void OpenSelectedFile(object a, System.EventArgs b)
         {
-            string c = titleBox.Text.Trim() + ResourceStrings.StringLookup.m7NilGmMVs(1493286819 ^ 1493283385) + albumBox.Text.Trim();
+            string c = titleBox.Text.Trim() + ResourceStrings.StringLookup.GetString(1493286819 ^ 1493283385) + albumBox.Text.Trim();
             if (!System.IO.File.Exists(c))
             {
             }
-            else if (System.IO.Path.GetExtension(c).ToLower() == ResourceStrings.StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444555606))
+            else if (System.IO.Path.GetExtension(c).ToLower() == ResourceStrings.StringLookup.GetString(1958951015 ^ 584654481 ^ 1444555606))
             {
-                System.Diagnostics.Process.Start(ResourceStrings.StringLookup.m7NilGmMVs(436705053 << 1 ^ 873443170), c);
+                System.Diagnostics.Process.Start(ResourceStrings.StringLookup.GetString(436705053 << 1 ^ 873443170), c);
             }
-            else if (System.IO.Path.GetExtension(c).ToLower() == ResourceStrings.StringLookup.m7NilGmMVs(1698760291 ^ 1698760953) || System.IO.Path.GetExtension(c).ToLower() == ResourceStrings.StringLookup.m7NilGmMVs(-765056961 ^ -765057383))
+            else if (System.IO.Path.GetExtension(c).ToLower() == ResourceStrings.StringLookup.GetString(1698760291 ^ 1698760953) || System.IO.Path.GetExtension(c).ToLower() == ResourceStrings.StringLookup.GetString(-765056961 ^ -765057383))
             {
                 PlayWithExternalPlayer(c);
             }
@@ -465,13 +465,13 @@ namespace Talranor.UI
             }
             else
             {
-                if (System.IO.Path.GetExtension(a).ToLower() == ResourceStrings.StringLookup.m7NilGmMVs(1453936581 << 6 ^ -1437335590))
+                if (System.IO.Path.GetExtension(a).ToLower() == ResourceStrings.StringLookup.GetString(1453936581 << 6 ^ -1437335590))
                 {
-                    a = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(1323542429)) ^ -1323509487) + a + ResourceStrings.StringLookup.m7NilGmMVs(1958951015 ^ 584654481 ^ 1444587358);
+                    a = ResourceStrings.StringLookup.GetString(unchecked(-(1323542429)) ^ -1323509487) + a + ResourceStrings.StringLookup.GetString(1958951015 ^ 584654481 ^ 1444587358);
                 }
                 else
                 {
-                    a = ResourceStrings.StringLookup.m7NilGmMVs(unchecked(-(-1399543877)) ^ 1399542529) + a + ResourceStrings.StringLookup.m7NilGmMVs(~650945206 ^ -650947059);
+                    a = ResourceStrings.StringLookup.GetString(unchecked(-(-1399543877)) ^ 1399542529) + a + ResourceStrings.StringLookup.GetString(~650945206 ^ -650947059);
                 }
                 System.Diagnostics.ProcessStartInfo b = new System.Diagnostics.ProcessStartInfo(){FileName = cachePath, Arguments = a, UseShellExecute = false, CreateNoWindow = true, RedirectStandardInput = true};
                 try
@@ -481,7 +481,7 @@ namespace Talranor.UI
                 }
                 catch (System.Exception e)
                 {
-                    System.Console.WriteLine(ResourceStrings.StringLookup.m7NilGmMVs(~-1105377592 ^ 1105377273) + e.Message);
+                    System.Console.WriteLine(ResourceStrings.StringLookup.GetString(~-1105377592 ^ 1105377273) + e.Message);
                 }
             }
         }
@@ -517,7 +517,7 @@ namespace Talranor.UI
         }
         private void ClearGridClick(object a, System.EventArgs b)
         {
-            if (System.Windows.Forms.MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(-1350060118 ^ -1350093206), ResourceStrings.StringLookup.m7NilGmMVs(-1687297609 ^ -1687330719), System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.OK)
+            if (System.Windows.Forms.MessageBox.Show(ResourceStrings.StringLookup.GetString(-1350060118 ^ -1350093206), ResourceStrings.StringLookup.GetString(-1687297609 ^ -1687330719), System.Windows.Forms.MessageBoxButtons.OKCancel, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.OK)
             {
                 dataTable.Rows.Clear();
                 clearButton.Tag = (object)"";
@@ -534,7 +534,7 @@ namespace Talranor.UI
             {
                 for (int c = 0; c < formatNames.Length; c++)
                 {
-                    b[ResourceStrings.StringLookup.m7NilGmMVs(1859282575 ^ 1859280967)] = (object)b[ResourceStrings.StringLookup.m7NilGmMVs(1596620413 ^ 1596618933)].ToString().Replace(formatNames[c], ResourceStrings.StringLookup.m7NilGmMVs(576929367 >> 4 ^ 36060897));
+                    b[ResourceStrings.StringLookup.GetString(1859282575 ^ 1859280967)] = (object)b[ResourceStrings.StringLookup.GetString(1596620413 ^ 1596618933)].ToString().Replace(formatNames[c], ResourceStrings.StringLookup.GetString(576929367 >> 4 ^ 36060897));
                 }
             }
         }
@@ -554,7 +554,7 @@ namespace Talranor.UI
             int a = 1000;
             int b = 0;
             int c = 0;
-            WordSize(font1, ResourceStrings.StringLookup.m7NilGmMVs(1112318318 << 3 ^ 308609090), ref b, ref c);
+            WordSize(font1, ResourceStrings.StringLookup.GetString(1112318318 << 3 ^ 308609090), ref b, ref c);
             a = (int)(1.2 * offsetX / b);
             return a;
         }

@@ -160,7 +160,7 @@ namespace Talranor.UI
 
             private static string Text(int key)
             {
-                return ResourceStrings.StringLookup.m7NilGmMVs(key);
+                return ResourceStrings.StringLookup.GetString(key);
             }
 
             internal async Task WriteAudioAsync(byte[] buf, CancellationToken token)

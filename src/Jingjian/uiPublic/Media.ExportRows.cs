@@ -48,7 +48,7 @@ namespace Talranor.UI
 
                     AppendRowStyle(dataGrid.Rows[0], ref markup);
                     styled = 1;
-                    markup = markup.Replace(ResourceStrings.StringLookup.m7NilGmMVs(30652), ResourceStrings.StringLookup.m7NilGmMVs(30666) + ColorToBgrText(dataGrid.Rows[0].Cells["原文"].Style.BackColor) + ",");
+                    markup = markup.Replace(ResourceStrings.StringLookup.GetString(30652), ResourceStrings.StringLookup.GetString(30666) + ColorToBgrText(dataGrid.Rows[0].Cells["原文"].Style.BackColor) + ",");
                 }
                 int lineChars = MaxQuan(dataGrid.Rows[0].Cells["原文"].Style.Font);
                 if (lineChars < 1) { lineChars = 1; }
@@ -57,13 +57,13 @@ namespace Talranor.UI
                 {
                     string entryIndex = item[0].ToString();
                     DataRow[] entryRows = dataTable.Select("词条索引=" + entryIndex, "开始时间 ASC");
-                    markup += ResourceStrings.StringLookup.m7NilGmMVs(30686) + Convert.ToDateTime(entryRows[0]["开始时间"]).ToString("HH:mm:ss.ff").Substring(1) + "," + Convert.ToDateTime(entryRows[entryRows.Length - 1]["结束时间"]).ToString("HH:mm:ss.ff").Substring(1) + ResourceStrings.StringLookup.m7NilGmMVs(30910);
+                    markup += ResourceStrings.StringLookup.GetString(30686) + Convert.ToDateTime(entryRows[0]["开始时间"]).ToString("HH:mm:ss.ff").Substring(1) + "," + Convert.ToDateTime(entryRows[entryRows.Length - 1]["结束时间"]).ToString("HH:mm:ss.ff").Substring(1) + ResourceStrings.StringLookup.GetString(30910);
                     n1 = (int)(scaleX * Convert.ToDecimal(entryRows[0]["x"]));
                     n2 = (int)(scaleY * Convert.ToDecimal(entryRows[0]["y"]));
-                    xText = (n1 > 0 ? n1 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
-                    yText = (n2 > 0 ? n2 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
+                    xText = (n1 > 0 ? n1 : 0).ToString(ResourceStrings.StringLookup.GetString(244));
+                    yText = (n2 > 0 ? n2 : 0).ToString(ResourceStrings.StringLookup.GetString(244));
 
-                    markup += ResourceStrings.StringLookup.m7NilGmMVs(30782) + xText + "," + yText + ResourceStrings.StringLookup.m7NilGmMVs(30798);
+                    markup += ResourceStrings.StringLookup.GetString(30782) + xText + "," + yText + ResourceStrings.StringLookup.GetString(30798);
                     int lineNo = 1, charCount = 0; int headerDone = 0;
                     foreach (DataGridViewRow row in dataGrid.Rows)
                     {
@@ -71,7 +71,7 @@ namespace Talranor.UI
                         if (headerDone == 0)
                         {
                             string header;
-                            header = "{\\fn" + row.Cells["原文"].Style.Font.Name + ResourceStrings.StringLookup.m7NilGmMVs(11020) + row.Cells["原文"].Style.Font.Size.ToString() + "\\c&H" + ColorToBgrText(row.Cells["原文"].Style.ForeColor) + "&";
+                            header = "{\\fn" + row.Cells["原文"].Style.Font.Name + ResourceStrings.StringLookup.GetString(11020) + row.Cells["原文"].Style.Font.Size.ToString() + "\\c&H" + ColorToBgrText(row.Cells["原文"].Style.ForeColor) + "&";
                             if (row.Cells["原文"].Style.Font.Bold) { header += "\\b1"; }
                             if (row.Cells["原文"].Style.Font.Italic) { header += "\\i1"; }
                             if (row.Cells["原文"].Style.Font.Underline) { header += "\\u1"; }
@@ -97,7 +97,7 @@ namespace Talranor.UI
                             }
                         }
                     }
-                    markup += ResourceStrings.StringLookup.m7NilGmMVs(258);
+                    markup += ResourceStrings.StringLookup.GetString(258);
                 }
    
             }
@@ -105,19 +105,19 @@ namespace Talranor.UI
             {
                 foreach (DataGridViewRow row in dataGrid.Rows)
                 {
-                    if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() == ResourceStrings.StringLookup.m7NilGmMVs(8636) || row.Cells["原文"].Value.ToString() == "") { continue; }
+                    if (row.Cells[ResourceStrings.StringLookup.GetString(9074)].Value.ToString() == ResourceStrings.StringLookup.GetString(8636) || row.Cells["原文"].Value.ToString() == "") { continue; }
 
-                    if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() == "" || row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(13032)].Value.ToString() == "")
+                    if (row.Cells[ResourceStrings.StringLookup.GetString(9074)].Value.ToString() == "" || row.Cells[ResourceStrings.StringLookup.GetString(13032)].Value.ToString() == "")
                     {
-                        MessageBox.Show(ResourceStrings.StringLookup.m7NilGmMVs(30888), ResourceStrings.StringLookup.m7NilGmMVs(744));
+                        MessageBox.Show(ResourceStrings.StringLookup.GetString(30888), ResourceStrings.StringLookup.GetString(744));
                         SetControlsEnabled(true);
                         return;
                     }
 
                     n1 = (int)(scaleX * Convert.ToDecimal(row.Cells["x"].Value));
                     n2 = (int)(scaleY * Convert.ToDecimal(row.Cells["y"].Value));
-                    xText = (n1 > 0 ? n1 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
-                    yText = (n2 > 0 ? n2 : 0).ToString(ResourceStrings.StringLookup.m7NilGmMVs(244));
+                    xText = (n1 > 0 ? n1 : 0).ToString(ResourceStrings.StringLookup.GetString(244));
+                    yText = (n2 > 0 ? n2 : 0).ToString(ResourceStrings.StringLookup.GetString(244));
                     double duration = (Convert.ToDateTime(row.Cells["结束时间"].Value) - Convert.ToDateTime(row.Cells["开始时间"].Value)).TotalMilliseconds;
 
                     if (styled == 0)
@@ -126,17 +126,17 @@ namespace Talranor.UI
                         styled = 1;
                     }
 
-                    timeLine = ResourceStrings.StringLookup.m7NilGmMVs(30686) + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.ff").Substring(1) + "," + Convert.ToDateTime(row.Cells["结束时间"].Value).ToString("HH:mm:ss.ff").Substring(1) + ResourceStrings.StringLookup.m7NilGmMVs(30910);
-                    if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() != ResourceStrings.StringLookup.m7NilGmMVs(13626))
+                    timeLine = ResourceStrings.StringLookup.GetString(30686) + Convert.ToDateTime(row.Cells["开始时间"].Value).ToString("HH:mm:ss.ff").Substring(1) + "," + Convert.ToDateTime(row.Cells["结束时间"].Value).ToString("HH:mm:ss.ff").Substring(1) + ResourceStrings.StringLookup.GetString(30910);
+                    if (row.Cells[ResourceStrings.StringLookup.GetString(9074)].Value.ToString() != ResourceStrings.StringLookup.GetString(13626))
                     {
-                        timeLine = timeLine + ResourceStrings.StringLookup.m7NilGmMVs(30782) + xText + "," + yText + ResourceStrings.StringLookup.m7NilGmMVs(30798);
+                        timeLine = timeLine + ResourceStrings.StringLookup.GetString(30782) + xText + "," + yText + ResourceStrings.StringLookup.GetString(30798);
                     }
                     AppendRowMarkup(row, xText, yText, (int)duration, timeLine, ref markup, 0);
 
-                    if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() == "背")
+                    if (row.Cells[ResourceStrings.StringLookup.GetString(9074)].Value.ToString() == "背")
                     {
                         markup = markup.Replace(",0,0,0,1,", ",0,0,0,3,");
-                        markup = markup.Replace(ResourceStrings.StringLookup.m7NilGmMVs(30652), ResourceStrings.StringLookup.m7NilGmMVs(30666) + ColorToBgrText(row.Cells["原文"].Style.BackColor) + ",");
+                        markup = markup.Replace(ResourceStrings.StringLookup.GetString(30652), ResourceStrings.StringLookup.GetString(30666) + ColorToBgrText(row.Cells["原文"].Style.BackColor) + ",");
                     }
                 }
             }
@@ -144,12 +144,12 @@ namespace Talranor.UI
             //确定有字幕内容时才进行的操作
             if (markup.Length > baseLength)
             {
-                markup = markup.Replace(ResourceStrings.StringLookup.m7NilGmMVs(30652), ResourceStrings.StringLookup.m7NilGmMVs(31002));
+                markup = markup.Replace(ResourceStrings.StringLookup.GetString(30652), ResourceStrings.StringLookup.GetString(31002));
                 string subFile = System.DateTime.Now.ToString("yyMMddHHmmssfff") + "_t.sub";
                 WriteTextFile(markup, subFile);
                 System.Threading.Thread.Sleep(500);
 
-                args = "-i \"" + a + ResourceStrings.StringLookup.m7NilGmMVs(31022) + subFile + ResourceStrings.StringLookup.m7NilGmMVs(16442) + b;
+                args = "-i \"" + a + ResourceStrings.StringLookup.GetString(31022) + subFile + ResourceStrings.StringLookup.GetString(16442) + b;
                 LaunchHiddenProcess(args);
 
                 System.Threading.Thread.Sleep(1000);
@@ -164,7 +164,7 @@ namespace Talranor.UI
             int imageCount = 0;
             foreach (DataGridViewRow row in dataGrid.Rows)
             {
-                if (row.Cells[ResourceStrings.StringLookup.m7NilGmMVs(9074)].Value.ToString() != ResourceStrings.StringLookup.m7NilGmMVs(8636)) { continue; }
+                if (row.Cells[ResourceStrings.StringLookup.GetString(9074)].Value.ToString() != ResourceStrings.StringLookup.GetString(8636)) { continue; }
                 if (row.Cells["原文"].Value.ToString() == "") { continue; }
 
                 //处理用户自定义背景图片
@@ -201,47 +201,47 @@ namespace Talranor.UI
                 args = "-i \"" + args + "\"";
 
 
-                DataTable images = TableFilter.GgeuFimIoX(dataTable, "ms", ResourceStrings.StringLookup.m7NilGmMVs(31122)); //去掉副本内容 
+                DataTable images = TableFilter.GgeuFimIoX(dataTable, "ms", ResourceStrings.StringLookup.GetString(31122)); //去掉副本内容 
 
                 foreach (DataRow item in images.Rows)
                 {
-                    args = args + " -i \"" + item["背景图"].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(2884);
+                    args = args + " -i \"" + item["背景图"].ToString() + ResourceStrings.StringLookup.GetString(2884);
                 }
-                args += ResourceStrings.StringLookup.m7NilGmMVs(16226);
+                args += ResourceStrings.StringLookup.GetString(16226);
 
                 int imageIndex = 0;
                 foreach (DataRow item in images.Rows)
                 {
                     imageIndex = item.Table.Rows.IndexOf(item);
-                    args = args + ResourceStrings.StringLookup.m7NilGmMVs(5720) + (imageIndex + 1).ToString() + ResourceStrings.StringLookup.m7NilGmMVs(16266) + item[ResourceStrings.StringLookup.m7NilGmMVs(10768)].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(7312) + item[ResourceStrings.StringLookup.m7NilGmMVs(10762)].ToString() + ResourceStrings.StringLookup.m7NilGmMVs(16318) + imageIndex.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(16328);
+                    args = args + ResourceStrings.StringLookup.GetString(5720) + (imageIndex + 1).ToString() + ResourceStrings.StringLookup.GetString(16266) + item[ResourceStrings.StringLookup.GetString(10768)].ToString() + ResourceStrings.StringLookup.GetString(7312) + item[ResourceStrings.StringLookup.GetString(10762)].ToString() + ResourceStrings.StringLookup.GetString(16318) + imageIndex.ToString() + ResourceStrings.StringLookup.GetString(16328);
                 }
 
-                string previous = ResourceStrings.StringLookup.m7NilGmMVs(16336);
+                string previous = ResourceStrings.StringLookup.GetString(16336);
                 foreach (DataRow item in images.Rows)
                 {
                     string startSeconds = TimeSpan.Parse(Convert.ToDateTime(item["开始时间"]).ToString("HH:mm:ss.fff")).TotalSeconds.ToString();
                     string endSeconds = TimeSpan.Parse(Convert.ToDateTime(item["结束时间"]).ToString("HH:mm:ss.fff")).TotalSeconds.ToString();
-                    int left = (int)(Convert.ToDouble(item["x"]) - Convert.ToDouble(item[ResourceStrings.StringLookup.m7NilGmMVs(10768)]) / 2d);
-                    int top = (int)(Convert.ToDouble(item["y"]) - Convert.ToDouble(item[ResourceStrings.StringLookup.m7NilGmMVs(10762)]) / 2d);
+                    int left = (int)(Convert.ToDouble(item["x"]) - Convert.ToDouble(item[ResourceStrings.StringLookup.GetString(10768)]) / 2d);
+                    int top = (int)(Convert.ToDouble(item["y"]) - Convert.ToDouble(item[ResourceStrings.StringLookup.GetString(10762)]) / 2d);
                     if (left < 0) { left = 0; }
                     if (top < 0) { top = 0; }
-                    if (top > videoHeight - Convert.ToInt32(item[ResourceStrings.StringLookup.m7NilGmMVs(10762)]))
+                    if (top > videoHeight - Convert.ToInt32(item[ResourceStrings.StringLookup.GetString(10762)]))
                     {
-                        top = videoHeight - Convert.ToInt32(item[ResourceStrings.StringLookup.m7NilGmMVs(10762)]);
+                        top = videoHeight - Convert.ToInt32(item[ResourceStrings.StringLookup.GetString(10762)]);
                     }
 
                     imageIndex = item.Table.Rows.IndexOf(item);
-                    args = args + previous + ResourceStrings.StringLookup.m7NilGmMVs(16318) + imageIndex.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(16350) + left.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(5726) + top.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(16372) + startSeconds + "," + endSeconds + ResourceStrings.StringLookup.m7NilGmMVs(16416);
-                    previous = ResourceStrings.StringLookup.m7NilGmMVs(16424) + imageIndex.ToString() + ResourceStrings.StringLookup.m7NilGmMVs(5732);
+                    args = args + previous + ResourceStrings.StringLookup.GetString(16318) + imageIndex.ToString() + ResourceStrings.StringLookup.GetString(16350) + left.ToString() + ResourceStrings.StringLookup.GetString(5726) + top.ToString() + ResourceStrings.StringLookup.GetString(16372) + startSeconds + "," + endSeconds + ResourceStrings.StringLookup.GetString(16416);
+                    previous = ResourceStrings.StringLookup.GetString(16424) + imageIndex.ToString() + ResourceStrings.StringLookup.GetString(5732);
                     if (item.Table.Rows.IndexOf(item) < images.Rows.Count - 1)
                     {
-                        args = args + previous + ResourceStrings.StringLookup.m7NilGmMVs(16436);
+                        args = args + previous + ResourceStrings.StringLookup.GetString(16436);
                     }
                     imageIndex++;
                 }
 
                 //添加视频字幕和背景图
-                args = args + ResourceStrings.StringLookup.m7NilGmMVs(16442) + b;
+                args = args + ResourceStrings.StringLookup.GetString(16442) + b;
                 LaunchHiddenProcess(args);
                 System.Threading.Thread.Sleep(200);
 
