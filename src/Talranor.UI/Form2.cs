@@ -142,7 +142,7 @@ namespace Talranor.UI
             formGraphics = this.CreateGraphics();
             int centerX = ClientSize.Width / 2;
             int centerY = ClientSize.Height / 2;
-            GojACkta1bSmoothing();
+            SetAntiAlias();
             Pen pen = new Pen(Color.Red);
             int radius = 30;
             formGraphics.TranslateTransform(centerX, centerY);
@@ -191,7 +191,7 @@ namespace Talranor.UI
             formGraphics.Dispose();
         }
 
-        private void GojACkta1bSmoothing()
+        private void SetAntiAlias()
         {
             formGraphics.SmoothingMode = SmoothingMode.AntiAlias;
         }
@@ -465,14 +465,14 @@ namespace Talranor.UI
             hiddenPanel = new Panel();
             SuspendLayout();
             lineDriveButton.Location = new Point(697, 12);
-            lineDriveButton.Name = "Dv55fuh0bQ";
+            lineDriveButton.Name = "lineDriveButton";
             lineDriveButton.Size = new Size(91, 47);
             lineDriveButton.TabIndex = 1;
             lineDriveButton.Text = "直线驱动";
             lineDriveButton.UseVisualStyleBackColor = true;
             lineDriveButton.Click += new EventHandler(LineDriveButton_Click);
             bangButton.Location = new Point(697, 290);
-            bangButton.Name = "ctd5E2WaC8";
+            bangButton.Name = "bangButton";
             bangButton.Size = new Size(91, 47);
             bangButton.TabIndex = 2;
             bangButton.Text = "bang";
@@ -480,54 +480,54 @@ namespace Talranor.UI
             bangButton.Click += new EventHandler(BangButton_Click);
             counterLabel.AutoSize = true;
             counterLabel.Location = new Point(838, 377);
-            counterLabel.Name = "VCd5Qj0jhB";
+            counterLabel.Name = "counterLabel";
             counterLabel.Size = new Size(55, 15);
             counterLabel.TabIndex = 3;
             counterLabel.Text = "Label1";
             cardioidButton.Location = new Point(697, 198);
-            cardioidButton.Name = "WqhfEdY28";
+            cardioidButton.Name = "cardioidButton";
             cardioidButton.Size = new Size(91, 47);
             cardioidButton.TabIndex = 4;
             cardioidButton.Text = "心形线";
             cardioidButton.UseVisualStyleBackColor = true;
             cardioidButton.Click += new EventHandler(CardioidButton_Click);
             heartButton.Location = new Point(697, 395);
-            heartButton.Name = "FqW5pUPnGT";
+            heartButton.Name = "heartButton";
             heartButton.Size = new Size(91, 47);
             heartButton.TabIndex = 5;
             heartButton.Text = "爱心";
             heartButton.UseVisualStyleBackColor = true;
             heartButton.Click += new EventHandler(HeartButton_Click);
             mouthButton.Location = new Point(697, 476);
-            mouthButton.Name = "R7RyKFVBTf";
+            mouthButton.Name = "mouthButton";
             mouthButton.Size = new Size(91, 47);
             mouthButton.TabIndex = 6;
             mouthButton.Text = "嘴";
             mouthButton.UseVisualStyleBackColor = true;
             mouthButton.Click += new EventHandler(MouthButton_Click);
             taijiButton.Location = new Point(697, 546);
-            taijiButton.Name = "Ts5qIiMoKp";
+            taijiButton.Name = "taijiButton";
             taijiButton.Size = new Size(91, 47);
             taijiButton.TabIndex = 7;
             taijiButton.Text = "太极";
             taijiButton.UseVisualStyleBackColor = true;
             taijiButton.Click += new EventHandler(TaijiButton_Click);
             sourceButton.Location = new Point(697, 106);
-            sourceButton.Name = "zAiHu5Si55";
+            sourceButton.Name = "sourceButton";
             sourceButton.Size = new Size(91, 47);
             sourceButton.TabIndex = 8;
             sourceButton.Text = "Source";
             sourceButton.UseVisualStyleBackColor = true;
             sourceButton.Click += new EventHandler(SourceButton_Click);
             curveButton.Location = new Point(697, 615);
-            curveButton.Name = "vzd5eLrrcA";
+            curveButton.Name = "curveButton";
             curveButton.Size = new Size(91, 47);
             curveButton.TabIndex = 9;
             curveButton.Text = "函数曲线图";
             curveButton.UseVisualStyleBackColor = true;
             curveButton.Click += new EventHandler(CurveButton_Click);
             hiddenPanel.Location = new Point(142, 188);
-            hiddenPanel.Name = "Q9XxLridfU";
+            hiddenPanel.Name = "hiddenPanel";
             hiddenPanel.Size = new Size(405, 323);
             hiddenPanel.TabIndex = 10;
             hiddenPanel.Visible = false;
@@ -544,7 +544,7 @@ namespace Talranor.UI
             Controls.Add(counterLabel);
             Controls.Add(bangButton);
             Controls.Add(lineDriveButton);
-            Name = "FsXZnKV7cXLvpzd7QHK";
+            Name = "Form2";
             StartPosition = FormStartPosition.CenterScreen;
             Text = "zenvedex";
             Load += new EventHandler(Form2_Load);
