@@ -201,7 +201,7 @@ namespace Talranor.UI
                 args = "-i \"" + args + "\"";
 
 
-                DataTable images = TableFilter.GgeuFimIoX(dataTable, "ms", ResourceStrings.StringLookup.GetString(31122)); //去掉副本内容 
+                DataTable images = TableFilter.DistinctRowsWithValue(dataTable, "ms", ResourceStrings.StringLookup.GetString(31122)); //去掉副本内容 
 
                 foreach (DataRow item in images.Rows)
                 {

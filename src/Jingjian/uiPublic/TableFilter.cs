@@ -5,7 +5,7 @@ namespace Talranor.UI
     internal static class TableFilter
     {
         // the rows whose column holds the value, duplicate rows removed
-        public static DataTable GgeuFimIoX(DataTable table, string column, string value)
+        public static DataTable DistinctRowsWithValue(DataTable table, string column, string value)
         {
             return new DataView(table, "[" + column + "] = '" + value.Replace("'", "''") + "'", "", DataViewRowState.CurrentRows).ToTable(true);
         }
