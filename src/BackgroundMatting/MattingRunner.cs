@@ -17,11 +17,11 @@ namespace BackgroundMatting
             mattingparam.bgtransparent = true;
             m_matting.Init(m_modelRootPath, mattingparam);
         }
-        public void ProcessImage(string inputImage, string bgImage)
+        public void ProcessImage(string inputImage, string outputImage)
         {
-            string outputImage = "Image" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
+            string bgImage = "Image" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
             byte[] data = File.ReadAllBytes(inputImage);
-            m_matting.Seg(data, bgImage, outputImage);
+            m_matting.Seg(data, outputImage, bgImage);
         }
     }
 }
