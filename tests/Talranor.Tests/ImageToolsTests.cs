@@ -116,6 +116,12 @@ namespace Talranor.Tests
             Is(Blue, 5, 5);
             Call("PrevioiusButton_Click", form, EventArgs.Empty);
             Is(Color.White, 5, 5);
+            Call("NextButton_Click", form, EventArgs.Empty);
+            Tool("YdyCheckBox");
+            Drag(220, 20, 280, 60);                      // an edit after an undo: undone again, back before it
+            Call("NextButton_Click", form, EventArgs.Empty);
+            Is(Blue, 5, 5);
+            Is(Blue, 250, 40);
             Answer(d => Click(d, "OK"), () => Call("BloadButton_Click", form, EventArgs.Empty));
             Is(Blue, 30, 110);
             foreach (string fill in new[] { "FillImage", "ClearInsideMenuItem_Click" })
