@@ -298,14 +298,7 @@ namespace Talranor.UI
                             }
 
                         }
-                        Bitmap tempImage = (Bitmap)second_Bitmap.Clone();
-                        if (maxSaveImageIndex >= 0 && maxSaveImageIndex < SaveImage.Count - 1)
-                        {
-                            SaveImage.RemoveRange(maxSaveImageIndex + 1, SaveImage.Count - maxSaveImageIndex - 1);
-                        }
-                        SaveImage.Add(tempImage);
-                        maxSaveImageIndex = SaveImage.Count - 1;
-                        ShowImage();
+                        RemoveBg();
                     }
                     if (comboboxImageType.SelectedIndex == 1)
                     {
@@ -1028,7 +1021,6 @@ namespace Talranor.UI
 
         private void picSign_MouseClick(object sender, MouseEventArgs e)
         {
-            Bitmap temp;
             using (Graphics g = Graphics.FromImage(second_Bitmap))
             {
                 //去除指定区域背景
@@ -1042,14 +1034,7 @@ namespace Talranor.UI
                     g.FillRectangle(new SolidBrush(radioClear.BackColor), picSign.Location.X, picSign.Location.Y, picSign.Width, picSign.Height);
                 }
             }
-            temp = (Bitmap)second_Bitmap.Clone();
-            if (maxSaveImageIndex >= 0 && maxSaveImageIndex < SaveImage.Count - 1)
-            {
-                SaveImage.RemoveRange(maxSaveImageIndex + 1, SaveImage.Count - maxSaveImageIndex - 1);
-            }
-            SaveImage.Add(temp);
-            maxSaveImageIndex = SaveImage.Count - 1;
-            ShowImage();
+            RemoveBg();
         }
         private void radio_Click(object sender, EventArgs e)
         {

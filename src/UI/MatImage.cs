@@ -185,14 +185,7 @@ namespace Talranor.UI
                             g.FillRectangle(Brushes.Transparent, e.X, e.Y, 1, 1);
                         }
                     }
-                    Bitmap image = (Bitmap)TempBitmap.Clone();
-                    if (lishicurrentIndex >= 0 && lishicurrentIndex < lishialbe.Count - 1)
-                    {
-                        lishialbe.RemoveRange(lishicurrentIndex + 1, lishialbe.Count - lishicurrentIndex - 1);
-                    }
-                    lishialbe.Add(image);
-                    lishicurrentIndex = lishialbe.Count - 1;
-                    ShowImage();
+                    UpdateHisory();
                 }
                 if (ResizeComboBox.SelectedIndex == 1)
                 {
@@ -887,14 +880,7 @@ namespace Talranor.UI
                     g.FillRectangle(new SolidBrush(LBLButton.BackColor), EraserPanel.Location.X, EraserPanel.Location.Y, EraserPanel.Width, EraserPanel.Height);
                 }
             }
-            Bitmap _bmp = (Bitmap)TempBitmap.Clone();
-            if (lishicurrentIndex >= 0 && lishicurrentIndex < lishialbe.Count - 1)
-            {
-                lishialbe.RemoveRange(lishicurrentIndex + 1, lishialbe.Count - lishicurrentIndex - 1);
-            }
-            lishialbe.Add(_bmp); //方便后退一步时的重绘
-            lishicurrentIndex = lishialbe.Count - 1;
-            ShowImage();
+            UpdateHisory(); //方便后退一步时的重绘
         }
 
         private void ColorButton_Click(object sender, EventArgs e)
