@@ -117,7 +117,7 @@ namespace Talranor.BLL
                     while (true)
                     {
                         if (reader.Read(bdata, 0, 1) == 0) break;
-                        if (byteToChar(bdata, 1) == 0.ToString()) break;
+                        if (byteToChar(bdata, 1) == "d") break;
                     }
                     byte[] m_SubchunkIDBytc = new byte[4];
                     m_SubchunkIDBytc[0] = bdata[0];
@@ -289,6 +289,7 @@ namespace Talranor.BLL
             WaveFileReader wf = new WaveFileReader(wavfile);//读取音频
             TimeSpan time = wf.TotalTime;//获取音频的总时间
             int totsec = (int)time.TotalSeconds;//转换为秒
+            wf.Dispose();
             int cutSeconds = 40;//截取的秒数
 
             string[] waveFiles = { wavfile };
@@ -326,6 +327,10 @@ namespace Talranor.BLL
 
             }
 
+            List<TimeSpan> startTime;
+            List<TimeSpan> endTime;
+            GetTimeSpan(wavfile, out startTime, out endTime,0.3);
+
             if (File.Exists(savefile))
             {
                 Thread.Sleep(1000);
@@ -347,10 +352,6 @@ namespace Talranor.BLL
 
                 }
             }
-
-            List<TimeSpan> startTime;
-            List<TimeSpan> endTime;
-            GetTimeSpan(wavfile, out startTime, out endTime,0.3);
 
             text1 = text1.Replace("，", "，");
             string[] content_list = text1.Split('，');
