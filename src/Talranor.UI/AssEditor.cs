@@ -215,7 +215,7 @@ namespace Talranor.UI
             if (this.fileType == "LRC滚动" || this.fileType == "LRC动态颜色")
             {
                 this.row_.Cells["特效"].Value = this.cmbAlignment.SelectedIndex;
-                if (this.cmbAlignment.SelectedIndex == 8)
+                if (this.cmbAlignment.SelectedIndex == 10)
                 {
                     this.row_.Cells["原文"].Style.ForeColor = System.Drawing.Color.FromArgb(255, 255, 128, 255);
                     this.row_.Cells["原文"].Style.BackColor = System.Drawing.Color.FromArgb(255, 0, 128, 255);
@@ -225,7 +225,7 @@ namespace Talranor.UI
                     this.row_.Cells["speed"].Value = 2;
                     this.row_.Cells["特效"].Value = 0;
                 }
-                if (this.cmbAlignment.SelectedIndex == 9)
+                if (this.cmbAlignment.SelectedIndex == 11)
                 {
                     this.row_.Cells["原文"].Style.ForeColor = this.palette[2];
                     this.row_.Cells["原文"].Style.BackColor = this.palette[4];
