@@ -113,8 +113,8 @@ namespace Talranor.UI
                     {
                         if (dr1["translatestr"].ToString().Trim() == d2.Rows[dr1.Table.Rows.IndexOf(dr1)-1]["translatestr"].ToString().Trim())
                         {
-                            d2.Rows[dr1.Table.Rows.IndexOf(dr1) - 1]["translatestr"] = "";
                             dr1["translatestr"]= d2.Rows[dr1.Table.Rows.IndexOf(dr1) - 1]["translatestr"];
+                            d2.Rows[dr1.Table.Rows.IndexOf(dr1) - 1]["translatestr"] = "";
                         }
                     }
                 }
