@@ -134,6 +134,7 @@ namespace Talranor.UI
                 }
 
                 p.Start();
+                var errorTask = redirectStandardError ? p.StandardError.ReadToEndAsync() : null;
 
                 //开始读取
                 if (getOutputStream & redirectStandardOutput)
@@ -150,9 +151,10 @@ namespace Talranor.UI
 
                 if (getErrorStream & redirectStandardError)
                 {
-                    while (!p.StandardError.EndOfStream)
+                    var errorReader = new StringReader(errorTask.Result);
+                    while (errorReader.Peek() >= 0)
                     {
-                        var line = p.StandardError.ReadLine();
+                        var line = errorReader.ReadLine();
                         if (!string.IsNullOrWhiteSpace(line))
                         {
                             result.Add(line);
