@@ -46,10 +46,10 @@ namespace Talranor.UI
 				process.StartInfo.RedirectStandardOutput = true;
 				process.StartInfo.RedirectStandardError = true;
 				process.StartInfo.CreateNoWindow = true;
+				process.ErrorDataReceived += new DataReceivedEventHandler(bootstrap.OnOutputReceived);
 				process.Start();
 				process.BeginOutputReadLine();
 				process.BeginErrorReadLine();
-				process.ErrorDataReceived += new DataReceivedEventHandler(bootstrap.OnOutputReceived);
 				process.WaitForExit();
 				process.Close();
 			}
