@@ -499,8 +499,9 @@ namespace Persistence
 						}
 						bulkCopy.WriteToServer(table);
 					}
-					catch (Exception)
+					catch (Exception ex)
 					{
+						MessageBox.Show(StringLookup.GetString(unchecked(1340068760 - -2143500759) ^ -811369791) + ex.ToString());
 					}
 				}
 			}
