@@ -156,6 +156,17 @@ namespace Talranor.Tests
             CloseAll();
         }
 
+        // Execute reads a child's errors while it reads its output: one that writes much to both ends.
+        [Fact]
+        public async Task ExecuteReadsTheOutputAndErrorsOfAProcessThatWritesMuch()
+        {
+            var run = Task.Run(() => Recorder.Execute("/bin/sh", Path.GetTempPath(), "-c \"seq 30000 >&2; echo done\"", System.Text.Encoding.UTF8, true, true, true, true));
+            Assert.Same(run, await Task.WhenAny(run, Task.Delay(20000)));
+            var lines = (await run).Item2;
+            Assert.Equal(new[] { "done", "1" }, lines.Take(2));
+            Assert.Equal(30001, lines.Count);
+        }
+
         // The view model (no view binds it) runs its commands through ScreenRecorder2: devices, encoders
         // and the camera's sizes from ffmpeg's listings, then a camera and microphone recording, stopped with q.
         [Fact]

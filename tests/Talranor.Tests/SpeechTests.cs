@@ -166,6 +166,34 @@ namespace Talranor.Tests
             Assert.Equal(0m, settings.GetMaxCost());
         }
 
+        // A WAV whose fmt chunk is followed directly by its data: two 1 s tones after 0.5 s and 2.5 s, each
+        // ended 0.3 s into the silence after it.
+        [Fact]
+        public void PausesSplitAWavIntoTimedSpeech()
+        {
+            string wav = Path.Combine(Dir, "tones.wav");
+            Run("ffmpeg", "-v error -y -f lavfi -i \"aevalsrc='(between(t,0.5,1.5)+between(t,2.5,3.5))*0.5*sin(2*PI*440*t)':s=16000:d=4.5\" -c:a pcm_s16le -fflags +bitexact -flags:a +bitexact \"" + wav + "\"");
+            new NAudioData().GetTimeSpan(wav, out var starts, out var ends, 0.3);
+            Assert.Equal(new[] { 0.5, 2.5 }, starts.Select(t => Math.Round(t.TotalSeconds, 1)));
+            Assert.Equal(new[] { 1.8, 3.8 }, ends.Select(t => Math.Round(t.TotalSeconds, 1)));
+        }
+
+        // Recovered times (恢复时间法): of two successive partial results with the same text, one stays.
+        [Fact]
+        public void SpreadTimestampsKeepsOneOfTwoEqualPartialResults()
+        {
+            var rows = new DataTable();
+            foreach (string column in new[] { "createtime", "endtime", "translatestr", "text" })
+                rows.Columns.Add(column);
+            rows.Columns.Add("changerow", typeof(int));
+            rows.Columns.Add("multirow", typeof(int));
+            foreach (string text in new[] { "今天", "今天", "天气", "今天天气" })
+                rows.Rows.Add("00:00:01.000", "00:00:02.000", text, "");
+            object[] args = { rows, 0 };
+            typeof(Media).GetMethod("SpreadTimestamps", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(media, args);
+            Assert.Single(((DataTable)args[0]).Rows.Cast<DataRow>(), r => r["text"].ToString() == "今天");
+        }
+
         [Fact]
         public void ImportAddsARowPerLineOfATextFile()
         {

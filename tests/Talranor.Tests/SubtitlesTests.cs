@@ -283,6 +283,24 @@ namespace Talranor.Tests
             Assert.Equal("{\\c&H000000&}红字", row.Cells["原文"].Value);
         }
 
+        // A dynamic-colour LRC row keeps each of its ten alignments, the bottom ones too.
+        [Fact]
+        public void AssEditorStoresTheAlignmentOfADynamicColourRow()
+        {
+            DataGridViewRow row = Typed("歌词");
+            row.Cells["ms"].Value = "LRC动态颜色";
+            row.Cells["特效"].Value = "0";
+            onForm = f =>
+            {
+                if (!(f is AssEditor)) return false;
+                ((ComboBox)typeof(AssEditor).GetField("cmbAlignment", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).SelectedIndex = 8;
+                f.Close();
+                return true;
+            };
+            Raise(Grid, "OnCellDoubleClick", Cell("原文", row));
+            Assert.Equal("8", row.Cells["特效"].Value.ToString());
+        }
+
         [Fact]
         public void FontAndColoursArePickedForACellOrAColumn()
         {
